@@ -5,7 +5,6 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Printing;
 using System.Windows.Forms;
 using Evsavo.Objects;
-using Win32;
 
 namespace Evsavo
 {

@@ -7,21 +7,6 @@ using FarPoint.Win.Spread.CellType;
 using System.Windows.Forms;
 using System.Xml.Linq;
 
-using Itipro.CSVProc;
-using Itipro.EventProc;
-using Itipro.UndoProc;
-using Itipro.MagicLibrary;
-using Itipro.Image;
-using Itipro.Background;
-using Itipro.Table;
-using Itipro.InputTable;
-using Itipro.Object;
-using Itipro.Shape;
-using Itipro.Regist;
-using MozBar;
-using Itipro.Recognizer;
-using TTM;
-using Itipro.ImageViewControl;
 
 namespace Evsavo
 {

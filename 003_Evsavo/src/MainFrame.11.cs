@@ -2,26 +2,8 @@ using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
-using ApplicationLibrary.ITI_Rtf;
-using InitialTool.InitialType;
-using ScepterDesign;
-using ApplicationLibrary.ITI_EditList;
-using Lib32;
-using ApplicationLibrary.ITI_Object_Operate;
-using ApplicationLibrary.ITI_Sheet;
-using InitialTool.InitialMaster;
-using CommonTool;
-using CommonTool.CommonTool;
 using System.IO.Compression;
-using MozBar;
 using System.Drawing.Printing;
-using Itipro.extension;
-using Itipro.dialogs;
-using Itipro.tablestyle;
-using InitialTool.StrokeData;
-using ApplicationLibrary.ITI_Page;
-using InitialTool.InitialWindowType;
-using ApplicationLibrary.ITI_Scanner;
 
 namespace Evsavo
 {

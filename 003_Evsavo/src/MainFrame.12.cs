@@ -292,8 +292,8 @@ namespace Evsavo
 
             // 新規作成ボタン
             this.ToolTableNew.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.None;
-            this.ToolTableNew.ribbonButton.Image = global::Jalrelin.resources.Properties.Resources.toolStripTableNew_Image;
-            this.ToolTableNew.ribbonButton.ImageDisabled = global::Jalrelin.resources.Properties.Resources.toolStripTableNew_ImageD;
+            this.ToolTableNew.ribbonButton.Image = global::Evsavo.Properties.Resources.toolStripTableNew_Image;
+            this.ToolTableNew.ribbonButton.ImageDisabled = global::Evsavo.Properties.Resources.toolStripTableNew_ImageD;
             this.ToolTableNew.Name = "ToolTableNew";
             this.ToolTableNew.Size = new System.Drawing.Size(24, 24);
             this.ToolTableNew.Padding = new Padding(0, 6, 0, 0);
@@ -302,8 +302,8 @@ namespace Evsavo
 
             // 開くボタン
             this.ToolTableOpen.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.None;
-            this.ToolTableOpen.ribbonButton.Image = global::Jalrelin.resources.Properties.Resources.toolStripTableOpen_Image;
-            this.ToolTableOpen.ribbonButton.ImageDisabled = global::Jalrelin.resources.Properties.Resources.toolStripTableOpen_ImageD;
+            this.ToolTableOpen.ribbonButton.Image = global::Evsavo.Properties.Resources.toolStripTableOpen_Image;
+            this.ToolTableOpen.ribbonButton.ImageDisabled = global::Evsavo.Properties.Resources.toolStripTableOpen_ImageD;
             this.ToolTableOpen.Name = "ToolTableOpen";
             this.ToolTableOpen.Size = new System.Drawing.Size(24, 24);
             this.ToolTableOpen.Padding = new Padding(0, 6, 0, 0);
@@ -312,8 +312,8 @@ namespace Evsavo
 
             // 保存ボタン
             this.ToolTableSave.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.None;
-            this.ToolTableSave.ribbonButton.Image = global::Jalrelin.resources.Properties.Resources.toolStripTableSave_Image;
-            this.ToolTableSave.ribbonButton.ImageDisabled = global::Jalrelin.resources.Properties.Resources.toolStripTableSave_ImageD;
+            this.ToolTableSave.ribbonButton.Image = global::Evsavo.Properties.Resources.toolStripTableSave_Image;
+            this.ToolTableSave.ribbonButton.ImageDisabled = global::Evsavo.Properties.Resources.toolStripTableSave_ImageD;
             this.ToolTableSave.Name = "ToolTableSave";
             this.ToolTableSave.Size = new System.Drawing.Size(24, 24);
             this.ToolTableSave.Padding = new Padding(0, 6, 0, 0);
@@ -322,7 +322,7 @@ namespace Evsavo
 
             // セルサイズ自動調整
             this.ToolTableAutoSize.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.ToolTableAutoSize.Image = global::Jalrelin.resources.Properties.Resources.toolStripTableAutoSize_Image;
+            this.ToolTableAutoSize.Image = global::Evsavo.Properties.Resources.toolStripTableAutoSize_Image;
             this.ToolTableAutoSize.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.ToolTableAutoSize.ImageScaling = ToolStripItemImageScaling.None;
             this.ToolTableAutoSize.Name = "ToolTableAutoSize";
@@ -334,8 +334,8 @@ namespace Evsavo
 
             // 表の行・列サイズ調整ボタン
             this.ToolTableSize.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.None;
-            this.ToolTableSize.ribbonButton.Image = global::Jalrelin.resources.Properties.Resources.toolStripTableSize_Image;
-            this.ToolTableSize.ribbonButton.ImageDisabled = global::Jalrelin.resources.Properties.Resources.toolStripTableSize_ImageD;
+            this.ToolTableSize.ribbonButton.Image = global::Evsavo.Properties.Resources.toolStripTableSize_Image;
+            this.ToolTableSize.ribbonButton.ImageDisabled = global::Evsavo.Properties.Resources.toolStripTableSize_ImageD;
             this.ToolTableSize.Name = "ToolTableSize";
             this.ToolTableSize.Size = new System.Drawing.Size(24, 24);
             this.ToolTableSize.Padding = new Padding(0, 6, 0, 0);
@@ -349,7 +349,7 @@ namespace Evsavo
 
             // 背景画像をスキャナーから読み込む。
             this.toolStripBackgroundFromScanner.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.toolStripBackgroundFromScanner.Image = global::Jalrelin.resources.Properties.Resources.toolStripBackgroundFromScanner_Image;
+            this.toolStripBackgroundFromScanner.Image = global::Evsavo.Properties.Resources.toolStripBackgroundFromScanner_Image;
             this.toolStripBackgroundFromScanner.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.toolStripBackgroundFromScanner.Name = "toolStripBackgroundFromScanner";
             this.toolStripBackgroundFromScanner.Size = new System.Drawing.Size(32, 32);
@@ -379,7 +379,7 @@ namespace Evsavo
             // treats the table as non-empty and ordered from smallest to largest.
             ToolTableTrackerBar.BarControl.MinValue = ItiTableView.m_nlistZoomTable[0];
             ToolTableTrackerBar.BarControl.MaxValue = ItiTableView.m_nlistZoomTable[ItiTableView.m_nlistZoomTable.Length - 1];
-            ToolTableTrackerBar.BarControl.ValueChanged += new global::Jalrelin.extension.ItiTrackBar.ValueChangedEventHandler(ToolTableTrackerBar_ValueChanged);
+            ToolTableTrackerBar.BarControl.ValueChanged += new global::Evsavo.Extension.ItiTrackBar.ValueChangedEventHandler(ToolTableTrackerBar_ValueChanged);
 
             ToolTableZoomOut.Click += new EventHandler(ToolTableZoomOut_Click);
             ToolTableZoomIn.Click += new EventHandler(ToolTableZoomIn_Click);
@@ -387,7 +387,7 @@ namespace Evsavo
             // 表データ格納場所を開く
             this.ToolTableDock.Alignment = ToolStripItemAlignment.Right;
             this.ToolTableDock.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.None;
-            this.ToolTableDock.ribbonButton.Image = global::Jalrelin.resources.Properties.Resources.toolStripTableDock_Image;
+            this.ToolTableDock.ribbonButton.Image = global::Evsavo.Properties.Resources.toolStripTableDock_Image;
             this.ToolTableDock.Name = "ToolTableDock";
             this.ToolTableDock.Size = new System.Drawing.Size(24, 24);
             this.ToolTableDock.Padding = new Padding(0, 6, 0, 0);
@@ -404,7 +404,7 @@ namespace Evsavo
 
             // 背景画像を描画ファイルから読み込む。
             this.toolStripBackgroundFromFile.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.toolStripBackgroundFromFile.Image = global::Jalrelin.resources.Properties.Resources.toolStripBackgroundFromFile_Image;
+            this.toolStripBackgroundFromFile.Image = global::Evsavo.Properties.Resources.toolStripBackgroundFromFile_Image;
             this.toolStripBackgroundFromFile.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.toolStripBackgroundFromFile.Name = "toolStripBackgroundFromFile";
             this.toolStripBackgroundFromFile.Size = new System.Drawing.Size(28, 28);
@@ -418,7 +418,7 @@ namespace Evsavo
 
             // 名前を付けて保存ボタン
             this.ToolBackgroundExpert.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.ToolBackgroundExpert.Image = global::Jalrelin.resources.Properties.Resources.toolStripBackgroundExpert_Image;
+            this.ToolBackgroundExpert.Image = global::Evsavo.Properties.Resources.toolStripBackgroundExpert_Image;
             this.ToolBackgroundExpert.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.ToolBackgroundExpert.Name = "ToolBackgroundExpert";
             this.ToolBackgroundExpert.Size = new System.Drawing.Size(28, 28);
@@ -448,7 +448,7 @@ namespace Evsavo
             // must be non-empty and ascending.
             ToolBackgroundTrackerBar.BarControl.MinValue = ItiObjectView.m_nlistZoom[0];
             ToolBackgroundTrackerBar.BarControl.MaxValue = ItiObjectView.m_nlistZoom[ItiObjectView.m_nlistZoom.Length - 1];
-            ToolBackgroundTrackerBar.BarControl.ValueChanged += new global::Jalrelin.extension.ItiTrackBar.ValueChangedEventHandler(ToolBackgroundTrackerBar_ValueChanged);
+            ToolBackgroundTrackerBar.BarControl.ValueChanged += new global::Evsavo.Extension.ItiTrackBar.ValueChangedEventHandler(ToolBackgroundTrackerBar_ValueChanged);
 
             ToolBackgroundZoomIn.Click += new EventHandler(this.toolStripBackgroundZoomIn_Click);
 
@@ -460,8 +460,8 @@ namespace Evsavo
             ToolBackgroundZoomOut.Click += new EventHandler(this.toolStripBackgroundZoomOut_Click);
             // 背景標準表示
             this.ToolBackgroundZoomNormal.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.ToolBackgroundZoomNormal.ribbonButton.Image = global::Jalrelin.resources.Properties.Resources.toolStripBackgroundZoomNormal_Image;
-            this.ToolBackgroundZoomNormal.ribbonButton.ImageDisabled = global::Jalrelin.resources.Properties.Resources.toolStripBackgroundZoomNormal_ImageD;
+            this.ToolBackgroundZoomNormal.ribbonButton.Image = global::Evsavo.Properties.Resources.toolStripBackgroundZoomNormal_Image;
+            this.ToolBackgroundZoomNormal.ribbonButton.ImageDisabled = global::Evsavo.Properties.Resources.toolStripBackgroundZoomNormal_ImageD;
             this.ToolBackgroundZoomNormal.Name = "ToolBackgroundZoomNormal";
             this.ToolBackgroundZoomNormal.Size = new System.Drawing.Size(32, 32);
             this.ToolBackgroundZoomNormal.ToolTipText = "背景画像を１００％表示します。";
@@ -470,8 +470,8 @@ namespace Evsavo
 
             // 背景全体表示
             this.ToolBackgroundZoomAll.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.ToolBackgroundZoomAll.ribbonButton.Image = global::Jalrelin.resources.Properties.Resources.toolStripBackgroundZoomAll_Image;
-            this.ToolBackgroundZoomAll.ribbonButton.ImageDisabled = global::Jalrelin.resources.Properties.Resources.toolStripBackgroundZoomAll_ImageD;
+            this.ToolBackgroundZoomAll.ribbonButton.Image = global::Evsavo.Properties.Resources.toolStripBackgroundZoomAll_Image;
+            this.ToolBackgroundZoomAll.ribbonButton.ImageDisabled = global::Evsavo.Properties.Resources.toolStripBackgroundZoomAll_ImageD;
             this.ToolBackgroundZoomAll.Name = "ToolBackgroundZoomAll";
             this.ToolBackgroundZoomAll.Size = new System.Drawing.Size(32, 32);
             this.ToolBackgroundZoomAll.ToolTipText = "ウィンドウに合わせて背景画像を全体表示します。";
@@ -480,7 +480,7 @@ namespace Evsavo
 
             // オフセット調整
             this.ToolBackgroundAdjustOffset.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.None;
-            this.ToolBackgroundAdjustOffset.ribbonButton.Image = global::Jalrelin.resources.Properties.Resources.toolstripBackgroundAdjustOffset_Image;
+            this.ToolBackgroundAdjustOffset.ribbonButton.Image = global::Evsavo.Properties.Resources.toolstripBackgroundAdjustOffset_Image;
             this.ToolBackgroundAdjustOffset.Name = "ToolBackgroundAdjustOffset";
             this.ToolBackgroundAdjustOffset.Size = new System.Drawing.Size(32, 32);
             this.ToolBackgroundAdjustOffset.ToolTipText = "背景画像の位置調整する";
@@ -491,7 +491,7 @@ namespace Evsavo
 
             // 背景画像を手動で傾き補正する
             this.ToolBackgroundAdjustAngle.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.ToolBackgroundAdjustAngle.Image = global::Jalrelin.resources.Properties.Resources.toolStripBackgroundAdjustAngle_Image;
+            this.ToolBackgroundAdjustAngle.Image = global::Evsavo.Properties.Resources.toolStripBackgroundAdjustAngle_Image;
             this.ToolBackgroundAdjustAngle.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.ToolBackgroundAdjustAngle.Name = "ToolBackgroundExpert";
             this.ToolBackgroundAdjustAngle.Size = new System.Drawing.Size(28, 28);
@@ -502,8 +502,8 @@ namespace Evsavo
 
             // 右90度回転
             this.ToolBackgroundRotateCW.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.None;
-            this.ToolBackgroundRotateCW.ribbonButton.Image = global::Jalrelin.resources.Properties.Resources.toolStripBackgroundRotateCW_Image;
-            this.ToolBackgroundRotateCW.ribbonButton.ImageDisabled = global::Jalrelin.resources.Properties.Resources.toolStripBackgroundRotateCW_ImageD;
+            this.ToolBackgroundRotateCW.ribbonButton.Image = global::Evsavo.Properties.Resources.toolStripBackgroundRotateCW_Image;
+            this.ToolBackgroundRotateCW.ribbonButton.ImageDisabled = global::Evsavo.Properties.Resources.toolStripBackgroundRotateCW_ImageD;
             this.ToolBackgroundRotateCW.Name = "ToolBackgroundRotateCW";
             this.ToolBackgroundRotateCW.Size = new System.Drawing.Size(32, 32);
             this.ToolBackgroundRotateCW.ToolTipText = "背景画像を右90ﾟ回転させます。";
@@ -511,8 +511,8 @@ namespace Evsavo
 
             // 定規表示
             this.ToolViewRuler.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.None;
-            this.ToolViewRuler.ribbonButton.Image = global::Jalrelin.resources.Properties.Resources.toolStripViewRuler_Image;
-            this.ToolViewRuler.ribbonButton.ImageDisabled = global::Jalrelin.resources.Properties.Resources.toolStripViewRuler_ImageD;
+            this.ToolViewRuler.ribbonButton.Image = global::Evsavo.Properties.Resources.toolStripViewRuler_Image;
+            this.ToolViewRuler.ribbonButton.ImageDisabled = global::Evsavo.Properties.Resources.toolStripViewRuler_ImageD;
             this.ToolViewRuler.Name = "ToolViewRuler";
             this.ToolViewRuler.Size = new System.Drawing.Size(32, 32);
             this.ToolViewRuler.ToolTipText = "定規の表示/非表示を切り替えます。";
@@ -521,8 +521,8 @@ namespace Evsavo
 
             // グリッド表示／非表示
             this.ToolViewGrid.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.None;
-            this.ToolViewGrid.ribbonButton.Image = global::Jalrelin.resources.Properties.Resources.toolStripViewGrid_Image;
-            this.ToolViewGrid.ribbonButton.ImageDisabled = global::Jalrelin.resources.Properties.Resources.toolStripViewGrid_ImageD;
+            this.ToolViewGrid.ribbonButton.Image = global::Evsavo.Properties.Resources.toolStripViewGrid_Image;
+            this.ToolViewGrid.ribbonButton.ImageDisabled = global::Evsavo.Properties.Resources.toolStripViewGrid_ImageD;
             this.ToolViewGrid.Name = "ToolViewGrid";
             this.ToolViewGrid.Size = new System.Drawing.Size(32, 32);
             this.ToolViewGrid.ToolTipText = "グリッドの 表示/非表示を切り替えます。";
@@ -531,8 +531,8 @@ namespace Evsavo
 
             // 任意フィールド情報ボタン
             this.toolStripObjectFieldInfo.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.None;
-            this.toolStripObjectFieldInfo.ribbonButton.Image = global::Jalrelin.resources.Properties.Resources.toolStripObjectFieldInfo_Image;
-            this.toolStripObjectFieldInfo.ribbonButton.ImageDisabled = global::Jalrelin.resources.Properties.Resources.toolStripObjectFieldInfo_ImageD;
+            this.toolStripObjectFieldInfo.ribbonButton.Image = global::Evsavo.Properties.Resources.toolStripObjectFieldInfo_Image;
+            this.toolStripObjectFieldInfo.ribbonButton.ImageDisabled = global::Evsavo.Properties.Resources.toolStripObjectFieldInfo_ImageD;
             this.toolStripObjectFieldInfo.Name = "toolStripObjectFieldInfo";
             this.toolStripObjectFieldInfo.Size = new System.Drawing.Size(32, 32);
             this.toolStripObjectFieldInfo.ToolTipText = "フィールド情報の表示/非表示を切り替えます。";
@@ -542,7 +542,7 @@ namespace Evsavo
 
             // オブジェクト選択
             this.toolStripObjectSelectObject.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.None;
-            this.toolStripObjectSelectObject.ribbonButton.Image = global::Jalrelin.resources.Properties.Resources.toolStripObjectSelectObject_Image;
+            this.toolStripObjectSelectObject.ribbonButton.Image = global::Evsavo.Properties.Resources.toolStripObjectSelectObject_Image;
             this.toolStripObjectSelectObject.Name = "toolStripObjectSelectObject";
             this.toolStripObjectSelectObject.Size = new System.Drawing.Size(32, 32);
             this.toolStripObjectSelectObject.ToolTipText = "複数のオブジェクトを選択します｡";
@@ -551,8 +551,8 @@ namespace Evsavo
 
             // Undo
             this.toolStripEditUndo.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.None;
-            this.toolStripEditUndo.ribbonButton.Image = global::Jalrelin.resources.Properties.Resources.toolStripEditUndo_Image;
-            this.toolStripEditUndo.ribbonButton.ImageDisabled = global::Jalrelin.resources.Properties.Resources.toolStripEditUndo_ImageD;
+            this.toolStripEditUndo.ribbonButton.Image = global::Evsavo.Properties.Resources.toolStripEditUndo_Image;
+            this.toolStripEditUndo.ribbonButton.ImageDisabled = global::Evsavo.Properties.Resources.toolStripEditUndo_ImageD;
             this.toolStripEditUndo.Name = "toolStripEditUndo";
             this.toolStripEditUndo.Size = new System.Drawing.Size(32, 32);
             this.toolStripEditUndo.ToolTipText = "直前に行った操作を元に戻します。";
@@ -561,8 +561,8 @@ namespace Evsavo
 
             // Redo
             this.toolStripEditRedo.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.None;
-            this.toolStripEditRedo.ribbonButton.Image = global::Jalrelin.resources.Properties.Resources.toolStripEditRedo_Image;
-            this.toolStripEditRedo.ribbonButton.ImageDisabled = global::Jalrelin.resources.Properties.Resources.toolStripEditRedo_ImageD;
+            this.toolStripEditRedo.ribbonButton.Image = global::Evsavo.Properties.Resources.toolStripEditRedo_Image;
+            this.toolStripEditRedo.ribbonButton.ImageDisabled = global::Evsavo.Properties.Resources.toolStripEditRedo_ImageD;
             this.toolStripEditRedo.Name = "toolStripEditRedo";
             this.toolStripEditRedo.Size = new System.Drawing.Size(32, 32);
             this.toolStripEditRedo.ToolTipText = "「元に戻す」で戻した操作を再度実行します。";
@@ -571,8 +571,8 @@ namespace Evsavo
 
             // 削除
             this.toolStripEditDelete.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.None;
-            this.toolStripEditDelete.ribbonButton.Image = global::Jalrelin.resources.Properties.Resources.toolStripEditDelete_Image;
-            this.toolStripEditDelete.ribbonButton.ImageDisabled = global::Jalrelin.resources.Properties.Resources.toolStripEditDelete_ImageD;
+            this.toolStripEditDelete.ribbonButton.Image = global::Evsavo.Properties.Resources.toolStripEditDelete_Image;
+            this.toolStripEditDelete.ribbonButton.ImageDisabled = global::Evsavo.Properties.Resources.toolStripEditDelete_ImageD;
             this.toolStripEditDelete.Name = "toolStripEditDelete";
             this.toolStripEditDelete.Size = new System.Drawing.Size(32, 32);
             this.toolStripEditDelete.ToolTipText = "選択したオブジェクトを削除します。";
@@ -581,8 +581,8 @@ namespace Evsavo
 
             // 貼り付け
             this.toolStripEditPaste.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.None;
-            this.toolStripEditPaste.ribbonButton.Image = global::Jalrelin.resources.Properties.Resources.toolStripEditPaste_Image;
-            this.toolStripEditPaste.ribbonButton.ImageDisabled = global::Jalrelin.resources.Properties.Resources.toolStripEditPaste_ImageD;
+            this.toolStripEditPaste.ribbonButton.Image = global::Evsavo.Properties.Resources.toolStripEditPaste_Image;
+            this.toolStripEditPaste.ribbonButton.ImageDisabled = global::Evsavo.Properties.Resources.toolStripEditPaste_ImageD;
             this.toolStripEditPaste.Name = "toolStripEditPaste";
             this.toolStripEditPaste.Size = new System.Drawing.Size(32, 32);
             this.toolStripEditPaste.ToolTipText = "「切り取り」または「コピー」したオブジェクトを貼り付けます。";
@@ -591,8 +591,8 @@ namespace Evsavo
 
             // 切り取り
             this.toolStripEditCut.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.None;
-            this.toolStripEditCut.ribbonButton.Image = global::Jalrelin.resources.Properties.Resources.toolStripEditCut_Image;
-            this.toolStripEditCut.ribbonButton.ImageDisabled = global::Jalrelin.resources.Properties.Resources.toolStripEditCut_ImageD;
+            this.toolStripEditCut.ribbonButton.Image = global::Evsavo.Properties.Resources.toolStripEditCut_Image;
+            this.toolStripEditCut.ribbonButton.ImageDisabled = global::Evsavo.Properties.Resources.toolStripEditCut_ImageD;
             this.toolStripEditCut.Name = "toolStripEditCut";
             this.toolStripEditCut.Size = new System.Drawing.Size(32, 32);
             this.toolStripEditCut.ToolTipText = "選択したオブジェクトを切り取ります。";
@@ -601,8 +601,8 @@ namespace Evsavo
 
             // コピー
             this.toolStripEditCopy.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.None;
-            this.toolStripEditCopy.ribbonButton.Image = global::Jalrelin.resources.Properties.Resources.toolStripEditCopy_Image;
-            this.toolStripEditCopy.ribbonButton.ImageDisabled = global::Jalrelin.resources.Properties.Resources.toolStripEditCopy_ImageD;
+            this.toolStripEditCopy.ribbonButton.Image = global::Evsavo.Properties.Resources.toolStripEditCopy_Image;
+            this.toolStripEditCopy.ribbonButton.ImageDisabled = global::Evsavo.Properties.Resources.toolStripEditCopy_ImageD;
             this.toolStripEditCopy.Name = "toolStripEditCopy";
             this.toolStripEditCopy.Size = new System.Drawing.Size(32, 32);
             this.toolStripEditCopy.ToolTipText = "選択したオブジェクトをコピーします。";
@@ -677,7 +677,7 @@ namespace Evsavo
             #region オブジェクトプレビューパネルの初期化
 
             previewBox.Dock = DockStyle.Fill;
-            previewBox.Image = global::Jalrelin.resources.Properties.Resources.PreviewIcon_Image;
+            previewBox.Image = global::Evsavo.Properties.Resources.PreviewIcon_Image;
             previewBox.Location = new System.Drawing.Point(0, 0);
             previewBox.Name = "previewBox";
             previewBox.Size = new System.Drawing.Size(28, 30);

@@ -7,19 +7,9 @@ using System.Diagnostics;
 using FarPoint.Win.Spread;
 using FarPoint.Win.Spread.CellType;
 
-using MagicLibrary;
-using ItiPropertyGrid;
-using Ribbon;
-using LogControl;
 
 using Evsavo.MainClasses;
 using Evsavo.Objects;
-using Evsavo.Dialogs;
-using Evsavo.Regexs;
-using Evsavo.Resources;
-using Evsavo.Graphicboxs;
-using Evsavo.Parser;
-using Itipro.extension;
 
 namespace Evsavo
 {

@@ -12,7 +12,6 @@ namespace Evsavo
 	using FarPoint.Win.Spread;
 	using FarPoint.Win.Spread.CellType;
 	using FarPoint.Win.Spread.Model;
-	using Evsavo.AximationMainNameSpace;
 	using Evsavo.PropSheet;
 	using Evsavo.PropSheet.Commons;
 	using Evsavo.Objects;

@@ -8,19 +8,12 @@ using System.Windows.Forms;
 using Evsavo.Objects;
 using Evsavo.PropSheet;
 using Evsavo.PropSheet.Commons;
-using Evsavo.PvJwLib;
 
-using Evsavo.Dialogs.Zoom;
-using Evsavo.Dialogs.ObjectInspector;
-using FarPoint.Excel;
 using FarPoint.Win.Spread;
 using Evsavo.MainClasses;
-using Evsavo.Attribute;
 
 using System.Data.SqlClient;
 using System.Runtime;
-using Evsavo.PropSheet.Background;
-using Evsavo.YoonCls;
 
 namespace Evsavo
 {

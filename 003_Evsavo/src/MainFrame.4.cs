@@ -2,15 +2,11 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using BOOL = System.Int32;
-using Dispatcher;
-using MozBar;
 using System.Collections.Generic;
 using FarPoint.Win.Spread;
 using FarPoint.Win.Spread.Model;
 using FarPoint.Win.Spread.CellType;
-using FarPoint.Win.Spread.KeyboardHandler;
 using Evsavo.Objects;
-using Evsavo.PropSheet.TableView;
 using System.Linq;
 using Evsavo.Properties;
 

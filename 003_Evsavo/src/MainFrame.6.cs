@@ -7,17 +7,13 @@ using FarPoint.Win;
 using FarPoint.Win.Spread;
 using FarPoint.Win.Spread.Model;
 
-using Evsavo.Dialogs;
 using Evsavo.Objects;
 using Evsavo.PropSheet;
 using Evsavo.PropSheet.Commons;
-using MagicLibrary;
 
 using Action = System.Action;
 
-using TabStripControlLibrary;
 
-using Evsavo.Resources;
 
 namespace Evsavo
 {

@@ -67,8 +67,8 @@ namespace Evsavo
             // default.
             try
             {
-                bmpCollap = Itipro.resources.Properties.Resources.collapse_bk;
-                bmpExpand = Itipro.resources.Properties.Resources.expand_bk;
+                bmpCollap = Evsavo.Properties.Resources.collapse_bk;
+                bmpExpand = Evsavo.Properties.Resources.expand_bk;
                 m_cursorHandHold    = new Cursor(Application.StartupPath + "\\Resources\\cursor_hand_hold.cur");
                 m_cursorHandUnhold  = new Cursor(Application.StartupPath + "\\Resources\\cursor_hand_unhold.cur");
                 m_cursorZoomIn      = new Cursor(Application.StartupPath + "\\Resources\\cursor_zi.cur");
@@ -635,7 +635,7 @@ namespace Evsavo
                 if (bCtrlPressed != bCtrl || bShiftPressed != bShift)
                 {
                     Point ptCursor = new Point();
-                    GetCursorPos(ref ptCursor);
+                    ptCursor = Cursor.Position;
                     ptCursor = Workspace.PointToClient(ptCursor);
                     View.On_MouseMoving(Workspace, new MouseEventArgs(MouseButtons.Left, 1, ptCursor.X, ptCursor.Y, 0), bClicked);
                 }

@@ -1,26 +1,17 @@
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Resources;
-using WIA;
 using Evsavo.PropSheet;
-using Evsavo.Print;
 using Evsavo.PropSheet.Commons;
-using Evsavo.Menu;
 using Evsavo.Extension;
 using Evsavo.Extension.ItiCollapsePanel;
 using Evsavo.Objects;
-using Evsavo.PropSheet.Common;
-using RibbonStene;
 using Pabo.MozBar;
-using RibbonStyle.VisualStyles;
 using fpmain = FarPoint.Win.Spread;
 using fpmainj = FarPoint.Win;
 using Microsoft.VisualBasic;
 using Crownwood.Magic.Controls;
-using Evsavo.Inheriteds;
-using Evsavo.Extension.TwainLib;
 using Microsoft.Win32;
-using Evsavo.Evsavo_Extend.Sheet;
 
 namespace Evsavo
 {

@@ -5,7 +5,6 @@ using Evsavo.Extension;
 using Evsavo.MainClasses;
 using Evsavo.Objects;
 using Evsavo.PropSheet;
-using Evsavo.Resource;
 using Evsavo.PropSheet.Commons;
 
 namespace Evsavo

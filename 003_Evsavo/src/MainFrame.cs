@@ -9,13 +9,10 @@ using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using Crownwood.Magic.Controls;
-using Crownwood.Magic.Docking;
 using Crownwood.Magic.Menus;
 using FarPoint.Win;
 using FarPoint.Win.Spread;
 using FarPoint.Win.Spread.CellType;
-using FarPoint.Win.Spread.Keyboard;
-using Evsavo.DLLImport;
 using Evsavo.Extension;
 using Evsavo.Extension.ItiCollapsePanel;
 using Evsavo.MainClasses;
@@ -23,11 +20,8 @@ using Evsavo.Objects;
 using Evsavo.Properties;
 using Evsavo.PropSheet;
 using Evsavo.PropSheet.Commons;
-using Evsavo.Public_Class;
-using Evsavo.Subclasses;
 using Pabo.MozBar;
 using RibbonStyle;
-using TabStripControlLibrary;
 
 #endregion //using
 

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Evsavo.Extension;
-using Evsavo.dialogs;
 using Evsavo;
 using Evsavo.Properties;
 namespace Evsavo.PropSheet

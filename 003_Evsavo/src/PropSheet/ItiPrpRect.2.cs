@@ -20,14 +20,6 @@ namespace Evsavo.PropSheet
         private string strD8Express = "(（*＊）)";
         private Keys[] nonShiftKeys = new Keys[] { Keys.Oemcomma, Keys.OemQuotes, Keys.Oemtilde, Keys.OemPipe };
         private Keys[] ShiftKeys = new Keys[] { Keys.OemMinus, Keys.OemPeriod, Keys.OemQuestion };
-        /// <summary>
-        /// Static, so every panel shares these. They are built from the button captions in the
-        /// constructor. IsOperator, CanInput and the caret scan in lstRectObject_MouseDoubleClick
-        /// read them as character sets.
-        /// </summary>
-        public static string strOperator;
-        public static string strBracketOpen;
-        public static string strBracketClose;
 
         /// <summary>
         /// These three return null while the main frame's sub-view is not open, so callers must
@@ -37,7 +29,6 @@ namespace Evsavo.PropSheet
         private Button btn_rotate_CW { get { if (ItiApp.MainFrame.form_view_fixsub != null) return ItiApp.MainFrame.form_view_fixsub.btn_rotate_CW; else return null; } }
         private Button btn_rotate_W { get { if (ItiApp.MainFrame.form_view_fixsub != null) return ItiApp.MainFrame.form_view_fixsub.btn_rotate_W; else return null; } }
         private float fPrevFontSize = 1;
-        public static bool m_bInputSettle = false;
         
         string str_old_formula = "";
         string strPrefx = "";

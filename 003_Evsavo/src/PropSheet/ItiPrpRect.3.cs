@@ -5,9 +5,7 @@ using System.Drawing.Drawing2D;
 using System.Linq;
 using System.Windows.Forms;
 using Evsavo;
-using Evsavo.Alert;
 using Evsavo.Objects;
-using Evsavo.tool;
 using TextBox = System.Windows.Forms.TextBox;
 
 namespace Evsavo.PropSheet
@@ -899,6 +897,7 @@ namespace Evsavo.PropSheet
                 }
 
                 IsLoading = true;
+                if (num_curl != null)
                 {
                     bool bIsSame = true;
                     for (int index = 1; index < m_itiListRect.Count; index++)

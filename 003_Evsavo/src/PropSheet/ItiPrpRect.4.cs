@@ -3,10 +3,8 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Windows.Forms.VisualStyles;
 
-using Evsavo.Dialogs;
 using Evsavo.Objects;
 using Evsavo.MainClasses;
-using ItiMagicLib;
 
 namespace Evsavo.PropSheet
 {

@@ -658,7 +658,7 @@ namespace Evsavo.PropSheet
                 return null;
 
             List<ItiRect> selectedList = new List<ItiRect>();
-			ItiDrawObject[] objArr = frame.View.SelctedObjectAll;
+			ItiDrawObject[] objArr = frame.View.SelctedObjectAll.ToArray();
 			foreach (ItiDrawObject d in objArr)
             {
                 if (d is ItiRect)

@@ -1,9 +1,5 @@
 #region 参照
 using FarPoint.Win.Spread.CellType;
-using Evsavo.Common;
-using Evsavo.extension.propsheet;
-using Evsavo.Resources;
-using Evsavo.dialogs;
 using System.Windows.Forms;
 #endregion
 

@@ -82,7 +82,7 @@ namespace Evsavo.PropSheet
             bool noDataLink = false;
             if (tabRectPrp.Visible)
             {
-                List<Evsavo.Objects.ItiRect> rects = GetSelectedObjects();
+                List<Evsavo.Objects.ItiRect> rects = GetSelectedObjects() ?? new List<Evsavo.Objects.ItiRect>();
                 foreach (Evsavo.Objects.ItiRect rect in rects)
                 {
                     if (rect.NoLinkData)
@@ -112,7 +112,7 @@ namespace Evsavo.PropSheet
             IsLoading = false;
 
             IsLoading = true;
-            num_curl.Enabled = btn_rotate_CW.Enabled = btn_rotate_W.Enabled = !chk_fix.Checked && m_itiListRect != null && !m_itiListRect[0].m_bIsGroupMember;
+            if (num_curl != null) num_curl.Enabled = btn_rotate_CW.Enabled = btn_rotate_W.Enabled = !chk_fix.Checked && m_itiListRect != null && !m_itiListRect[0].m_bIsGroupMember;
             IsLoading = false;
             cmbCurrency.Enabled = chkCurrency.Checked;
             comboBoxFontSize.Enabled = !checkBoxFontSizeAuto.Checked;
@@ -246,7 +246,7 @@ namespace Evsavo.PropSheet
             bool noDataLink = false;
             if (tabRectPrp.Visible)
             {
-                List<Evsavo.Objects.ItiRect> rects = GetSelectedObjects();
+                List<Evsavo.Objects.ItiRect> rects = GetSelectedObjects() ?? new List<Evsavo.Objects.ItiRect>();
                 foreach (Evsavo.Objects.ItiRect rect in rects)
                 {
                     if (rect.NoLinkData)

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using Evsavo.ext;
-using Evsavo.dialogs;
 
 namespace Evsavo.PropSheet
 {
@@ -118,7 +116,7 @@ namespace Evsavo.PropSheet
                 {
                     txtFormula.Text = "";
                 }
-                this.m_bInputSettle = true;
+                m_bInputSettle = true;
 
                 // 小数点以下表示
                 isEqual = true;
@@ -447,7 +445,7 @@ namespace Evsavo.PropSheet
         {
             this.txtFormula.Text = "";
             this.txtFormula.Focus();
-            this.m_bInputSettle = true;
+            m_bInputSettle = true;
             // Clearing also switches the document into object-selection mode for formula editing.
             ItiApp.MainFrame.Document.IsSelectObjectModeForFormulaEdit = true;
         }
@@ -483,14 +481,14 @@ namespace Evsavo.PropSheet
                 // of the operand, then the text is cut back to just after the nearest operator or
                 // bracket before it. For example, with '+' in strOperator, "A1+B12" with the caret
                 // between "B1" and "2" becomes "A1+" with the caret at 3.
-                if (!this.IsLastOperator(this.txtFormula.Text.Substring(idx - 1, 1)) && this.strBracketClose.IndexOf(this.txtFormula.Text.Substring(idx - 1, 1)) == -1)
+                if (!this.IsLastOperator(this.txtFormula.Text.Substring(idx - 1, 1)) && strBracketClose.IndexOf(this.txtFormula.Text.Substring(idx - 1, 1)) == -1)
                 {
                     // 演算記号 and 閉じ括弧でなければ演算単語まで削除
                     while (idx < this.txtFormula.Text.Length &&
-                        (this.strBracketClose.IndexOf(this.txtFormula.Text[idx]) < 0 &&
+                        (strBracketClose.IndexOf(this.txtFormula.Text[idx]) < 0 &&
                         !this.IsLastOperator(this.txtFormula.Text.Substring(idx, 1)) &&
                         idx > 0 &&
-                        (this.strOperator.IndexOf(this.txtFormula.Text.Substring(idx - 1, 1)) == -1)))
+                        (strOperator.IndexOf(this.txtFormula.Text.Substring(idx - 1, 1)) == -1)))
                     {
                         // 記号まで
                         idx++;
@@ -532,7 +530,7 @@ namespace Evsavo.PropSheet
             this.txtFormula.Focus();
             if (this.txtFormula.Text == "")
             {
-                this.m_bInputSettle = true;
+                m_bInputSettle = true;
             }
         }
 
@@ -571,7 +569,7 @@ namespace Evsavo.PropSheet
             this.txtFormula.SelectionLength = 0;
             // The button input leaves the formula unsettled until it is committed, cleared or
             // backspaced to empty.
-            this.m_bInputSettle = false;
+            m_bInputSettle = false;
         }
 
         private void btnSettle_Click(object sender, EventArgs e)
@@ -635,7 +633,7 @@ namespace Evsavo.PropSheet
             this.IsLoading = true;
             this.chk_edit_formula.Checked = false;
             this.IsLoading = false;
-            this.m_bInputSettle = true;
+            m_bInputSettle = true;
             // Cancelling leaves the document's object-selection mode for formula editing.
             ItiApp.MainFrame.Document.IsSelectObjectModeForFormulaEdit = false;
             UpdateControls();

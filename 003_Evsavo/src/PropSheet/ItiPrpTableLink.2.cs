@@ -5,8 +5,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using Evsavo.Objects;
 using Evsavo.MainClasses;
-using Evsavo.Dialogs;
-using Evsavo.extension;
 
 namespace Evsavo.PropSheet
 {
@@ -46,7 +44,7 @@ namespace Evsavo.PropSheet
                     int idx = 0;
                     while (font_enum.Length > 0)
                     {
-                        // The enumeration string holds one "name,charset" entry per CRLF-separated
+                        // The enumeration string holds one "name:charset" entry per CRLF-separated
                         // line. A final line without CRLF is taken up to the end of the string.
                         idx = font_enum.IndexOf("\r\n");
                         if (idx < 0)
@@ -54,7 +52,7 @@ namespace Evsavo.PropSheet
                         string fontname_charset = font_enum.Substring(0, idx);
                         if (fontname_charset.Length > 0)
                         {
-                            int pos = fontname_charset.IndexOf(",");
+                            int pos = fontname_charset.LastIndexOf(":");
                             if (pos >= 0)
                             {
                                 string fontname = fontname_charset.Substring(0, pos);

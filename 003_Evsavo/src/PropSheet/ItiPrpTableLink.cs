@@ -6,9 +6,6 @@ namespace Evsavo.PropSheet
     using System.Drawing.Drawing2D;
     using System.Windows.Forms;
     using Evsavo.Objects;
-    using Evsavo.Resources;
-    using Evsavo.Utilities;
-    using MagicLibrary;
     using Evsavo.Extension;
 
     #endregion ------------------------------------------------------

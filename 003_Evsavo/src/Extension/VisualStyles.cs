@@ -1,0 +1,8 @@
+namespace Evsavo.Extension
+{
+    public enum VisualStyles
+    {
+        XP,
+        LotusNotes,
+    }
+}

@@ -1,0 +1,10 @@
+namespace Evsavo
+{
+    public enum ItiStartUpReqire
+    {
+        FileOpen,
+        ImageFromFile,
+        ImageFromScanner,
+        ClosedByUser,
+    }
+}

@@ -1,0 +1,10 @@
+namespace Evsavo
+{
+    public enum ItiTableEnterAction
+    {
+        left,
+        down,
+        right,
+        up,
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Evsavo.Objects
+{
+    public partial class CustomSplitConatiner : SplitContainer
+    {
+    }
+}

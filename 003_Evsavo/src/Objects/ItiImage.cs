@@ -1,0 +1,12 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Evsavo.Objects
+{
+    [Serializable]
+    public partial class ItiImage : ItiDrawObject
+    {
+    }
+}
