@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.Serialization;
 using System.Windows.Forms;
-using FarPoint.Win.Spread;
 using FarPoint.Win.Spread.CellType;
 
 namespace Evsavo
@@ -24,7 +23,7 @@ namespace Evsavo
         /// <summary>
         /// No editor: the value changes only by a click on the cell.
         /// </summary>
-        public override Control GetEditorControl(Appearance appearance, float zoomFactor)
+        public override Control GetEditorControl(FarPoint.Win.Spread.Appearance appearance, float zoomFactor)
         {
             return null;
         }

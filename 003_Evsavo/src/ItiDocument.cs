@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
+using System.Drawing.Printing;
 using System.IO;
 using System.Runtime.Serialization;
 using Evsavo.Objects;
@@ -122,7 +123,7 @@ namespace Evsavo
         public bool m_bIsSnapeToGuide = false;
         public bool m_bIsGridOn = false;
         public bool m_bIsSnapeToGrid = false;
-        //PENDING public ItiGridSnapDirection m_itiGridSnapDirect = ItiGridSnapDirection.LeftTop;
+        public ItiGridSnapDirection m_itiGridSnapDirect = ItiGridSnapDirection.LeftTop;
 
         /// <summary>
         /// Distance in screen pixels within which a point is drawn to a guide.
@@ -135,9 +136,10 @@ namespace Evsavo
 
         public string m_strPrinterName = "";
         /// <summary>
-        /// Paper size in hundredths of an inch, portrait (A4 by default).
+        /// Paper of the printer setting, its size in hundredths of an inch, portrait (A4 by
+        /// default).
         /// </summary>
-        public Size m_PaperSize = new Size(827, 1169);
+        public PaperSize m_PaperSize = new PaperSize("A4", 827, 1169);
         public bool m_bPrintPortrait = true;
         public bool m_bPrintBackImage = false;
         public bool m_bStretchToPage = false;

@@ -19,6 +19,15 @@ namespace Evsavo
         }
 
         /// <summary>
+        /// Moves the active cell one step as the arrow key does (the selection follows and the
+        /// cell is scrolled into view); the table's Enter uses it.
+        /// </summary>
+        public void MoveActiveCell(Keys arrow)
+        {
+            OnKeyDown(new KeyEventArgs(arrow));
+        }
+
+        /// <summary>
         /// Hands a pinch at the point to the window's handler with the zoom factor it asks for.
         /// </summary>
         protected virtual void OnZoomingByPinch(MouseEventArgs e, float zoomValue)

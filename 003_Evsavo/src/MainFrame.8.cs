@@ -69,13 +69,13 @@ namespace Evsavo
             {
                 bmpCollap = Evsavo.Properties.Resources.collapse_bk;
                 bmpExpand = Evsavo.Properties.Resources.expand_bk;
-                m_cursorHandHold    = new Cursor(Application.StartupPath + "\\Resources\\cursor_hand_hold.cur");
-                m_cursorHandUnhold  = new Cursor(Application.StartupPath + "\\Resources\\cursor_hand_unhold.cur");
-                m_cursorZoomIn      = new Cursor(Application.StartupPath + "\\Resources\\cursor_zi.cur");
-                m_cursorZoomOut     = new Cursor(Application.StartupPath + "\\Resources\\cursor_zo.cur");
-                m_cursorZoom        = new Cursor(Application.StartupPath + "\\Resources\\cursor_z.cur");
-                m_cursorRotate      = new Cursor(Application.StartupPath + "\\Resources\\cursor_rotate.cur");
-                m_cursorDragTab     = new Cursor(Application.StartupPath + "\\Resources\\TabbedValid.cur");
+                m_cursorHandHold    = new Cursor(Application.StartupPath + "/Resources/cursor_hand_hold.cur");
+                m_cursorHandUnhold  = new Cursor(Application.StartupPath + "/Resources/cursor_hand_unhold.cur");
+                m_cursorZoomIn      = new Cursor(Application.StartupPath + "/Resources/cursor_zi.cur");
+                m_cursorZoomOut     = new Cursor(Application.StartupPath + "/Resources/cursor_zo.cur");
+                m_cursorZoom        = new Cursor(Application.StartupPath + "/Resources/cursor_z.cur");
+                m_cursorRotate      = new Cursor(Application.StartupPath + "/Resources/cursor_rotate.cur");
+                m_cursorDragTab     = new Cursor(Application.StartupPath + "/Resources/TabbedValid.cur");
             }
             catch (Exception ex)
             {

@@ -346,6 +346,7 @@ namespace Evsavo
         {
             InsertPos = CurrentPage;
             procNewTab();
+            ApplyTableSplitter();
             ResizeBackScreen(this, e);
             UpdateToolStrip();
         }
@@ -357,6 +358,7 @@ namespace Evsavo
         {
             InsertPos = tabControl.TabPages.Count;
             procNewTab();
+            ApplyTableSplitter();
             ResizeBackScreen(this, e);
             UpdateToolStrip();
         }
@@ -1058,6 +1060,51 @@ namespace Evsavo
 
         private void context_everyword_Click(object sender, EventArgs e)
         {
+        }
+
+        /// <summary>
+        /// Tab selects the next object of the page (Shift+Tab the one before), round the list; a
+        /// group is selected as its members.
+        /// </summary>
+        private bool ProcessTabKey(Keys keyData)
+        {
+            List<ItiDrawObject> list = Document.m_listObjects;
+            if (list.Count == 0)
+                return true;
+            bool bBack = (keyData & Keys.Shift) == Keys.Shift;
+            int nCurrent = -1;
+            if (View.ObjectCount > 0)
+            {
+                ItiDrawObject selected = View.SelctedObject;
+                if (selected.m_bIsGroupMember && selected.m_itiGroupParent != null)
+                    selected = selected.m_itiGroupParent;
+                nCurrent = list.IndexOf(selected);
+            }
+            int nNext;
+            if (nCurrent < 0)
+                nNext = bBack ? list.Count - 1 : 0;
+            else
+                nNext = (nCurrent + (bBack ? -1 : 1) + list.Count) % list.Count;
+
+            View.ClearSelectObjectList(Workspace, false);
+            ItiDrawObject next = list[nNext];
+            if (next is ItiGroup)
+            {
+                foreach (ItiDrawObject member in ((ItiGroup)next).m_listGroupObject)
+                {
+                    member.SetSelection = true;
+                    View.SelctedObjectAll.Add(member);
+                }
+            }
+            else
+            {
+                next.SetSelection = true;
+                View.SelctedObjectAll.Add(next);
+            }
+            ShowProperty();
+            Workspace.Invalidate();
+            UpdateToolStrip();
+            return true;
         }
 
         #endregion

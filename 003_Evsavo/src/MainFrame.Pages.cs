@@ -448,8 +448,6 @@ namespace Evsavo
             }
             ToolTableZoom.Text = Convert.ToString(Convert.ToInt32(Document.m_fTableZoom * 100f)) + "%";
 
-            // The page opens with the table pane closed, as a new document shows only the page.
-            ContainerAll.Panel2Collapsed = true;
             ShowRuler(Document.m_bIsRulerOn);
         }
 

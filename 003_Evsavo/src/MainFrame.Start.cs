@@ -5,6 +5,7 @@ using System.IO;
 using System.Windows.Forms;
 using Evsavo.MainClasses;
 using Evsavo.Objects;
+using Evsavo.Extension;
 using Evsavo.PropSheet;
 
 namespace Evsavo
@@ -429,6 +430,7 @@ namespace Evsavo
             ItiUndoRedoAction.ClearHistory();
 
             procNewTab(true, false, false);
+            ApplyTableSplitter();
 
             m_strFilePath = "";
             _iti6document.IsModified = false;
@@ -646,6 +648,22 @@ namespace Evsavo
             {
                 SpreadMain.Visible = true;
             }
+        }
+
+        /// <summary>
+        /// A new page's table pane opens at the stored splitter distance; a distance that does
+        /// not fit the page leaves the page two thirds of the width.
+        /// </summary>
+        private void ApplyTableSplitter()
+        {
+            if (ContainerAll == null || ContainerAll.Panel2Collapsed || ContainerAll.Width <= 0)
+                return;
+            int nDistance = ItiRegistry.AutoValue.SplitterDistance;
+            int nMax = ContainerAll.Width - ContainerAll.Panel2MinSize - ContainerAll.SplitterWidth;
+            if (nDistance <= ContainerAll.Panel1MinSize || nDistance >= nMax)
+                nDistance = ContainerAll.Width * 2 / 3;
+            if (nDistance > ContainerAll.Panel1MinSize && nDistance < nMax)
+                ContainerAll.SplitterDistance = nDistance;
         }
 
         /// <summary>

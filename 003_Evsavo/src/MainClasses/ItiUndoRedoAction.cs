@@ -624,7 +624,7 @@ namespace Evsavo.MainClasses
                     return true;
                 }
 
-                FpSpread shForFormula = ItiApp.IsProcessCommandLine ? ItiApp.fpSheetForFormula : ItiApp.MainFrame.SheetForFormula;
+                SheetView shForFormula = ItiApp.IsProcessCommandLine ? ItiApp.fpSheetForFormula : ItiApp.MainFrame.SheetForFormula;
                 // When the step undone is the newest one, the live objects are first written to
                 // slot m_Count so Redo has a state to return to. With m_Count 3 and index 3, the
                 // index drops to 2 and slot 2 is loaded. The current objects go to slot 3, which
@@ -894,7 +894,7 @@ namespace Evsavo.MainClasses
 
             ItiApp.MainFrame.m_nUndoRedoCounter++;
 
-            FpSpread shForFormula = ItiApp.IsProcessCommandLine ? ItiApp.fpSheetForFormula : ItiApp.MainFrame.SheetForFormula;
+            SheetView shForFormula = ItiApp.IsProcessCommandLine ? ItiApp.fpSheetForFormula : ItiApp.MainFrame.SheetForFormula;
             foreach (ItiDrawObject di in olddoc.m_listObjects)
             {
                 di.m_pDocument = ItiApp.MainFrame.Document;
@@ -1120,7 +1120,7 @@ namespace Evsavo.MainClasses
                 return true;
             }
 
-            FpSpread shForFormula = ItiApp.IsProcessCommandLine ? ItiApp.fpSheetForFormula : ItiApp.MainFrame.SheetForFormula;
+            SheetView shForFormula = ItiApp.IsProcessCommandLine ? ItiApp.fpSheetForFormula : ItiApp.MainFrame.SheetForFormula;
             foreach (ItiDrawObject di in olddoc.m_listObjects)
             {
                 di.m_pDocument = ItiApp.MainFrame.Document;

@@ -416,16 +416,21 @@ namespace Evsavo.Objects
         #endregion
 
         #region Screen
-        /// <summary>Half the background image, the shift from document to drawing coordinates.</summary>
-        protected SizeF DrawOffset
+        /// <summary>
+        /// The shift from document to drawing coordinates. Document coordinates start at the
+        /// top-left of the background image; on the screen the image lies in the middle of a
+        /// canvas twice its size, so the shift is half the image (in document units); in print the
+        /// image is at the origin and there is none.
+        /// </summary>
+        protected SizeF GetDrawOffset(bool bprint)
         {
-            get
-            {
-                ItiDocument doc = Document;
-                if (doc == null || doc.BackgroundImage == null)
-                    return SizeF.Empty;
-                return new SizeF(doc.BackgroundImage.Width / 2, doc.BackgroundImage.Height / 2);
-            }
+            ItiDocument doc = Document;
+            if (bprint || doc == null || doc.BackgroundImage == null)
+                return SizeF.Empty;
+            Bitmap bmp = doc.BackgroundImage;
+            if (ItiDocument.DisplaySystemPixelUnit)
+                return new SizeF(bmp.Width / 2, bmp.Height / 2);
+            return new SizeF(72f * bmp.Width / Math.Max(1f, bmp.HorizontalResolution) / 2f, 72f * bmp.Height / Math.Max(1f, bmp.VerticalResolution) / 2f);
         }
 
         /// <summary>This object's document, or the page on screen when it has none yet.</summary>
@@ -475,15 +480,20 @@ namespace Evsavo.Objects
             }
         }
 
-        /// <summary>A document point as a pixel of the view's picture box.</summary>
+        /// <summary>
+        /// A document point as a pixel of the view's picture box, as the view's paint maps it:
+        /// moved by half the image, zoomed and moved by the workspace location (in points, then
+        /// to pixels, when the view works in points).
+        /// </summary>
         public PointF DocToScreen(PointF pt)
         {
-            SizeF off = DrawOffset;
+            SizeF off = GetDrawOffset(false);
             PointF ptOrigin = PointF.Empty;
             if (ItiApp.MainFrame != null && !ItiApp.IsProcessCommandLine)
                 ptOrigin = ItiApp.MainFrame.WorkspaceLocation;
-            float scale = ScreenScale;
-            return new PointF((pt.X + off.Width) * scale + ptOrigin.X, (pt.Y + off.Height) * scale + ptOrigin.Y);
+            float zoom = Zoom;
+            float fUnit = ItiDocument.DisplaySystemPixelUnit ? 1f : ItiApp.ScreenResolution.X / 72f;
+            return new PointF(((pt.X + off.Width) * zoom + ptOrigin.X) * fUnit, ((pt.Y + off.Height) * zoom + ptOrigin.Y) * fUnit);
         }
 
         /// <summary>The region's corners turned by Curl about the centre, clockwise from the top-left.</summary>
@@ -585,7 +595,7 @@ namespace Evsavo.Objects
         public virtual ItiEnumResize IsMouseOnHandle(PointF pt, ref Cursor cursor)
         {
             float fTol = (HANDLE_SIZE / 2f + 1f) / ScreenScale;
-            if (SetSelection && !m_bIsGroupMember)
+            if (HandlesActive)
             {
                 PointF[] pts = GetHandlePoints();
                 if (CanRotate && !SetLockRegion && Math.Abs(pt.X - pts[9].X) <= fTol && Math.Abs(pt.Y - pts[9].Y) <= fTol)
@@ -608,6 +618,12 @@ namespace Evsavo.Objects
                 return ItiEnumResize.resizeNone;
             }
             return ItiEnumResize.not_found;
+        }
+
+        /// <summary>Whether the handles are shown and can be taken: a selected object outside a group.</summary>
+        protected virtual bool HandlesActive
+        {
+            get { return SetSelection && !m_bIsGroupMember; }
         }
 
         /// <summary>Whether pt lies on the (turned) region.</summary>
@@ -685,13 +701,13 @@ namespace Evsavo.Objects
         }
 
         /// <summary>
-        /// Sets up the drawing space of an object: document units moved by half the image, turned
+        /// Sets up the drawing space of an object: document units moved by the draw offset, turned
         /// by Curl about the centre. Returns the container to end.
         /// </summary>
-        protected GraphicsContainer BeginObjectDraw(Graphics graphics)
+        protected GraphicsContainer BeginObjectDraw(Graphics graphics, bool bprint)
         {
             GraphicsContainer gc = graphics.BeginContainer();
-            SizeF off = DrawOffset;
+            SizeF off = GetDrawOffset(bprint);
             graphics.TranslateTransform(off.Width, off.Height);
             if (_fcurl != 0)
             {

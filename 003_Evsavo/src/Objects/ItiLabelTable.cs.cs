@@ -27,6 +27,7 @@ namespace Evsavo.Objects
             NONE,
             SELECTED,
             EDITING,
+            NOTSELECTED = NONE,
         }
         /// <summary>
         /// Gaps between cells in document units; a cell gets an even share of what is left of the
@@ -632,13 +633,13 @@ namespace Evsavo.Objects
                     r.Region = new RectangleF(new PointF(value.Left + (r.Region.X - this._Position.Left) * rateW, value.Top + (r.Region.Y - this._Position.Top) * rateH), new SizeF(r.Region.Width * rateW, r.Region.Height * rateH));
                     // Across both branches, a rect is refreshed unless it is linked to a
                     // spreadsheet row past the sheet end.
-                    if (r.FontAutoSize && (rateW != 1 || rateH != 1) && !(r.TableFieldIndex >= 1 && r.TableRowIndex > this.m_pDocument.m_itiTable.SheetView.RowCount - 1))
+                    if (r.FontAutoSize && (rateW != 1 || rateH != 1) && !(r.TableFieldIndex >= 1 && r.TableRowIndex > this.m_pDocument.m_itiTable.m_sheet.RowCount - 1))
                     {
                         r.Refresh();
                     }
                     else
                     {
-                        if (r.TableFieldIndex < 1 || r.TableRowIndex <= this.m_pDocument.m_itiTable.SheetView.RowCount - 1)
+                        if (r.TableFieldIndex < 1 || r.TableRowIndex <= this.m_pDocument.m_itiTable.m_sheet.RowCount - 1)
                             r.Refresh();
                     }
                 }
@@ -646,7 +647,7 @@ namespace Evsavo.Objects
                 foreach (ItiCheck check in this.m_listChecks)
                 {
                     check.Region = new RectangleF(new PointF(value.Left + (check.Region.X - this._Position.Left) * rateW, value.Top + (check.Region.Y - this._Position.Top) * rateH), new SizeF(check.Region.Width * rateW, check.Region.Height * rateH));
-                    if ((rateW != 1 || rateH != 1) && !(check.TableFieldIndex >= 1 && check.TableRowIndex > this.m_pDocument.m_itiTable.SheetView.RowCount - 1))
+                    if ((rateW != 1 || rateH != 1) && !(check.TableFieldIndex >= 1 && check.TableRowIndex > this.m_pDocument.m_itiTable.m_sheet.RowCount - 1))
                         check.ResetRegion();
                 }
                 //Shape영역 변경

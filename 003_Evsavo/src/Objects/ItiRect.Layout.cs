@@ -120,7 +120,7 @@ namespace Evsavo.Objects
             List<TextLine> lines = new List<TextLine>();
             float em = font.Size;
             string[] paragraphs = text.Replace("\r\n", "\n").Replace('\r', '\n').Split('\n');
-            bool bWrap = !m_bNoWrap || m_bFontAutoSize;
+            bool bWrap = !m_bNoWrap;
             bool bRules = TypographyUseState && !m_bFontAutoSize && !m_bNoWrap;
             foreach (string para in paragraphs)
             {
@@ -131,8 +131,25 @@ namespace Evsavo.Objects
                     float w = bVertical ? em : CharWidth(font, c);
                     if (bWrap && cur.Chars.Count > 0 && used + w > fLimit + 0.01f)
                     {
+                        if (c == ' ' && !bVertical)
+                        {
+                            // A space at the break is dropped rather than starting the next line.
+                            lines.Add(Finish(cur));
+                            cur = new TextLine();
+                            used = 0;
+                            continue;
+                        }
                         int carry = 0;
-                        if (bRules)
+                        if (!bVertical && IsWordChar(c))
+                        {
+                            // A Latin word moves to the next line as a whole when a space comes before it.
+                            int k = cur.Chars.Count - 1;
+                            while (k >= 0 && IsWordChar(cur.Chars[k]))
+                                k--;
+                            if (k >= 0 && cur.Chars[k] == ' ')
+                                carry = cur.Chars.Count - 1 - k;
+                        }
+                        if (carry == 0 && bRules)
                         {
                             if (NO_LINE_START.IndexOf(c) >= 0 && cur.Chars.Count > 1)
                                 carry = 1;
@@ -160,6 +177,11 @@ namespace Evsavo.Objects
                 lines.Add(Finish(cur));
             }
             return lines;
+        }
+
+        private static bool IsWordChar(char c)
+        {
+            return c < 128 && (char.IsLetterOrDigit(c) || c == '\'' || c == '-' || c == '.' || c == ',');
         }
 
         private TextLine Finish(TextLine line)
@@ -202,6 +224,8 @@ namespace Evsavo.Objects
         {
             if (!m_bFontAutoSize || IsFixCharNum || string.IsNullOrEmpty(m_strText))
                 return fontSize;
+            if (m_fSharedFontSize > 0)
+                return m_fSharedFontSize;
             RectangleF box = ContentBox(NormalRegion);
             string key = m_strText + "\u0001" + box.Width + "|" + box.Height + "|" + fontName + "|" + (int)fontStyle + "|" + Vertical + "|" + m_bNoWrap
                 + "|" + LineSpace + "|" + CharDistance + "|" + DefaultFontSizeAutoLimit + "|" + DefaultFontSizeMin + "|" + DefaultFontSizeMax + "|" + UnitsPerPoint;
@@ -374,11 +398,19 @@ namespace Evsavo.Objects
             float w = CharWidth(font, c);
             if (VERTICAL_TURNED.IndexOf(c) >= 0)
             {
-                GraphicsContainer gc = graphics.BeginContainer();
-                graphics.TranslateTransform(cell.Left + cell.Width / 2f, cell.Top + cell.Height / 2f);
-                graphics.RotateTransform(90f);
-                graphics.DrawString(c.ToString(), font, brush, -w / 2f, -lineH / 2f, Typographic);
-                graphics.EndContainer(gc);
+                // The glyph's outline is turned a quarter and centred in the cell (no nested
+                // transform, so the clip of the text box stays as it is).
+                using (GraphicsPath path = new GraphicsPath())
+                using (Matrix mtx = new Matrix())
+                {
+                    path.AddString(c.ToString(), font.FontFamily, (int)font.Style, font.Size, PointF.Empty, Typographic);
+                    RectangleF rtGlyph = path.GetBounds();
+                    mtx.Translate(-(rtGlyph.Left + rtGlyph.Width / 2f), -(rtGlyph.Top + rtGlyph.Height / 2f));
+                    mtx.Rotate(90f, MatrixOrder.Append);
+                    mtx.Translate(cell.Left + cell.Width / 2f, cell.Top + cell.Height / 2f, MatrixOrder.Append);
+                    path.Transform(mtx);
+                    graphics.FillPath(brush, path);
+                }
                 return;
             }
             float dx = 0, dy = 0;

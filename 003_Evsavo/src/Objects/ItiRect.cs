@@ -93,6 +93,8 @@ namespace Evsavo.Objects
         public bool m_bInputTextStatus;
         public bool m_bIsPreviewRect;
 
+        /// <summary>One size for all auto-sized cells of a table link (0: fit on its own).</summary>
+        [NonSerialized] internal float m_fSharedFontSize;
         [NonSerialized] private string m_strFitKey;
         [NonSerialized] private float m_fFitSize;
         #endregion
@@ -178,6 +180,12 @@ namespace Evsavo.Objects
         {
             get { return m_strText; }
             set { SetUserText(value); }
+        }
+
+        /// <summary>The text as entered, before formatting (what the editor shows).</summary>
+        public string UserText
+        {
+            get { return m_strUserText; }
         }
 
         /// <summary>
@@ -555,7 +563,7 @@ namespace Evsavo.Objects
             {
                 m_strNumerical = strNumber;
                 m_bIsNumber = true;
-                m_strText = FormatNumber(strNumber);
+                m_strText = FormatNumber(strNumber, strRaw);
                 return;
             }
             m_strNumerical = "";
@@ -597,7 +605,17 @@ namespace Evsavo.Objects
         /// <summary>A plain number as shown: places, rounding, comma, currency, zero, prefix and suffix, width.</summary>
         private string FormatNumber(string strNumber)
         {
-            string s = FormatNumberValue(strNumber, m_enumNumPoint, m_enumRound, m_bUseComma, m_enumCurrencyIdx, m_bHideZero);
+            return FormatNumber(strNumber, strNumber);
+        }
+
+        /// <summary>
+        /// A number as shown; with no number setting in use (no places, comma, currency or hidden
+        /// zero) it keeps the text as written (strRaw), so "007" stays "007".
+        /// </summary>
+        private string FormatNumber(string strNumber, string strRaw)
+        {
+            bool bFormat = m_bUseComma || m_enumCurrencyIdx != ItiCurrencySign.None || m_enumNumPoint != ItiNumPoint.Auto || m_bHideZero;
+            string s = bFormat ? FormatNumberValue(strNumber, m_enumNumPoint, m_enumRound, m_bUseComma, m_enumCurrencyIdx, m_bHideZero) : strRaw;
             if (s != "" && UsePreSuffix)
                 s = PrefixText + s + SuffixText;
             if (NumericConvertState != CONVERT_HALF2FULL.NONE)
@@ -617,7 +635,7 @@ namespace Evsavo.Objects
         {
             if (bprint && !IsPrinted)
                 return;
-            GraphicsContainer gc = BeginObjectDraw(graphics);
+            GraphicsContainer gc = BeginObjectDraw(graphics, bprint);
             try
             {
                 RectangleF rt = NormalRegion;
@@ -625,7 +643,9 @@ namespace Evsavo.Objects
                 {
                     if (m_nTransparent < 100)
                     {
-                        int alpha = (100 - m_nTransparent) * 255 / 100;
+                        // As the label table's cells: transparency 0 to 100 gives alpha 90 to 0,
+                        // so the form under the text stays visible.
+                        int alpha = (100 - m_nTransparent) * 90 / 100;
                         using (SolidBrush brush = new SolidBrush(Color.FromArgb(alpha, Color.White)))
                             graphics.FillRectangle(brush, rt);
                     }

@@ -27,7 +27,9 @@ namespace Evsavo.PropSheet
 
         public ItiFixSubTab()
         {
+            IsLoading = true;
             InitializeComponent();
+            IsLoading = false;
         }
 
         private void InitializeComponent()

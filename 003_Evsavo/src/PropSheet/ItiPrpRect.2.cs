@@ -35,6 +35,8 @@ namespace Evsavo.PropSheet
         
         public ItiPrpRect()
         {
+            // The designer's EndInit calls raise the value handlers, which must not run yet.
+            IsLoading = true;
             InitializeComponent();
             EvsavoLib.ResetControlFont(this);
             EvsavoLib.ResetControlPosition(this);
@@ -223,6 +225,7 @@ namespace Evsavo.PropSheet
             }
             catch (Exception e) { ItiApp.WriteEVNETECLogFile(e.ToString()); }
             #endregion
+            IsLoading = false;
         }
 
         private void cmbCurrency_SelectedIndexChanged(object sender, EventArgs e)

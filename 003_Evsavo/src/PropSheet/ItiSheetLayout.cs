@@ -29,9 +29,11 @@ namespace Evsavo.PropSheet
             Label label = new Label();
             label.Text = caption;
             label.AutoSize = true;
-            label.Anchor = AnchorStyles.Left;
+            // Top-anchored, so the rows stay together when the table is taller than they are.
+            label.Anchor = AnchorStyles.Left | AnchorStyles.Top;
+            label.Margin = new Padding(3, 6, 3, 0);
             table.Controls.Add(label, 0, row);
-            control.Anchor = AnchorStyles.Left;
+            control.Anchor = AnchorStyles.Left | AnchorStyles.Top;
             table.Controls.Add(control, 1, row);
         }
 

@@ -12,6 +12,7 @@ namespace Evsavo.Properties
             return new Bitmap(16, 16);
         }
 
+
         internal static string ContextMenuChangeCellSizes { get { return "セルサイズの変更"; } }
         internal static string ErrorOverloadObject { get { return "オブジェクトの数が上限を超えるため、これ以上作成できません。"; } }
         internal static string FailureSaveTable { get { return "表データの保存に失敗しました。"; } }
