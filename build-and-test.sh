@@ -3,5 +3,8 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build Evsavo.slnx -nologo -v q
-runner="$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe"
-xvfb-run -a mono "$runner" tests/Evsavo.Tests/bin/Debug/net48/Evsavo.Tests.dll -parallel none
+out=tests/Evsavo.Tests/bin/Debug/net48
+# The runner is copied beside the tests, so that the program's StartupPath is the folder that holds its
+# Resources/ and etc/ art, as it is for Evsavo.exe.
+cp "$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/"* "$out/"
+xvfb-run -a mono "$out/xunit.console.exe" "$out/Evsavo.Tests.dll" -parallel none

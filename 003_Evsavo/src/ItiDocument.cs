@@ -181,10 +181,10 @@ namespace Evsavo
         #region 静的設定
 
         /// <summary>
-        /// false: the view works in points (the page keeps its printed size whatever the scan
-        /// resolution); true: in the image's own pixels.
+        /// true: the view works in the image's own pixels (as ConfirmPrint's DisplaySystemPixelUnit
+        /// says); false: in points.
         /// </summary>
-        public static bool DisplaySystemPixelUnit = false;
+        public static bool DisplaySystemPixelUnit = true;
 
         #endregion
 

@@ -634,12 +634,14 @@ namespace Evsavo
                 return;
             float fResX = image.HorizontalResolution;
             float fResY = image.VerticalResolution;
-            image.RotateFlip(type);
+            // A copy is turned: libgdiplus (Mono) fails turning a bitmap that has been drawn on.
+            Bitmap rotated = (Bitmap)image.Clone();
+            rotated.RotateFlip(type);
             if (type == RotateFlipType.Rotate90FlipNone || type == RotateFlipType.Rotate270FlipNone)
-                image.SetResolution(fResY, fResX);
+                rotated.SetResolution(fResY, fResX);
             else
-                image.SetResolution(fResX, fResY);
-            Document.BackgroundImage = image;
+                rotated.SetResolution(fResX, fResY);
+            Document.BackgroundImage = rotated;
             _iti6document.IsModified = true;
             ResizeBackScreen(this, EventArgs.Empty);
             UpdateToolStrip();
@@ -1584,12 +1586,38 @@ namespace Evsavo
             ToolTableZoomInOut(-10);
         }
 
+        /// <summary>
+        /// Thousands separators in the table's numbers on or off.
+        /// </summary>
         private void menuTableUseSeperator_Click(object sender, EventArgs e)
         {
+            if (Document == null || Document.m_itiTable == null || Document.m_itiTable.m_sheet == null)
+                return;
+            Document.m_itiTable.SetSeperator(!Document.m_itiTable.m_bSetSeperator);
+            TableSettingChanged();
         }
 
+        /// <summary>
+        /// The table's first row as the field names on or off.
+        /// </summary>
         private void menuTableViewField_Click(object sender, EventArgs e)
         {
+            if (Document == null || Document.m_itiTable == null || Document.m_itiTable.m_sheet == null)
+                return;
+            Document.m_itiTable.SetHeader(!Document.m_itiTable.m_bSetHeader);
+            TableSettingChanged();
+        }
+
+        /// <summary>
+        /// After a change of the table's display the linked objects show it again.
+        /// </summary>
+        private void TableSettingChanged()
+        {
+            RefreshObjects(false);
+            if (Document.BackgroundImage != null)
+                _iti6document.IsModified = true;
+            Workspace.Invalidate();
+            UpdateToolStrip();
         }
 
         private void menuTableInit_Click(object sender, EventArgs e)

@@ -40,6 +40,27 @@ namespace Evsavo
 
         #endregion
 
+        #region Window handle
+
+        /// <summary>
+        /// The designer builds the window disabled and Shown enables it. Mono takes a form's
+        /// native enabled state only when its handle is made and never changes it afterwards for
+        /// the application's main form, so a window made disabled would never take a click. The
+        /// handle is therefore made while enabled, and the window is disabled again right after;
+        /// on .NET this gives the same state as before.
+        /// </summary>
+        protected override void CreateHandle()
+        {
+            bool bDisabled = !Enabled;
+            if (bDisabled)
+                Enabled = true;
+            base.CreateHandle();
+            if (bDisabled)
+                Enabled = false;
+        }
+
+        #endregion
+
         #region Property forms and tool tips
 
         /// <summary>

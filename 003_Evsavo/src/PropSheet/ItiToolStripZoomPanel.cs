@@ -26,6 +26,7 @@ namespace Evsavo.PropSheet
             m_trackBar.Size = new Size(100, 22);
 
             Panel panel = (Panel)Control;
+            panel.BackColor = SystemColors.Control;
             panel.Controls.Add(m_btnZoomOut);
             panel.Controls.Add(m_trackBar);
             panel.Controls.Add(m_btnZoomIn);
