@@ -145,6 +145,11 @@ namespace Evsavo
         public bool m_bStretchToPage = false;
         public SizeF m_szfPrintScale = new SizeF(1f, 1f);
         /// <summary>
+        /// The print position adjustment in points (Paint's ptCoordinate): positive moves the print
+        /// right and down.
+        /// </summary>
+        public PointF m_ptfPrintOffset = PointF.Empty;
+        /// <summary>
         /// One printed page per checked table row.
         /// </summary>
         public bool m_bIsBookPrintMode = false;

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -7,7 +8,8 @@ namespace Evsavo
     /// <summary>
     /// The print preview window (made once in MainFrame's constructor, dragged with the mouse
     /// through MainFrame's frmPreview_MouseDown/MouseMove): shows its BackgroundImage, the page
-    /// as it would print.
+    /// as it would print. With more than one page, Page Up / Page Down (or the arrow keys) turn
+    /// the pages.
     /// </summary>
     public partial class PreviewForm : Form
     {
@@ -37,10 +39,38 @@ namespace Evsavo
             }
         }
 
+        private List<Bitmap> m_listPages = new List<Bitmap>();
+        private int m_nPage;
+
+        /// <summary>
+        /// The pages to show (the window owns them from now on); the first one is shown.
+        /// </summary>
+        public void SetPages(List<Bitmap> pages)
+        {
+            BackgroundImage = null;
+            foreach (Bitmap page in m_listPages)
+                page.Dispose();
+            m_listPages = pages;
+            ShowPage(0);
+        }
+
+        private void ShowPage(int nPage)
+        {
+            if (nPage < 0 || nPage >= m_listPages.Count)
+                return;
+            m_nPage = nPage;
+            BackgroundImage = m_listPages[nPage];
+            Text = m_listPages.Count > 1 ? string.Format("プレビュー ({0}/{1})", nPage + 1, m_listPages.Count) : "プレビュー";
+        }
+
         private void PreviewForm_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Escape)
                 Hide();
+            else if (e.KeyCode == Keys.PageDown || e.KeyCode == Keys.Right || e.KeyCode == Keys.Down)
+                ShowPage(m_nPage + 1);
+            else if (e.KeyCode == Keys.PageUp || e.KeyCode == Keys.Left || e.KeyCode == Keys.Up)
+                ShowPage(m_nPage - 1);
         }
     }
 }

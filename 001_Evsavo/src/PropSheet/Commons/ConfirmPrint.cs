@@ -6,7 +6,7 @@ namespace Evsavo.PropSheet.Commons
 	/// <summary>
 	/// 印刷確認するフォームクラス。
 	/// </summary>
-	public class ConfirmPrint : System.Windows.Forms.Form
+	public partial class ConfirmPrint : System.Windows.Forms.Form
 	{
         private bool DisplaySystemPixelUnit { get { return true; } }
 
