@@ -199,17 +199,13 @@ namespace Evsavo
                     break;
                 }
             }
-            SetPageSettings(pd.DefaultPageSettings, doc);
-        }
-
-        private static void SetPageSettings(PageSettings settings, ItiDocument doc)
-        {
-            settings.PaperSize = doc.m_PaperSize;
-            settings.Landscape = !doc.m_bPrintPortrait;
+            pd.DefaultPageSettings.PaperSize = doc.m_PaperSize;
+            pd.DefaultPageSettings.Landscape = !doc.m_bPrintPortrait;
         }
 
         /// <summary>
-        /// Prints the pages as one job on the printer of the first page's document.
+        /// Prints the pages as one job on the printer, paper and orientation of the first page's
+        /// document.
         /// </summary>
         internal void PrintPages(List<Point> pages)
         {
@@ -253,7 +249,11 @@ namespace Evsavo
                 }
                 float fDpiX = Math.Min(e.Graphics.DpiX, 300f);
                 float fDpiY = Math.Min(e.Graphics.DpiY, 300f);
-                using (Bitmap bitmap = RenderPrintPage(view, e.PageBounds.Size, fDpiX, fDpiY, ptMargin, false))
+                // Mono's PageBounds stays portrait in landscape: the paper is turned here.
+                SizeF szPaper = new SizeF(e.PageSettings.PaperSize.Width, e.PageSettings.PaperSize.Height);
+                if (e.PageSettings.Landscape)
+                    szPaper = new SizeF(szPaper.Height, szPaper.Width);
+                using (Bitmap bitmap = RenderPrintPage(view, szPaper, fDpiX, fDpiY, ptMargin, false))
                 {
                     e.Graphics.PageUnit = GraphicsUnit.Pixel;
                     e.Graphics.DrawImage(bitmap, 0f, 0f, bitmap.Width * e.Graphics.DpiX / fDpiX, bitmap.Height * e.Graphics.DpiY / fDpiY);
@@ -261,9 +261,6 @@ namespace Evsavo
             });
             nNowPage++;
             e.HasMorePages = nNowPage < m_listPrintPages.Count;
-            // The next page is printed on its own document's paper.
-            if (e.HasMorePages)
-                SetPageSettings(printDocument.DefaultPageSettings, _iti6document.m_listDocument[m_listPrintPages[nNowPage].X]);
         }
 
         #endregion

@@ -287,6 +287,43 @@ namespace Evsavo.Tests
         }
 
         [Fact]
+        public void TheScreenShowsThePaperOverTheZoomedScrolledPage()
+        {
+            MainFrame frame = Start();
+            bool bShow = ItiRegistry.Default.ShowPaperScale;
+            try
+            {
+                ItiRegistry.Default.ShowPaperScale = true;
+                frame.Document.m_fZoom = 0.5f;
+                frame.ResizeBackScreen(frame, EventArgs.Empty);
+                Bitmap screen = new Bitmap(800, 800);
+                using (Graphics g = Graphics.FromImage(screen))
+                    frame.View.Paint(frame.Workspace, g, false, false, PointF.Empty, PointF.Empty);
+                // The paper (A4 at the form's 100 dpi) starts at the form's corner: 150 * 0.5 plus
+                // the scroll, and is 827 * 0.5 wide.
+                int x = 75 + frame.WorkspaceLocation.X, y = 75 + frame.WorkspaceLocation.Y + 200;
+                Assert.True(Red(screen, x, y));
+                Assert.True(Red(screen, x + 413, y));
+            }
+            finally
+            {
+                ItiRegistry.Default.ShowPaperScale = bShow;
+                TestApp.Close(frame);
+            }
+        }
+
+        private static bool Red(Bitmap bitmap, int x, int y)
+        {
+            for (int dx = -1; dx <= 1; dx++)
+            {
+                Color c = bitmap.GetPixel(x + dx, y);
+                if (c.R > 200 && c.G < 80 && c.B < 80)
+                    return true;
+            }
+            return false;
+        }
+
+        [Fact]
         public void SaveAsImageWritesThePageAtTheFormsResolution()
         {
             MainFrame frame = Start();

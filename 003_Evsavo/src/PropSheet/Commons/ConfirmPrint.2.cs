@@ -65,7 +65,6 @@ namespace Evsavo.PropSheet.Commons
             panelPage.BackColor = SystemColors.AppWorkspace;
             panelPage.Dock = DockStyle.Fill;
             picPage.Location = new Point(8, 8);
-            picPage.SizeMode = PictureBoxSizeMode.AutoSize;
             panelPage.Controls.Add(picPage);
 
             Panel panelSetting = new Panel();
@@ -221,7 +220,13 @@ namespace Evsavo.PropSheet.Commons
         private void ShowPage()
         {
             Image old = picPage.Image;
-            picPage.Image = m_render(ScreenResolution.X * zoom_list[Math.Max(0, cmbZoom.SelectedIndex)] / 100f);
+            using (Bitmap page = m_render(ScreenResolution.X * zoom_list[Math.Max(0, cmbZoom.SelectedIndex)] / 100f))
+            {
+                // Mono's PictureBox shows no 24-bit bitmap: the page is shown as a 32-bit copy.
+                picPage.Image = page != null ? new Bitmap(page) : null;
+            }
+            if (picPage.Image != null)
+                picPage.Size = picPage.Image.Size;
             if (old != null)
                 old.Dispose();
         }
