@@ -1,8 +1,13 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using Evsavo.MainClasses;
 using Evsavo.Objects;
@@ -253,26 +258,141 @@ namespace Evsavo
         }
 
         /// <summary>
-        /// Reads a document file into the pages (documents issue: the file format).
+        /// Reads a document file, the Iti6Document that SaveFile wrote, in place of the open
+        /// document: every page is rebuilt with its background, objects, guides, settings and
+        /// table data. The path is remembered and goes into the recent list. A table file given
+        /// on the command line (ItiApp.TableName) is read into the first page. When the file
+        /// cannot be read and no page is left (at the start), a new document is made instead.
         /// </summary>
         public bool OpenFile(string strFileName)
         {
+            Iti6Document doc6 = null;
             if (!File.Exists(strFileName))
             {
                 MessageBox.Show(string.Format(Resources.FileNoFile, strFileName), Application.ProductName);
                 ItiRegistry.AutoValue.RecentFileList.Remove(strFileName);
                 UpdateRecentFileList("");
+            }
+            else
+            {
+                try
+                {
+                    using (FileStream fs = File.OpenRead(strFileName))
+                    {
+                        doc6 = (Iti6Document)new BinaryFormatter().Deserialize(fs);
+                    }
+                    if (doc6.DocumentCount == 0)
+                        throw new InvalidDataException("no page in " + strFileName);
+                }
+                catch (Exception ex)
+                {
+                    ItiApp.WriteEVNETECLogFile(ex.ToString());
+                    MessageBox.Show(string.Format("ファイル {0} を開けませんでした。", strFileName), Application.ProductName);
+                    doc6 = null;
+                }
+            }
+            if (doc6 == null)
+            {
+                if (tabControl.TabPages.Count == 0)
+                    menuFileNew_Click(null, EventArgs.Empty);
                 return false;
             }
-            return false;
+
+            ShowStartUpDlg(false);
+            EndPageEditing();
+            RemoveAllPages();
+            ItiUndoRedoAction.ClearHistory();
+
+            // The pages go in one by one: each is built by procNewTab and then takes the page
+            // read from the file in place of the new one.
+            List<ItiDocument> pages = doc6.m_listDocument;
+            doc6.m_listDocument = new List<ItiDocument>();
+            _iti6document = doc6;
+            for (int i = 0; i < pages.Count; i++)
+            {
+                InsertPos = i;
+                procNewTab(false, false, false);
+                CurrentPage = i;
+                PutDocumentOnPage(pages[i], pages[i].SheetName);
+            }
+            CurrentPage = 0;
+            if (ItiApp.IsProcessCommandLaunch && ItiApp.TableName != "" && Document.m_itiTable.OpenTable(ItiApp.TableName, false))
+                RefreshObjects(false);
+            SelectPage(0);
+            ApplyTableSplitter();
+
+            m_strFilePath = strFileName;
+            _iti6document.IsModified = false;
+            UpdateRecentFileList(strFileName);
+            ResizeBackScreen(this, EventArgs.Empty);
+            UpdateToolStrip();
+            return true;
         }
 
         /// <summary>
-        /// Writes the document, every page, to a file (documents issue: the file format).
+        /// Writes the whole document, every page, to a file with BinaryFormatter (as the undo
+        /// history writes objects). The file is written only once the document has been turned
+        /// into bytes, so a failure leaves an existing file as it was.
         /// </summary>
         private bool SaveFile(string strFileName)
         {
-            return false;
+            try
+            {
+                using (MemoryStream ms = new MemoryStream())
+                {
+                    new BinaryFormatter().Serialize(ms, _iti6document);
+                    File.WriteAllBytes(strFileName, ms.ToArray());
+                }
+                return true;
+            }
+            catch (Exception ex)
+            {
+                ItiApp.WriteEVNETECLogFile(ex.ToString());
+                MessageBox.Show(string.Format("ファイル {0} に保存できませんでした。", strFileName), Application.ProductName);
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Puts a document (read from a file or copied) on the current page in place of the one
+        /// procNewTab made: the view shows it, the tab takes its name, the page's sheet gets its
+        /// table, and the rulers and zoom boxes follow its settings.
+        /// </summary>
+        private void PutDocumentOnPage(ItiDocument doc, string strTitle)
+        {
+            Document = null;
+            Document = doc;
+            View.Document = doc;
+            if (!string.IsNullOrEmpty(strTitle))
+                CurrentSheet.Title = strTitle;
+            doc.SheetName = CurrentSheet.Title;
+            doc.m_itiTable.Attach(SpreadMain);
+            ShowRuler(doc.m_bIsRulerOn);
+            ToolComboBoxZoom.Text = Convert.ToString(Convert.ToInt32(doc.m_fZoom * 100f)) + "%";
+            ToolTableZoom.Text = Convert.ToString(Convert.ToInt32(doc.m_fTableZoom * 100f)) + "%";
+        }
+
+        /// <summary>
+        /// Ends what is being edited on the current page (the text editor, a label table, the
+        /// tab name) and takes the sheet out of the property panel.
+        /// </summary>
+        private void EndPageEditing()
+        {
+            EndRenameTab(true);
+            if (TextEditor != null && TextEditor.Visible)
+            {
+                TextEditor.Enabled = false;
+                TextEditor.Visible = false;
+            }
+            if (ForcedEdit_LabelTable != null)
+            {
+                ForcedEdit_LabelTable.State = ItiLabelTable.ItiLabelTableState.NORMAL;
+                ForcedEdit_LabelTable = null;
+            }
+            if (form_property != null)
+            {
+                ClearProperty();
+            }
         }
 
         private void menuFileSave_Click(object sender, EventArgs e)
@@ -320,6 +440,29 @@ namespace Evsavo
             Close();
         }
 
+        /// <summary>
+        /// Closing the window (also by File > Exit) offers a modified document for saving first;
+        /// cancelling keeps the window open.
+        /// </summary>
+        protected override void OnClosing(CancelEventArgs e)
+        {
+            base.OnClosing(e);
+            if (!e.Cancel && !ConfirmSaveModified())
+                e.Cancel = true;
+        }
+
+        /// <summary>
+        /// When the window has closed: the start-up dialog goes, the bars' state is kept in the
+        /// settings (Main writes them) and the undo snapshot files are deleted.
+        /// </summary>
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            ShowStartUpDlg(false);
+            StoreToolbarLocation();
+            ItiUndoRedoAction.ClearHistory();
+            base.OnFormClosed(e);
+        }
+
         private void MainFrame_DragEnter(object sender, DragEventArgs e)
         {
             e.Effect = e.Data.GetDataPresent(DataFormats.FileDrop) ? DragDropEffects.Copy : DragDropEffects.None;
@@ -338,6 +481,16 @@ namespace Evsavo
         #endregion
 
         #region Tabs (documents issue)
+
+        /// <summary>
+        /// The tab whose name txtRenameTab edits, or null.
+        /// </summary>
+        private Crownwood.Magic.Controls.TabPage m_pageRenaming;
+
+        /// <summary>
+        /// The index of the tab being dragged; -1 while none is.
+        /// </summary>
+        private int m_nDragTab = -1;
 
         /// <summary>
         /// Tab menu "挿入": a new page before the current one.
@@ -364,41 +517,275 @@ namespace Evsavo
         }
 
         /// <summary>
-        /// Tab menu "削除": removes the current page after asking; the last page stays.
+        /// Tab menu "削除": removes the current page after asking; the last page stays. The page
+        /// leaves every per-page list, the views and the document, and its neighbour is chosen.
         /// </summary>
         private void menuRemoveTab_Click(object sender, EventArgs e)
         {
             if (tabControl.TabPages.Count <= 1)
                 return;
+            EndRenameTab(true);
             if (MessageBox.Show("選択したタブを削除しますか？", Application.ProductName,
                     MessageBoxButtons.OKCancel, MessageBoxIcon.Question) != DialogResult.OK)
                 return;
+            RemovePage(CurrentPage);
+        }
 
-            int nRemove = CurrentPage;
+        /// <summary>
+        /// Removes a page and chooses the one that takes its place (or the one before it, for the
+        /// last page). The page count, which the tab limit checks, goes down with it.
+        /// </summary>
+        private void RemovePage(int nRemove)
+        {
+            CurrentPage = nRemove;
+            EndPageEditing();
             Crownwood.Magic.Controls.TabPage page = tabControl.TabPages[nRemove];
             m_bTabInserting = true;
             RemovePageEntries();
             tabControl.TabPages.RemoveAt(nRemove);
             page.Dispose();
-            m_bTabInserting = false;
+            PageCount -= 1;
 
-            CurrentPage = Math.Min(nRemove, tabControl.TabPages.Count - 1);
-            tabControl.SelectedIndex = CurrentPage;
+            SelectPage(Math.Min(nRemove, tabControl.TabPages.Count - 1));
             _iti6document.IsModified = true;
-            ResizeBackScreen(this, e);
+        }
+
+        /// <summary>
+        /// Makes a page the current one: the tab control chooses it, and panels, tool strip and
+        /// view follow (tabControl_SelectionChanged, also when the tab was chosen already).
+        /// </summary>
+        private void SelectPage(int nPage)
+        {
+            CurrentPage = nPage;
+            if (tabControl.SelectedIndex != nPage)
+                tabControl.SelectedIndex = nPage;
+            else
+                tabControl_SelectionChanged(tabControl, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Tab menu "名前の変更" and a double click on a tab: the name is edited in txtRenameTab
+        /// over the tab. Enter or leaving the box commits it, Esc cancels (txtRenameTab_*).
+        /// </summary>
+        private void menuRenameTab_Click(object sender, EventArgs e)
+        {
+            Crownwood.Magic.Controls.TabPage page = CurrentSheet;
+            if (page == null)
+                return;
+            Rectangle rcTab = tabControl.GetTabRect(CurrentPage);
+            if (rcTab.IsEmpty)
+                return;
+            EndRenameTab(true);
+            txtRenameTab.Text = page.Title;
+            m_pageRenaming = page;
+            PlaceRenameBox();
+            txtRenameTab.Visible = true;
+            txtRenameTab.BringToFront();
+            txtRenameTab.Focus();
+            txtRenameTab.SelectAll();
+        }
+
+        /// <summary>
+        /// The rename box lies on the tab, centred, and is as wide as the tab or the text.
+        /// </summary>
+        private void PlaceRenameBox()
+        {
+            int nPage = tabControl.TabPages.IndexOf(m_pageRenaming);
+            Rectangle rcTab = tabControl.GetTabRect(nPage);
+            if (rcTab.IsEmpty)
+                return;
+            int nWidth = Math.Max(rcTab.Width - 4, TextRenderer.MeasureText(txtRenameTab.Text, txtRenameTab.Font).Width + 8);
+            txtRenameTab.SetBounds(rcTab.X + (rcTab.Width - nWidth) / 2, rcTab.Y + (rcTab.Height - txtRenameTab.Height) / 2, nWidth, txtRenameTab.Height);
+        }
+
+        /// <summary>
+        /// Ends the renaming of a tab. Committed, a name that is not empty becomes the tab's title
+        /// and (through TabTitleChanged) its page's SheetName; otherwise the name stays.
+        /// </summary>
+        private void EndRenameTab(bool bCommit)
+        {
+            Crownwood.Magic.Controls.TabPage page = m_pageRenaming;
+            if (page == null)
+                return;
+            m_pageRenaming = null;
+            string strTitle = txtRenameTab.Text.Trim();
+            if (bCommit && strTitle != "" && strTitle != page.Title && tabControl.TabPages.Contains(page))
+            {
+                page.Title = strTitle;
+                _iti6document.IsModified = true;
+            }
+            txtRenameTab.Visible = false;
             UpdateToolStrip();
         }
 
-        private void menuRenameTab_Click(object sender, EventArgs e)
-        {
-        }
-
+        /// <summary>
+        /// Tab menu "移動またはコピー": the page goes before the chosen tab (or to the end), moved
+        /// or copied.
+        /// </summary>
         private void menuMoveTab_Click(object sender, EventArgs e)
         {
+            if (!CanDoOperation(sender))
+                return;
+            EndRenameTab(true);
+            int nBefore;
+            bool bCopy;
+            if (!ShowMoveTabDialog(out nBefore, out bCopy))
+                return;
+            MoveOrCopyPage(CurrentPage, nBefore, bCopy);
         }
 
+        /// <summary>
+        /// The move or copy dialog: the tab the page goes before, or "(末尾へ移動)", and whether a
+        /// copy is made.
+        /// </summary>
+        private bool ShowMoveTabDialog(out int nBefore, out bool bCopy)
+        {
+            using (Form dlg = new Form())
+            {
+                dlg.Text = "移動またはコピー";
+                dlg.FormBorderStyle = FormBorderStyle.FixedDialog;
+                dlg.MinimizeBox = false;
+                dlg.MaximizeBox = false;
+                dlg.ShowInTaskbar = false;
+                dlg.StartPosition = FormStartPosition.CenterParent;
+                dlg.ClientSize = new Size(260, 250);
+                Label label = new Label();
+                label.Text = "挿入先(&B):";
+                label.Location = new Point(10, 10);
+                label.AutoSize = true;
+                ListBox list = new ListBox();
+                list.SetBounds(10, 30, 240, 150);
+                foreach (Crownwood.Magic.Controls.TabPage page in tabControl.TabPages)
+                    list.Items.Add(page.Title);
+                list.Items.Add("(末尾へ移動)");
+                list.SelectedIndex = CurrentPage;
+                CheckBox chkCopy = new CheckBox();
+                chkCopy.Text = "コピーを作成する(&C)";
+                chkCopy.Location = new Point(10, 186);
+                chkCopy.AutoSize = true;
+                Button btnOK = new Button();
+                btnOK.Text = "OK";
+                btnOK.DialogResult = DialogResult.OK;
+                btnOK.SetBounds(94, 216, 75, 24);
+                Button btnCancel = new Button();
+                btnCancel.Text = "キャンセル";
+                btnCancel.DialogResult = DialogResult.Cancel;
+                btnCancel.SetBounds(175, 216, 75, 24);
+                dlg.Controls.AddRange(new Control[] { label, list, chkCopy, btnOK, btnCancel });
+                dlg.AcceptButton = btnOK;
+                dlg.CancelButton = btnCancel;
+                EvsavoLib.ResetControlFont(dlg);
+
+                bool bOK = dlg.ShowDialog(this) == DialogResult.OK && list.SelectedIndex >= 0;
+                nBefore = list.SelectedIndex;
+                bCopy = chkCopy.Checked;
+                return bOK;
+            }
+        }
+
+        /// <summary>
+        /// Moves the page nFrom before the page nBefore (the page count for the end), or puts a
+        /// deep copy of it there, a page of its own with the name "name (2)"; the moved or new
+        /// page becomes the current one.
+        /// </summary>
+        private void MoveOrCopyPage(int nFrom, int nBefore, bool bCopy)
+        {
+            CurrentPage = nFrom;
+            EndPageEditing();
+            if (bCopy)
+            {
+                ItiDocument copy = CopyDocument(Document);
+                string strTitle = GetCopyTitle(CurrentSheet.Title);
+                InsertPos = nBefore;
+                if (procNewTab(false, false, true) < 0)
+                    return;
+                CurrentPage = nBefore;
+                // The copy gets the ID of the page just made, so the undo history tells it apart.
+                copy.ID = Document.ID;
+                PutDocumentOnPage(copy, strTitle);
+                SelectPage(nBefore);
+                ApplyTableSplitter();
+            }
+            else
+            {
+                int nTo = nBefore > nFrom ? nBefore - 1 : nBefore;
+                if (nTo == nFrom)
+                    return;
+                MovePageEntries(nFrom, nTo);
+                SelectPage(nTo);
+            }
+            _iti6document.IsModified = true;
+            ResizeBackScreen(this, EventArgs.Empty);
+            UpdateToolStrip();
+        }
+
+        /// <summary>
+        /// A deep copy of a page, through the same stream the document file uses.
+        /// </summary>
+        private static ItiDocument CopyDocument(ItiDocument doc)
+        {
+            using (MemoryStream ms = new MemoryStream())
+            {
+                BinaryFormatter bf = new BinaryFormatter();
+                bf.Serialize(ms, doc);
+                ms.Position = 0;
+                return (ItiDocument)bf.Deserialize(ms);
+            }
+        }
+
+        /// <summary>
+        /// "name (2)", or the next number that no tab has, within the 32 characters of a name.
+        /// </summary>
+        private string GetCopyTitle(string strTitle)
+        {
+            for (int n = 2; ; n++)
+            {
+                string strSuffix = " (" + n.ToString() + ")";
+                string strCopy = strTitle.Substring(0, Math.Min(strTitle.Length, txtRenameTab.MaxLength - strSuffix.Length)) + strSuffix;
+                if (!tabControl.TabPages.Any(page => page.Title == strCopy))
+                    return strCopy;
+            }
+        }
+
+        /// <summary>
+        /// Moves a page's entries to another place: its tab, its entry in every per-page list (the
+        /// lst* fields and the views) and its document.
+        /// </summary>
+        private void MovePageEntries(int nFrom, int nTo)
+        {
+            int nCount = tabControl.TabPages.Count;
+            foreach (FieldInfo field in typeof(MainFrame).GetFields(BindingFlags.Instance | BindingFlags.NonPublic))
+            {
+                if (!field.Name.StartsWith("lst") && field.Name != "_lstitiobject_viewer")
+                    continue;
+                IList list = field.GetValue(this) as IList;
+                if (list != null && list.Count == nCount)
+                    MoveListItem(list, nFrom, nTo);
+            }
+            MoveListItem(_iti6document.m_listDocument, nFrom, nTo);
+
+            m_bTabInserting = true;
+            Crownwood.Magic.Controls.TabPage page = tabControl.TabPages[nFrom];
+            tabControl.TabPages.RemoveAt(nFrom);
+            tabControl.TabPages.Insert(nTo, page);
+            m_bTabInserting = false;
+        }
+
+        private static void MoveListItem(IList list, int nFrom, int nTo)
+        {
+            object item = list[nFrom];
+            list.RemoveAt(nFrom);
+            list.Insert(nTo, item);
+        }
+
+        /// <summary>
+        /// Tab menu "すべてのタブを選択": every tab is selected (choosing a tab ends it).
+        /// </summary>
         private void menuSelectAllTab_Click(object sender, EventArgs e)
         {
+            foreach (Crownwood.Magic.Controls.TabPage page in tabControl.TabPages)
+                page.Selected = true;
+            tabControl.Invalidate();
         }
 
         /// <summary>
@@ -406,56 +793,147 @@ namespace Evsavo
         /// </summary>
         private void tabControl_TabTitleChanged(object sender, EventArgs e)
         {
-            if (Document != null && CurrentSheet != null && sender == CurrentSheet)
-                Document.SheetName = CurrentSheet.Title;
+            Crownwood.Magic.Controls.TabPage page = sender as Crownwood.Magic.Controls.TabPage;
+            int nPage = page != null ? tabControl.TabPages.IndexOf(page) : -1;
+            if (nPage >= 0 && nPage < _iti6document.DocumentCount)
+                _iti6document.m_listDocument[nPage].SheetName = page.Title;
         }
 
+        /// <summary>
+        /// A click on the tab strip beside the tabs ends the renaming of a tab.
+        /// </summary>
         private void tabControl_ClickNoTab(object sender, MouseEventArgs e)
         {
+            EndRenameTab(true);
         }
 
+        /// <summary>
+        /// A tab dragged along the strip: the drag cursor shows while it may be dropped, and the
+        /// timer scrolls the strip while it is held at either end.
+        /// </summary>
         private void tabControl_PageDragStart(object sender, MouseEventArgs e)
         {
+            EndRenameTab(true);
+            m_nDragTab = tabControl.SelectedIndex;
+            tabControl.Cursor = m_cursorDragTab ?? Cursors.Default;
+            timerDrag.Interval = 300;
+            timerDrag.Start();
         }
 
         private void tabControl_PageDragMove(object sender, MouseEventArgs e)
         {
+            if (m_nDragTab < 0)
+                return;
+            tabControl.Cursor = GetTabDropIndex(e.Location) >= 0 ? (m_cursorDragTab ?? Cursors.Default) : Cursors.No;
         }
 
+        /// <summary>
+        /// Dropped on the strip, the dragged page moves before the tab under the mouse.
+        /// </summary>
         private void tabControl_PageDragEnd(object sender, MouseEventArgs e)
         {
+            int nFrom = m_nDragTab;
+            int nBefore = GetTabDropIndex(e.Location);
+            EndTabDrag();
+            if (nFrom >= 0 && nBefore >= 0)
+                MoveOrCopyPage(nFrom, nBefore, false);
         }
 
         private void tabControl_PageDragQuit(object sender, MouseEventArgs e)
         {
+            EndTabDrag();
         }
 
+        private void EndTabDrag()
+        {
+            timerDrag.Stop();
+            m_nDragTab = -1;
+            tabControl.Cursor = Cursors.Default;
+        }
+
+        /// <summary>
+        /// The tab a page dropped at the point goes before: the first tab whose middle lies right
+        /// of it, or the page count past the last tab; -1 off the tab strip.
+        /// </summary>
+        private int GetTabDropIndex(Point pt)
+        {
+            if (pt.Y < tabControl.DisplayRectangle.Bottom || pt.Y >= tabControl.Height || pt.X < 0 || pt.X >= tabControl.Width)
+                return -1;
+            for (int i = 0; i < tabControl.TabPages.Count; i++)
+            {
+                Rectangle rcTab = tabControl.GetTabRect(i);
+                if (!rcTab.IsEmpty && pt.X < rcTab.X + rcTab.Width / 2)
+                    return i;
+            }
+            return tabControl.TabPages.Count;
+        }
+
+        /// <summary>
+        /// While a tab is dragged, the mouse held left of the first tab shown or at the right end
+        /// of the strip scrolls the strip by one tab.
+        /// </summary>
         private void timerDrag_Tick(object sender, EventArgs e)
         {
+            if (m_nDragTab < 0)
+            {
+                timerDrag.Stop();
+                return;
+            }
+            Point pt = tabControl.PointToClient(Cursor.Position);
+            if (GetTabDropIndex(pt) < 0)
+                return;
+            for (int i = 0; i < tabControl.TabPages.Count; i++)
+            {
+                Rectangle rcTab = tabControl.GetTabRect(i);
+                if (rcTab.IsEmpty)
+                    continue;
+                if (pt.X < rcTab.X)
+                    tabControl.ScrollTabs(-1);
+                else if (pt.X >= tabControl.Width - rcTab.Height)
+                    tabControl.ScrollTabs(1);
+                break;
+            }
         }
 
         private void txtRenameTab_TextChanged(object sender, EventArgs e)
         {
+            if (m_pageRenaming != null)
+                PlaceRenameBox();
         }
 
+        /// <summary>
+        /// Hiding the box (a click elsewhere, a size change) commits the name.
+        /// </summary>
         private void txtRenameTab_VisibleChanged(object sender, EventArgs e)
         {
+            if (!txtRenameTab.Visible)
+                EndRenameTab(true);
         }
 
         private void txtRenameTab_Enter(object sender, EventArgs e)
         {
+            txtRenameTab.SelectAll();
         }
 
         private void txtRenameTab_KeyDown(object sender, KeyEventArgs e)
         {
+            if (e.KeyCode != Keys.Enter && e.KeyCode != Keys.Escape)
+                return;
+            e.Handled = true;
+            e.SuppressKeyPress = true;
+            EndRenameTab(e.KeyCode == Keys.Enter);
+            if (Workspace != null)
+                Workspace.Focus();
         }
 
         private void txtRenameTab_Leave(object sender, EventArgs e)
         {
+            EndRenameTab(true);
         }
 
         private void txtRenameTab_LostFocus(object sender, EventArgs e)
         {
+            EndRenameTab(true);
         }
 
         #endregion

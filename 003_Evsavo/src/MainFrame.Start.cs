@@ -431,24 +431,12 @@ namespace Evsavo
         private void menuFileNew_Click(object sender, EventArgs e)
         {
             ShowStartUpDlg(false);
-
-            if (TextEditor != null && TextEditor.Visible)
-            {
-                TextEditor.Enabled = false;
-                TextEditor.Visible = false;
-            }
-            if (ForcedEdit_LabelTable != null)
-            {
-                ForcedEdit_LabelTable.State = ItiLabelTable.ItiLabelTableState.NORMAL;
-                ForcedEdit_LabelTable = null;
-            }
-            if (form_property != null)
-            {
-                ClearProperty();
-            }
+            EndPageEditing();
 
             RemoveAllPages();
             ItiUndoRedoAction.ClearHistory();
+            // The shared settings (grid, unit) start anew as well.
+            _iti6document = new Iti6Document();
 
             procNewTab(true, false, false);
             ApplyTableSplitter();
@@ -821,6 +809,7 @@ namespace Evsavo
         {
             if (m_bTabInserting || View == null)
                 return;
+            EndRenameTab(true);
             if (TextEditor != null && TextEditor.Visible)
             {
                 TextEditor.Enabled = false;

@@ -1,7 +1,8 @@
 // Stand-in for Crownwood Magic (Crownwood.Magic.Controls): the document tab control. An owner-drawn
 // control that holds its TabPages (only the selected one is visible) and draws a strip of titled
 // tabs along its bottom edge, with scroll arrows and a "+" button. It raises the selection, add,
-// drag, double-click, no-tab-click and title events, and shows ContextPopupMenu on a right-click.
+// drag, double-click, no-tab-click and title events, and shows ContextPopupMenu on a right-click. Tabs
+// can be selected together (TabPage.Selected); GetTabRect and ScrollTabs serve the caller's tab drag.
 using System;
 using System.Collections.ObjectModel;
 using System.Drawing;
@@ -28,6 +29,10 @@ namespace Crownwood.Magic.Controls
         }
 
         internal event EventHandler TitleChanged;
+
+        /// <summary>The page is one of the selected tabs (all of them after "select all"); choosing a
+        /// tab makes it the only selected one.</summary>
+        public bool Selected { get; set; }
     }
 
     /// <summary>The pages of a TabControl. Adding or removing pages never raises selection events.</summary>
@@ -140,6 +145,7 @@ namespace Crownwood.Magic.Controls
                 if (value == m_selected) return;
                 SelectionChanging?.Invoke(this, EventArgs.Empty);
                 m_selected = value;
+                for (int i = 0; i < m_pages.Count; i++) m_pages[i].Selected = i == value;
                 ShowSelectedPage();
                 EnsureTabVisible(value);
                 Invalidate();
@@ -268,6 +274,22 @@ namespace Crownwood.Magic.Controls
             return -1;
         }
 
+        /// <summary>The tab's rectangle in client coordinates; empty for a tab scrolled off to the left.</summary>
+        public Rectangle GetTabRect(int index)
+        {
+            Rectangle[] tabs = TabRects();
+            return index >= 0 && index < tabs.Length ? tabs[index] : Rectangle.Empty;
+        }
+
+        /// <summary>Scrolls the strip one tab left (step &lt; 0) or right; false when it cannot go further.</summary>
+        public bool ScrollTabs(int step)
+        {
+            if (step < 0 ? m_first == 0 : !CanScrollRight(TabRects())) return false;
+            m_first += step < 0 ? -1 : 1;
+            Invalidate();
+            return true;
+        }
+
         private void EnsureTabVisible(int index)
         {
             if (index < 0) return;
@@ -318,10 +340,11 @@ namespace Crownwood.Magic.Controls
             {
                 Rectangle r = tabs[i];
                 Color text;
-                if (i == m_selected)
+                if (i == m_selected || m_pages[i].Selected)
                 {
                     using (SolidBrush b = new SolidBrush(BackTab)) g.FillRectangle(b, r);
-                    using (SolidBrush b = new SolidBrush(TextColor)) g.FillRectangle(b, r.X, r.Bottom - 2, r.Width, 2);
+                    if (i == m_selected)
+                        using (SolidBrush b = new SolidBrush(TextColor)) g.FillRectangle(b, r.X, r.Bottom - 2, r.Width, 2);
                     text = TextColor;
                 }
                 else
