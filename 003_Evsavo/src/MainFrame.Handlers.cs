@@ -304,22 +304,22 @@ namespace Evsavo
             ItiUndoRedoAction.ClearHistory();
 
             // The pages go in one by one: each is built by procNewTab and then takes the page
-            // read from the file in place of the new one.
+            // read from the file in place of the new one. Each is shown while it is built, so
+            // that its table pane gets the window's width.
             List<ItiDocument> pages = doc6.m_listDocument;
             doc6.m_listDocument = new List<ItiDocument>();
             _iti6document = doc6;
             for (int i = 0; i < pages.Count; i++)
             {
                 InsertPos = i;
-                procNewTab(false, false, false);
-                CurrentPage = i;
+                procNewTab(true, false, false);
                 PutDocumentOnPage(pages[i], pages[i].SheetName);
+                ApplyTableSplitter();
             }
             CurrentPage = 0;
             if (ItiApp.IsProcessCommandLaunch && ItiApp.TableName != "" && Document.m_itiTable.OpenTable(ItiApp.TableName, false))
                 RefreshObjects(false);
             SelectPage(0);
-            ApplyTableSplitter();
 
             m_strFilePath = strFileName;
             _iti6document.IsModified = false;

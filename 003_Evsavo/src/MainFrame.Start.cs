@@ -182,6 +182,9 @@ namespace Evsavo
                 startupdlg = null;
                 if (dlg != null && !dlg.IsDisposed)
                 {
+                    // The dialog disables itself before asking for a scan; a disabled form does
+                    // not close under Mono.
+                    dlg.Enabled = true;
                     dlg.Close();
                 }
             }
@@ -211,7 +214,8 @@ namespace Evsavo
                     menuBackgroundFromFile_Click(this, EventArgs.Empty);
                     break;
                 case ItiStartUpReqire.ImageFromScanner:
-                    // The dialog disabled itself and this window before asking.
+                    // The dialog disabled itself and this window before asking: both are enabled
+                    // again (the dialog as it closes).
                     ShowStartUpDlg(false);
                     Enabled = true;
                     toolStripBackgroundFromScanner_Click(this, EventArgs.Empty);
