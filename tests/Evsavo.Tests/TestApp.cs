@@ -24,7 +24,11 @@ namespace Evsavo.Tests
         {
             frame.Document.m_listObjects.Clear();
             frame._iti6document.IsModified = false;
+            // Closing stores the page's splitter distance in the settings; the next test starts
+            // with the one before.
+            int nSplitter = ItiRegistry.AutoValue.SplitterDistance;
             frame.Close();
+            ItiRegistry.AutoValue.SplitterDistance = nSplitter;
             frame.Dispose();
             Application.DoEvents();
             ItiApp.MainFrame = null;
