@@ -551,12 +551,15 @@ namespace Evsavo
         }
 
         /// <summary>
-        /// Makes a page the current one: the tab control chooses it, and panels, tool strip and
-        /// view follow (tabControl_SelectionChanged, also when the tab was chosen already).
+        /// Makes a page the current one and the only selected tab: the tab control chooses it, and
+        /// panels, tool strip and view follow (tabControl_SelectionChanged, also when the tab was
+        /// chosen already).
         /// </summary>
         private void SelectPage(int nPage)
         {
             CurrentPage = nPage;
+            for (int i = 0; i < tabControl.TabPages.Count; i++)
+                tabControl.TabPages[i].Selected = i == nPage;
             if (tabControl.SelectedIndex != nPage)
                 tabControl.SelectedIndex = nPage;
             else
