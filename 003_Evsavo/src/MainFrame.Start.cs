@@ -182,6 +182,9 @@ namespace Evsavo
                 startupdlg = null;
                 if (dlg != null && !dlg.IsDisposed)
                 {
+                    // The dialog disables itself before asking for a scan; a disabled form does
+                    // not close under Mono.
+                    dlg.Enabled = true;
                     dlg.Close();
                 }
             }
@@ -211,7 +214,8 @@ namespace Evsavo
                     menuBackgroundFromFile_Click(this, EventArgs.Empty);
                     break;
                 case ItiStartUpReqire.ImageFromScanner:
-                    // The dialog disabled itself and this window before asking.
+                    // The dialog disabled itself and this window before asking: both are enabled
+                    // again (the dialog as it closes).
                     ShowStartUpDlg(false);
                     Enabled = true;
                     toolStripBackgroundFromScanner_Click(this, EventArgs.Empty);
@@ -431,24 +435,12 @@ namespace Evsavo
         private void menuFileNew_Click(object sender, EventArgs e)
         {
             ShowStartUpDlg(false);
-
-            if (TextEditor != null && TextEditor.Visible)
-            {
-                TextEditor.Enabled = false;
-                TextEditor.Visible = false;
-            }
-            if (ForcedEdit_LabelTable != null)
-            {
-                ForcedEdit_LabelTable.State = ItiLabelTable.ItiLabelTableState.NORMAL;
-                ForcedEdit_LabelTable = null;
-            }
-            if (form_property != null)
-            {
-                ClearProperty();
-            }
+            EndPageEditing();
 
             RemoveAllPages();
             ItiUndoRedoAction.ClearHistory();
+            // The shared settings (grid, unit) start anew as well.
+            _iti6document = new Iti6Document();
 
             procNewTab(true, false, false);
             ApplyTableSplitter();
@@ -821,6 +813,7 @@ namespace Evsavo
         {
             if (m_bTabInserting || View == null)
                 return;
+            EndRenameTab(true);
             if (TextEditor != null && TextEditor.Visible)
             {
                 TextEditor.Enabled = false;
