@@ -442,25 +442,27 @@ namespace Evsavo
                 SizeF sz;
                 if (shape.m_shape != ItiKindShape.line)
                 {
-                    sz = new SizeF(shape.Size.Width < 1 ? 1 : shape.Size.Width,
-                        shape.Size.Height < 1 ? 1 : shape.Size.Height);
+                    // (Mended: a shape drawn leftwards or upwards has a negative size, which gave
+                    // a path 1 unit wide; the path takes the size's length.)
+                    sz = new SizeF(Math.Abs(shape.Size.Width) < 1 ? 1 : Math.Abs(shape.Size.Width),
+                        Math.Abs(shape.Size.Height) < 1 ? 1 : Math.Abs(shape.Size.Height));
                 }
                 else
                 {
-                    // A line's path spans twice its longer side with zero height, e.g. 30 x 10
-                    // gives 60 x 0.
-                    sz = new SizeF(shape.Size.Height < shape.Size.Width ? shape.Size.Width * 2 : shape.Size.Height * 2, 0);
+                    // (Mended: the path was a horizontal one twice the longer side, which hit a
+                    // slanting line only near its middle; it is the line itself, corner to corner
+                    // of its region as ItiShape draws it.)
+                    sz = shape.Size;
                 }
 
                 grpPath = ItiShape.GetItiShapeGraphicsPath(shape.m_shape, sz, shape.m_nRoundedSize, shape.m_nNumberOfBorn);
                 bChangeBack = (shape.m_shape == ItiKindShape.line);
                 // For a rubber-band test with a non-empty rectangle, a line becomes a thin
-                // rectangle so region tests have area. Its length is the longer side and its
-                // height is twice the pen width, e.g. a 30 x 10 line with pen 2 gives 30 x 4.
+                // band so region tests have area: the line widened to twice the pen width.
+                // (Mended: a horizontal rectangle of the longer side missed slanting lines.)
                 if (bChangeBack && rtLastSelect.Width != 0 && rtLastSelect.Height != 0)
                 {
-                    grpPath = ItiShape.GetItiShapeGraphicsPath(ItiKindShape.rectangle,
-                      new SizeF(shape.Size.Height < shape.Size.Width ? shape.Size.Width : shape.Size.Height, shape.m_fPenWidth * 2), 0, 0);
+                    grpPath.Widen(new Pen(Color.Black, Math.Max(1f, shape.m_fPenWidth * 2)));
                     bChangeBack = false;
                 }
             }
@@ -482,6 +484,20 @@ namespace Evsavo
             //!!! do not use transrate and rotate; otherwise rotatexx failed!
             mtxObj.Rotate(itiObj.Curl);
             grpPath.Transform(mtxObj);
+        }
+
+        /// <summary>
+        /// Page to world points of the graphics, as Graphics.TransformPoints(World, Page) gives
+        /// them (mended in: Mono's GDI+ has no TransformPoints, which left the points as they were,
+        /// so a turnable object was never hit).
+        /// </summary>
+        private static void PageToWorld(Graphics graphics, PointF[] pts)
+        {
+            using (Matrix mtx = graphics.Transform)
+            {
+                mtx.Invert();
+                mtx.TransformPoints(pts);
+            }
         }
 
         /// <summary>
@@ -540,7 +556,7 @@ namespace Evsavo
                     // which was just reset to a pure translation. This subtracts Center and gives
                     // the point relative to the shape's centre, where the rotated path is built.
                     // The reset also drops the zoom scale set above.
-                    grpSender.TransformPoints(CoordinateSpace.World, CoordinateSpace.Page, pts);
+                    PageToWorld(grpSender, pts);
                     GetItiRotatePath(shape, ref grpObj);
                     if (shape.m_shape != ItiKindShape.line && shape.m_bFilled == true)
                     {
@@ -568,7 +584,7 @@ namespace Evsavo
                             grpSender.RotateTransform(shape.Curl, MatrixOrder.Append);
                             grpSender.TranslateTransform(shape.Center.X, shape.Center.Y, MatrixOrder.Append);
                             pts[0] = pointF;
-                            grpSender.TransformPoints(CoordinateSpace.World, CoordinateSpace.Page, pts);
+                            PageToWorld(grpSender, pts);
                             if (grpObj.IsVisible(pts[0], grpSender))
                             {
                                 itiObjSel = shape;
@@ -663,7 +679,7 @@ namespace Evsavo
                         grpSender.ResetTransform();
                         //!!! do not use transrate and rotate; otherwise rotatexx failed!
                         grpSender.TranslateTransform(itiObj.Center.X, itiObj.Center.Y, MatrixOrder.Append);
-                        grpSender.TransformPoints(CoordinateSpace.World, CoordinateSpace.Page, pts);
+                        PageToWorld(grpSender, pts);
                         GetItiRotatePath(itiObj, ref grpObj);
                         if (grpObj.IsVisible(pts[0], grpSender))
                         {

@@ -134,6 +134,10 @@ namespace Evsavo
             foreach (ItiDrawObject obj in _selected_objects)
             {
                 obj.SetSelection = false;
+                // A label table left takes a first click again before its cell is edited.
+                ItiLabelTable table = obj as ItiLabelTable;
+                if (table != null && table.State != ItiLabelTable.ItiLabelTableState.EDITING)
+                    table.SelState = ItiLabelTable.ItiLabelSel.NOTSELECTED;
             }
             _selected_objects.Clear();
 
@@ -382,39 +386,6 @@ namespace Evsavo
             }
             PointF location = bprint ? PointF.Empty : new PointF(size.Width / 2f, size.Height / 2f);
             graphics.DrawImage(image, new RectangleF(location, size));
-        }
-
-        #endregion
-
-        #region Mouse
-
-        /// <summary>
-        /// The left-button press on the page. The press side of creating, selecting, moving and
-        /// resizing belongs to the objects issue.
-        /// </summary>
-        public void On_LButtonDown(object sender, MouseEventArgs e)
-        {
-        }
-
-        /// <summary>
-        /// The mouse move on the page (rubber band, moving, resizing, creating): objects issue.
-        /// </summary>
-        public void On_MouseMoving(object sender, MouseEventArgs e, bool bClicked)
-        {
-        }
-
-        /// <summary>
-        /// A table column header dropped on an object links the column to it: objects issue.
-        /// </summary>
-        public void On_RButtonUp(object sender, MouseEventArgs e)
-        {
-        }
-
-        /// <summary>
-        /// The rows-and-columns dialog of a pending text matrix: objects issue.
-        /// </summary>
-        public void RectSetDlgFunction(object sender, ItiRectSet rectSet)
-        {
         }
 
         #endregion

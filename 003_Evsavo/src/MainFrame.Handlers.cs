@@ -162,18 +162,19 @@ namespace Evsavo
         }
 
         /// <summary>
-        /// Opens the in-place text editor over a text object (objects issue).
+        /// Opens the in-place text editor over a text object.
         /// </summary>
         public void ShowItiFormatBox(ItiRect rect)
         {
+            TextEditor.BeginEdit(rect);
         }
 
         /// <summary>
-        /// Keeps the in-place text editor over its object after zoom, scroll or resize (objects
-        /// issue).
+        /// Keeps the in-place text editor over its object after zoom, scroll or resize.
         /// </summary>
         public void UpdateItiRectRegion()
         {
+            TextEditor.UpdateRegion();
         }
 
         /// <summary>
@@ -1041,7 +1042,26 @@ namespace Evsavo
                 return;
             if (!CanDoOperation(sender))
                 return;
+            using (OpenFileDialog dlg = new OpenFileDialog())
+            {
+                dlg.Title = "イメージの挿入";
+                dlg.Filter = "画像ファイル (*.bmp;*.jpg;*.jpeg;*.png;*.gif;*.tif;*.tiff)|*.bmp;*.jpg;*.jpeg;*.png;*.gif;*.tif;*.tiff|すべてのファイル (*.*)|*.*";
+                if (dlg.ShowDialog(this) != DialogResult.OK)
+                {
+                    SetCreateOption(ItiEnumCreateOption.select);
+                    return;
+                }
+                StartImageCreation(dlg.FileName);
+            }
+        }
+
+        /// <summary>
+        /// The image tool with a picture file: the next press on the page places it.
+        /// </summary>
+        internal void StartImageCreation(string strFileName)
+        {
             SetCreateOption(ItiEnumCreateOption.createImage);
+            View.m_strCreateImageFile = strFileName;
         }
 
         private void menuObjectNewRecogRegion_Click(object sender, EventArgs e)
@@ -1054,10 +1074,50 @@ namespace Evsavo
         }
 
         /// <summary>
-        /// Recognises the table ruled in the background (objects issue).
+        /// Recognises the table ruled in the background (in the recognition regions, or the whole
+        /// background when there are none) and makes a text object in each of its cells.
         /// </summary>
         private void toolStripObjectRecogRegion_Click(object sender, EventArgs e)
         {
+            if (View == null || Document == null || Document.BackgroundImage == null)
+                return;
+            if (!CanDoOperation(sender))
+                return;
+            List<RectangleF> cells = RecognizeTableCells();
+            if (cells.Count == 0)
+            {
+                MessageBox.Show("背景画像から表を認識できませんでした。", Application.ProductName);
+                return;
+            }
+            if (ItiDocument.GetObjectsCount(Document.m_listObjects) + cells.Count > 2000)
+            {
+                MessageBox.Show(Resources.ErrorOverloadObject, Application.ProductName);
+                return;
+            }
+            ItiUndoRedoAction.Add(Document);
+            View.ClearSelectObjectList(Workspace, false);
+            View.NewRects(cells);
+            View.m_itiCreateOption = ItiEnumCreateOption.select;
+            Workspace.Cursor = Cursors.Default;
+            _iti6document.IsModified = true;
+            ShowProperty();
+            UpdateToolStrip();
+            Workspace.Invalidate();
+        }
+
+        /// <summary>
+        /// The ruled cells of the background: those in the recognition regions, or in the whole
+        /// image when the page has none.
+        /// </summary>
+        internal List<RectangleF> RecognizeTableCells()
+        {
+            List<RectangleF> cells = new List<RectangleF>();
+            List<ItiDrawObject> regions = Document.m_listObjects.FindAll(o => o is ItiRecogRegion);
+            if (regions.Count == 0)
+                return ItiTableRecognizer.RecognizeCells(Document, RectangleF.Empty);
+            foreach (ItiRecogRegion region in regions)
+                cells.AddRange(region.RecognizeCells());
+            return cells;
         }
 
         private void context_everyword_Click(object sender, EventArgs e)
@@ -1427,6 +1487,12 @@ namespace Evsavo
                 if (obj is ItiShape || obj is ItiCheck || (obj is ItiRect && !((ItiRect)obj).m_bIsPreviewRect))
                 {
                     obj.Curl = (obj.Curl + fDegree) % 360f;
+                }
+                else if (obj is ItiImage)
+                {
+                    // A picture turns itself (and its region) by quarter turns.
+                    ((ItiImage)obj).RotateImage(fDegree == 90f ? RotateFlipType.Rotate90FlipNone
+                        : fDegree == 180f ? RotateFlipType.Rotate180FlipNone : RotateFlipType.Rotate270FlipNone);
                 }
             }
             _iti6document.IsModified = true;

@@ -811,6 +811,10 @@ namespace Evsavo
         {
             if (View == null || Document == null)
                 return;
+            // Mono's GDI+ moves the clip by the outer transform when a container is begun inside
+            // another, so with the paint's clip every object (drawn in its own container inside
+            // the page's) was cut away once the page was scrolled; the page is drawn unclipped.
+            e.Graphics.ResetClip();
             View.Paint(sender, e.Graphics, false, false, PointF.Empty, PointF.Empty);
         }
 

@@ -301,7 +301,7 @@ namespace Evsavo.Objects
         /// <summary>
         /// Works the drag from ptDown to ptMouse on OldRegion: resizeNone moves, resizeRotate turns
         /// about the centre (so the rotate handle follows the mouse), a handle moves its edges and
-        /// keeps the height-to-width ratio with SetLockRate. The size never goes below
+        /// keeps the height-to-width ratio with SetLockRate (or Shift). The size never goes below
         /// MinimumSize(). nMode is the caller's phase (moving, released, key) and does not change
         /// the result.
         /// </summary>
@@ -349,7 +349,8 @@ namespace Evsavo.Objects
 
             float w = right - left;
             float h = bottom - top;
-            if (SetLockRate && fObjectHW > 0)
+            // Shift held keeps the ratio as the lock does.
+            if ((SetLockRate || Control.ModifierKeys == Keys.Shift) && fObjectHW > 0)
             {
                 bool bCorner = (bLeft || bRight) && (bTop || bBottom);
                 if (bCorner)
@@ -393,7 +394,9 @@ namespace Evsavo.Objects
                 float ty = (float)(sx * Math.Sin(r2) + sy * Math.Cos(r2));
                 rtNew.Offset(cOld.X + tx - cNew.X, cOld.Y + ty - cNew.Y);
             }
-            Region = rtNew;
+            // Only a shape keeps a side dragged past the other as a negative size (a line's
+            // direction); other objects turn over.
+            Region = this is ItiShape ? rtNew : Normalize(rtNew);
         }
 
         /// <summary>Makes the present region and turn the start of the next resize.</summary>
