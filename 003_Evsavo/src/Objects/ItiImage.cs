@@ -134,11 +134,12 @@ namespace Evsavo.Objects
                     return;
                 }
                 graphics.InterpolationMode = InterpolationMode.HighQualityBicubic;
-                PointF[] dest = { new PointF(rt.Left, rt.Top), new PointF(rt.Right, rt.Top), new PointF(rt.Left, rt.Bottom) };
+                // A destination rectangle, not three points: Mono's GDI+ draws to points without
+                // the world transform.
                 Rectangle src = new Rectangle(0, 0, m_bmpImage.Width, m_bmpImage.Height);
                 if (m_nTransparent <= 0 && !m_bNoBackColor)
                 {
-                    graphics.DrawImage(m_bmpImage, dest, src, GraphicsUnit.Pixel);
+                    graphics.DrawImage(m_bmpImage, rt, src, GraphicsUnit.Pixel);
                 }
                 else
                 {
@@ -149,7 +150,7 @@ namespace Evsavo.Objects
                         ia.SetColorMatrix(cm);
                         if (m_bNoBackColor)
                             ia.SetColorKey(Color.FromArgb(240, 240, 240), Color.White);
-                        graphics.DrawImage(m_bmpImage, dest, src, GraphicsUnit.Pixel, ia);
+                        graphics.DrawImage(m_bmpImage, Rectangle.Round(rt), src.X, src.Y, src.Width, src.Height, GraphicsUnit.Pixel, ia);
                     }
                 }
             }
