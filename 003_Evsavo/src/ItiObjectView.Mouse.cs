@@ -619,8 +619,8 @@ namespace Evsavo
             Control workspace = ItiApp.MainFrame.Workspace;
             if (nColumn < 1 || Document.BackgroundImage == null || workspace == null)
                 return;
-            Point ptScreen = (sender is Control) ? ((Control)sender).PointToScreen(e.Location) : Cursor.Position;
-            Point ptClient = workspace.PointToClient(ptScreen);
+            // Where the mouse is: the release's own point is not kept outside the spread by Mono.
+            Point ptClient = workspace.PointToClient(Cursor.Position);
             if (!workspace.ClientRectangle.Contains(ptClient))
                 return;
             ItiDrawObject obj = GetObjectOnPoint(ToDocPoint(ptClient), workspace, true, false, false);

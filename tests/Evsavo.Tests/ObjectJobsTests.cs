@@ -535,7 +535,8 @@ namespace Evsavo.Tests
                 page.Doc.m_listObjects.Add(rect);
 
                 page.Frame.m_nRDownCol = 2;
-                page.View.On_RButtonUp(page.Frame.Workspace, new MouseEventArgs(MouseButtons.Right, 1, page.At(350, 120).X, page.At(350, 120).Y, 0));
+                Cursor.Position = page.Frame.Workspace.PointToScreen(page.At(350, 120));
+                page.View.On_RButtonUp(page.Frame.SpreadMain, new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0));
                 Assert.Equal(2, rect.TableFieldIndex);
                 Assert.Equal("abc", rect.Text);
                 Assert.True(page.Frame._iti6document.IsModified);
