@@ -159,7 +159,7 @@ namespace Evsavo
                 bDoubleClickBySelect = true;
                 bPrevCheckObjectSelection = true;
                 StartChange();
-                ItiApp.MainFrame.Workspace.Cursor = cursor;
+                ItiApp.MainFrame.Workspace.Cursor = (handle == ItiEnumResize.resizeRotate ? MainFrame.m_cursorRotate : null) ?? cursor;
                 return;
             }
 
@@ -422,10 +422,12 @@ namespace Evsavo
                     ItiApp.MainFrame.Workspace.Cursor = GetHoverCursor(pt);
                 return;
             }
-            // A press that was cancelled (Escape), swallowed or outside the working area drags
-            // nothing.
-            if (m_ptLBtnDown == new PointF(-1f, -1f))
+            // A press that was cancelled (Escape, also while creating), swallowed or outside the
+            // working area drags nothing.
+            if (m_ptLBtnDown == new PointF(-1f, -1f)
+                || (m_bIsObjectCreating && m_itiCreateOption == ItiEnumCreateOption.select))
             {
+                m_bIsObjectCreating = false;
                 m_bDragging = false;
                 return;
             }
@@ -591,8 +593,13 @@ namespace Evsavo
             {
                 ItiDrawObject unit = (obj.m_bIsGroupMember && obj.m_itiGroupParent != null) ? obj.m_itiGroupParent : obj;
                 cursor = Cursors.Default;
-                if (unit.IsMouseOnHandle(pt, ref cursor) != ItiEnumResize.not_found)
-                    return cursor;
+                ItiEnumResize handle = unit.IsMouseOnHandle(pt, ref cursor);
+                if (handle == ItiEnumResize.not_found)
+                    continue;
+                // The rotate handle, and a turnable object while Shift holds the rotater.
+                if (handle == ItiEnumResize.resizeRotate || (handle == ItiEnumResize.resizeNone && ItiApp.MainFrame.bHoldRotater && ObjectCount == 1 && unit.CanRotate))
+                    return MainFrame.m_cursorRotate ?? cursor;
+                return cursor;
             }
             if (Document.m_bIsGuideOn && !Document.m_bLockGuid)
             {
