@@ -88,16 +88,13 @@ namespace Evsavo
             if (pt.X < -Document.BackgroundImage.Width / 2 || pt.Y < -Document.BackgroundImage.Height / 2)
                 return;
 
-            if (m_itiCreateOption == ItiEnumCreateOption.select)
-            {
-                enumprecreate = ItiEnumCreateOption.select;
+            // A double click begun in select mode edits text and creates nothing (On_MouseDblClick);
+            // one begun in a create mode creates with the mode kept in enumprecreate.
+            bDoubleClickBySelect = m_itiCreateOption == ItiEnumCreateOption.select;
+            if (bDoubleClickBySelect)
                 PressToSelect(sender, pt);
-            }
             else
-            {
-                bDoubleClickBySelect = false;
                 PressToCreate(sender, pt);
-            }
         }
 
         private void PressToSelect(object sender, PointF pt)
@@ -156,7 +153,6 @@ namespace Evsavo
                 }
                 bIsObjectResize = true;
                 bObjectChangingSize = true;
-                bDoubleClickBySelect = true;
                 bPrevCheckObjectSelection = true;
                 StartChange();
                 ItiApp.MainFrame.Workspace.Cursor = (handle == ItiEnumResize.resizeRotate ? MainFrame.m_cursorRotate : null) ?? cursor;
@@ -176,12 +172,10 @@ namespace Evsavo
             if (hit == null)
             {
                 // The rubber band starts from no selection (the release selects what it covers).
-                bDoubleClickBySelect = false;
                 ClearSelectObjectList(sender, true);
                 return;
             }
 
-            bDoubleClickBySelect = true;
             bPrevCheckObjectSelection = hit.SetSelection;
             if (!hit.SetSelection)
             {

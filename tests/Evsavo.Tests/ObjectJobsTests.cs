@@ -97,6 +97,15 @@ namespace Evsavo.Tests
                 Up(x, y);
             }
 
+            /// <summary>Two clicks as the picture box passes them: the second press, the double click, the release.</summary>
+            public void DoubleClick(float x, float y)
+            {
+                Click(x, y);
+                View.On_LButtonDown(Frame.Workspace, Args(x, y, 2));
+                View.On_MouseDblClick(Frame.Workspace, Args(x, y, 2));
+                View.On_LButtonUp(Frame.Workspace, Args(x, y, 2));
+            }
+
             public T Last<T>() where T : ItiDrawObject
             {
                 return (T)Doc.m_listObjects[Doc.m_listObjects.Count - 1];
@@ -213,6 +222,16 @@ namespace Evsavo.Tests
                 Assert.Equal("Hello", rect.Text);
                 Assert.Single(page.Doc.m_listObjects);
                 Assert.Equal(ItiEnumCreateOption.select, page.View.m_itiCreateOption);
+
+                // A double click with the tool makes one of the last size; in select mode none.
+                page.Frame.TextEditor.State = EDITOR_STATE.HIDE;
+                page.Menu("menuObjectNewText");
+                page.DoubleClick(300, 300);
+                Assert.Equal(new RectangleF(300, 300, 180, 60), page.Last<ItiRect>().Region);
+                page.Frame.TextEditor.State = EDITOR_STATE.HIDE;
+                page.Menu("menuObjectSelectObject");
+                page.DoubleClick(300, 450);
+                Assert.Equal(2, page.Doc.m_listObjects.Count);
             }
         }
 
@@ -488,10 +507,7 @@ namespace Evsavo.Tests
                 ItiRect rect = new ItiRect(page.Doc);
                 rect.Region = new RectangleF(300, 100, 150, 40);
                 page.Doc.m_listObjects.Add(rect);
-                page.Click(350, 120);
-                page.View.On_LButtonDown(page.Frame.Workspace, page.Args(350, 120, 2));
-                page.View.On_MouseDblClick(page.Frame.Workspace, page.Args(350, 120, 2));
-                page.View.On_LButtonUp(page.Frame.Workspace, page.Args(350, 120, 2));
+                page.DoubleClick(350, 120);
                 Assert.Equal(EDITOR_STATE.EDITING, page.Frame.TextEditor.State);
                 Assert.Same(rect, page.Frame.TextEditor.m_itiRect);
 
