@@ -74,6 +74,8 @@ namespace Evsavo
                     ItiApp.MainFrame.Workspace.Invalidate(clipregion);
 					clipregion = null;
 					ItiApp.MainFrame._iti6document.IsModified = true;
+					// Mended: the text, undo and find items follow the pasted text.
+					UpdateToolStrip();
 				}
 				doo = null;
 			}
@@ -700,6 +702,8 @@ namespace Evsavo
 							}
 						}
 						//여기에 ..그룹객체...그룹 멤버아님....전수조사...ㅎㅎ2006.1.13.
+						// Mended: a group dropped above (it holds a table) stays off the page.
+						if(objlist.Contains(objcopy))
 						Document.m_listObjects.Add(objcopy);
 					}
 					else if(objcopy is ItiTableLink || objcopy is ItiLabelTable)//연결표가 없슴...2007.12.27
@@ -709,6 +713,10 @@ namespace Evsavo
 							objlist.Remove(objcopy);
 							oi--;
 						}
+						// Mended: on a page with no table the pasted one goes onto the page, not
+						// only into the selection.
+						else
+							Document.m_listObjects.Add(objcopy);
 					}
 					else if(objcopy is ItiCheck || objcopy is ItiShape || objcopy is ItiImage)
 					{

@@ -1269,15 +1269,17 @@ namespace Evsavo
         }
 
         /// <summary>
-        /// Locks every object of the page.
+        /// Locks every object of the page, or unlocks them all when all are locked (the menu shows
+        /// that as checked).
         /// </summary>
         private void menuObjectLockAll_Click(object sender, EventArgs e)
         {
             if (Document == null)
                 return;
+            bool bLock = !menuObjectLockAll.Checked;
             foreach (ItiDrawObject obj in Document.m_listObjects)
             {
-                SetLock(obj, true);
+                SetLock(obj, bLock);
             }
             _iti6document.IsModified = true;
             UpdateToolStrip();
@@ -1379,19 +1381,20 @@ namespace Evsavo
                 imageSize = Document.BackgroundImage.Size;
             }
             RectangleF imageRect = new RectangleF(PointF.Empty, imageSize);
-            List<ItiDrawObject> outside = Document.m_listObjects.FindAll(o => !imageRect.IntersectsWith(o.Region));
+            // A line drawn leftwards or upwards has a negative width or height.
+            List<ItiDrawObject> outside = Document.m_listObjects.FindAll(o => !imageRect.IntersectsWith(o.NormalRegion));
             if (outside.Count == 0)
                 return;
-            ItiUndoRedoAction.Add(Document);
+            // They are deleted as Delete does it, as the only selection (no guides).
             View.ClearSelectObjectList(Workspace, false);
+            View.m_listSelectedHGuide.Clear();
+            View.m_listSelectedVGuide.Clear();
             foreach (ItiDrawObject obj in outside)
             {
-                Document.m_listObjects.Remove(obj);
+                obj.SetSelection = true;
+                View.SelctedObjectAll.Add(obj);
             }
-            ClearProperty();
-            _iti6document.IsModified = true;
-            Workspace.Invalidate();
-            UpdateToolStrip();
+            menuEditDelete_Click(sender, e);
         }
 
         private void toolStripObjectRotateCW90_Click(object sender, EventArgs e)

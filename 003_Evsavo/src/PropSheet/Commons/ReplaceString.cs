@@ -97,7 +97,7 @@ namespace Evsavo.PropSheet.Commons
             }
             int nCount = m_listFound.Count;
             AfterReplace();
-            MessageBox.Show(this, nCount + " 個のオブジェクトで置換しました。", Application.ProductName);
+            labelResult.Text = nCount + " 個のオブジェクトで置換しました。";
         }
     }
 }
