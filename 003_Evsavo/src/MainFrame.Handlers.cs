@@ -1139,6 +1139,30 @@ namespace Evsavo
             UpdateToolStrip();
         }
 
+        /// <summary>
+        /// Scrolls the page so the object's centre comes to the middle of the view, when the
+        /// centre is out of view (find shows what it found).
+        /// </summary>
+        public void ScrollToObject(ItiDrawObject obj)
+        {
+            PointF pt = obj.DocToScreen(obj.Center);
+            Size client = Workspace.ClientSize;
+            if (pt.X >= 0 && pt.Y >= 0 && pt.X < client.Width && pt.Y < client.Height)
+                return;
+            if (HScrollObject.Enabled)
+            {
+                HScrollObject.Value = Math.Max(HScrollObject.Minimum, Math.Min(HScrollObject.Maximum - HScrollObject.LargeChange,
+                    HScrollObject.Value + (int)(pt.X - client.Width / 2f)));
+                hscrollObjectView_Scroll(HScrollObject, new ScrollEventArgs(ScrollEventType.ThumbPosition, HScrollObject.Value));
+            }
+            if (VScrollObject.Enabled)
+            {
+                VScrollObject.Value = Math.Max(VScrollObject.Minimum, Math.Min(VScrollObject.Maximum - VScrollObject.LargeChange,
+                    VScrollObject.Value + (int)(pt.Y - client.Height / 2f)));
+                vscrollObjectView_Scroll(VScrollObject, new ScrollEventArgs(ScrollEventType.ThumbPosition, VScrollObject.Value));
+            }
+        }
+
         private void menuObjectAlignTop_Click(object sender, EventArgs e)
         {
             AlignVertically(false);

@@ -231,15 +231,21 @@ namespace Evsavo.Tests
             {
                 ItiRect a = Text(f, "red apple", 0, 0);
                 Text(f, "green", 0, 100);
-                ItiRect c = Text(f, "Apple pie", 0, 200);
+                ItiRect c = Text(f, "Apple pie", 680, 540);
                 f.UpdateToolStrip();
+                Click(f, "menuEditFindText");
+                dlg = Field<FindString>(f, "finddlg");
+                Field<TextBox>(dlg, "txtFind").Text = "apple";
+                Field<Button>(dlg, "btnPrev").PerformClick();
+                Assert.Same(c, f.View.SelctedObject);
+                Assert.True(f.Workspace.ClientRectangle.Contains(Point.Round(c.DocToScreen(c.Center))));
+                Field<Button>(dlg, "btnNext").PerformClick();
+                Assert.Same(a, Assert.Single(f.View.SelctedObjectAll));
+                dlg.Close();
+                dlg.Dispose();
                 Click(f, "menuEditReplaceText");
                 dlg = Field<FindString>(f, "replacedlg");
                 Field<TextBox>(dlg, "txtFind").Text = "apple";
-                Field<Button>(dlg, "btnNext").PerformClick();
-                Assert.Same(a, f.View.SelctedObject);
-                Field<Button>(dlg, "btnNext").PerformClick();
-                Assert.Same(c, f.View.SelctedObject);
                 Field<TextBox>(dlg, "txtReplace").Text = "pear";
                 Field<Button>(dlg, "btnReplaceAll").PerformClick();
                 Assert.Equal("red pear", a.Text);
@@ -500,8 +506,39 @@ namespace Evsavo.Tests
         }
 
         [Fact]
-        public void FindSearchesTheTableCellsToo()
+        public void FindAndReplaceReachTheTableCells()
         {
+            MainFrame f = Start();
+            FindString dlg = null;
+            try
+            {
+                ItiTable table = f.Document.m_itiTable;
+                Assert.True(table.NewTable(2, 3));
+                table.m_sheet.SetValue(1, 2, "apple tree");
+                table.m_sheet.SetValue(2, 1, 12.0);
+                ItiRect a = Text(f, "apple", 0, 0);
+                f.UpdateToolStrip();
+                Click(f, "menuEditReplaceText");
+                dlg = Field<FindString>(f, "replacedlg");
+                Field<TextBox>(dlg, "txtFind").Text = "apple";
+                Field<Button>(dlg, "btnNext").PerformClick();
+                Assert.Same(a, f.View.SelctedObject);
+                Field<Button>(dlg, "btnNext").PerformClick();
+                Assert.Equal(1, table.m_sheet.ActiveRowIndex);
+                Assert.Equal(2, table.m_sheet.ActiveColumnIndex);
+                Field<TextBox>(dlg, "txtFind").Text = "12";
+                Field<TextBox>(dlg, "txtReplace").Text = "345";
+                Field<Button>(dlg, "btnNext").PerformClick();
+                Field<Button>(dlg, "btnReplace").PerformClick();
+                Assert.Equal(345.0, table.m_sheet.GetValue(2, 1));
+                Assert.True(table.Undo());
+                Assert.Equal(12.0, table.m_sheet.GetValue(2, 1));
+            }
+            finally
+            {
+                if (dlg != null) dlg.Dispose();
+                End(f);
+            }
         }
 
         #endregion

@@ -7,8 +7,8 @@ using Evsavo.Objects;
 namespace Evsavo.PropSheet.Commons
 {
     /// <summary>
-    /// The modeless find dialog: finds the text objects whose text holds the string and selects
-    /// them one after the other on the page.
+    /// The modeless find dialog: finds the text objects and the table cells whose text holds the
+    /// string and shows them one after the other.
     /// </summary>
     internal partial class FindString : Form
     {
@@ -22,8 +22,8 @@ namespace Evsavo.PropSheet.Commons
         protected Label labelResult;
         #endregion
 
-        /// <summary>The objects found by the last search, and the one shown.</summary>
-        protected List<ItiRect> m_listFound = new List<ItiRect>();
+        /// <summary>What the last search found, and the one shown.</summary>
+        protected List<ItiFindTarget> m_listFound = new List<ItiFindTarget>();
         protected int m_nFound = -1;
 
         public FindString()
@@ -82,9 +82,9 @@ namespace Evsavo.PropSheet.Commons
         /// <summary>Searches the page again (after objects were added or deleted).</summary>
         public void makeFindList()
         {
-            ItiRect shown = (m_nFound >= 0 && m_nFound < m_listFound.Count) ? m_listFound[m_nFound] : null;
+            ItiFindTarget shown = (m_nFound >= 0 && m_nFound < m_listFound.Count) ? m_listFound[m_nFound] : null;
             m_listFound = ItiFindTarget.Find(txtFind.Text, chkMatchCase.Checked);
-            m_nFound = shown == null ? -1 : m_listFound.IndexOf(shown);
+            m_nFound = m_listFound.FindIndex(t => t.IsSame(shown));
             UpdateControls();
         }
 
@@ -109,7 +109,7 @@ namespace Evsavo.PropSheet.Commons
             if (m_listFound.Count == 0)
                 return;
             m_nFound = m_nFound < 0 ? (nStep > 0 ? 0 : m_listFound.Count - 1) : (m_nFound + nStep + m_listFound.Count) % m_listFound.Count;
-            ItiFindTarget.Select(m_listFound[m_nFound]);
+            m_listFound[m_nFound].Select();
             UpdateControls();
         }
 

@@ -1,14 +1,17 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
-using Evsavo.Objects;
+using FarPoint.Win.Spread.Model;
 
 namespace Evsavo.PropSheet.Commons
 {
     /// <summary>
-    /// The modeless replace dialog: the find dialog with a replacement string, replacing in the
-    /// object shown or in every object found. The undo step is taken when the dialog opens
-    /// (menuEditReplaceText_Click).
+    /// The modeless replace dialog: the find dialog with a replacement string, replacing in what
+    /// is shown or in everything found. The objects' undo step is taken when the dialog opens
+    /// (menuEditReplaceText_Click); the cells changed by one click make one step of the table's
+    /// history.
     /// </summary>
     internal partial class ReplaceString : FindString
     {
@@ -63,13 +66,20 @@ namespace Evsavo.PropSheet.Commons
             btnReplaceAll.Enabled = m_listFound.Count > 0;
         }
 
-        private void ReplaceIn(ItiRect r)
+        /// <summary>Replaces in the targets; the cells among them are recorded first as one step.</summary>
+        private void ReplaceIn(List<ItiFindTarget> targets)
         {
-            Region region = r.ClipRegion();
-            r.Text = ItiFindTarget.Replace(r.Text, txtFind.Text, txtReplace.Text, chkMatchCase.Checked);
-            r.Refresh();
-            region.Union(r.ClipRegion());
-            ItiApp.MainFrame.Workspace.Invalidate(region);
+            List<ItiFindTarget> cells = targets.FindAll(t => t.Rect == null);
+            if (cells.Count > 0)
+            {
+                int r0 = cells.Min(t => t.Row), c0 = cells.Min(t => t.Column);
+                ItiApp.MainFrame.Document.m_itiTable.AddAction(new CellRange(r0, c0, cells.Max(t => t.Row) - r0 + 1, cells.Max(t => t.Column) - c0 + 1));
+            }
+            foreach (ItiFindTarget t in targets)
+                t.Replace(txtFind.Text, txtReplace.Text, chkMatchCase.Checked);
+            if (cells.Count > 0)
+                ItiApp.MainFrame.RefreshObjects(false);
+            AfterReplace();
         }
 
         private void AfterReplace()
@@ -84,20 +94,15 @@ namespace Evsavo.PropSheet.Commons
         {
             if (m_nFound < 0 || m_nFound >= m_listFound.Count)
                 return;
-            ReplaceIn(m_listFound[m_nFound]);
-            AfterReplace();
+            ReplaceIn(new List<ItiFindTarget> { m_listFound[m_nFound] });
             ShowFound(1);
         }
 
         private void btnReplaceAll_Click(object sender, EventArgs e)
         {
-            foreach (ItiRect r in m_listFound)
-            {
-                ReplaceIn(r);
-            }
             int nCount = m_listFound.Count;
-            AfterReplace();
-            labelResult.Text = nCount + " 個のオブジェクトで置換しました。";
+            ReplaceIn(m_listFound);
+            labelResult.Text = nCount + " 箇所を置換しました。";
         }
     }
 }
