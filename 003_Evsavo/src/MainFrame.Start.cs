@@ -811,6 +811,10 @@ namespace Evsavo
         {
             if (View == null || Document == null)
                 return;
+            // libgdiplus (Mono) moves a clip by the transform again in a nested BeginContainer, so
+            // the objects drawn in their own containers vanish under the paint clip: the whole
+            // control is drawn instead.
+            e.Graphics.ResetClip();
             View.Paint(sender, e.Graphics, false, false, PointF.Empty, PointF.Empty);
         }
 
