@@ -506,6 +506,73 @@ namespace Evsavo.Tests
         }
 
         [Fact]
+        public void AlignAndGroupRegionsAreTheBoxAroundTheObjects()
+        {
+            MainFrame f = Start();
+            try
+            {
+                ItiShape line = Add(f, new ItiShape(f.Document), 300, 200, -100, -50);
+                ItiRect r = Add(f, new ItiRect(f.Document), 250, 180, 120, 10);
+                List<ItiDrawObject> both = new List<ItiDrawObject> { line, r };
+                Assert.Equal(RectangleF.FromLTRB(200, 150, 370, 200), ItiDrawObject.GetStandRegion(both));
+                Assert.Equal(new SizeF(120, 50), ItiDrawObject.GetStandSize(both));
+                Assert.Equal(RectangleF.FromLTRB(200, 150, 370, 200), f.View.CalcGroupRegion(both));
+            }
+            finally { End(f); }
+        }
+
+        [Fact]
+        public void OrderStepsMoveAMemberWithinItsGroup()
+        {
+            MainFrame f = Start();
+            try
+            {
+                ItiRect a = Text(f, "a", 0, 0);
+                ItiRect b = Text(f, "b", 0, 100);
+                ItiRect c = Text(f, "c", 0, 200);
+                ItiRect d = Text(f, "d", 0, 300);
+                Select(f, a, b, c);
+                Click(f, "toolEditGroup");
+                ItiGroup g = (ItiGroup)Objects(f)[0];
+                Select(f, c);
+                f.Object_Order_Back(true, 5, false);
+                Assert.Equal(new ItiDrawObject[] { c, a, b }, g.m_listGroupObject);
+                f.Object_Order_Front(true, 1, false);
+                Assert.Equal(new ItiDrawObject[] { a, c, b }, g.m_listGroupObject);
+                Assert.Equal(new ItiDrawObject[] { g, d }, Objects(f));
+            }
+            finally { End(f); }
+        }
+
+        [Fact]
+        public void ANewStepDropsTheStepsThatCouldBeRedone()
+        {
+            MainFrame f = Start();
+            try
+            {
+                ItiRect a = Text(f, "a", 0, 0);
+                ItiUndoRedoAction.Add(f.Document);
+                a.Text = "b";
+                Assert.True(f.View.Undo());
+                Assert.True(ItiUndoRedoAction.CanRedo());
+                ItiUndoRedoAction.Add(f.Document);
+                Assert.False(ItiUndoRedoAction.CanRedo());
+                Assert.False(f.View.Redo());
+                Assert.True(f.View.Undo());
+                Assert.False(ItiUndoRedoAction.CanUndo());
+                Assert.Equal("a", ((ItiRect)Objects(f)[0]).Text);
+            }
+            finally { End(f); }
+        }
+
+        [Fact]
+        public void ReplaceFollowsTheCaseSetting()
+        {
+            Assert.Equal("x and x", ItiFindTarget.Replace("Apple and apple", "apple", "x", false));
+            Assert.Equal("Apple and x", ItiFindTarget.Replace("Apple and apple", "apple", "x", true));
+        }
+
+        [Fact]
         public void FindAndReplaceReachTheTableCells()
         {
             MainFrame f = Start();
