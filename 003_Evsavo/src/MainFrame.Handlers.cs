@@ -1680,6 +1680,30 @@ namespace Evsavo
             UpdateToolStrip();
         }
 
+        /// <summary>
+        /// Scrolls the page so the object's centre comes to the middle of the view, when the
+        /// centre is out of view (find shows what it found).
+        /// </summary>
+        public void ScrollToObject(ItiDrawObject obj)
+        {
+            PointF pt = obj.DocToScreen(obj.Center);
+            Size client = Workspace.ClientSize;
+            if (pt.X >= 0 && pt.Y >= 0 && pt.X < client.Width && pt.Y < client.Height)
+                return;
+            if (HScrollObject.Enabled)
+            {
+                HScrollObject.Value = Math.Max(HScrollObject.Minimum, Math.Min(HScrollObject.Maximum - HScrollObject.LargeChange,
+                    HScrollObject.Value + (int)(pt.X - client.Width / 2f)));
+                hscrollObjectView_Scroll(HScrollObject, new ScrollEventArgs(ScrollEventType.ThumbPosition, HScrollObject.Value));
+            }
+            if (VScrollObject.Enabled)
+            {
+                VScrollObject.Value = Math.Max(VScrollObject.Minimum, Math.Min(VScrollObject.Maximum - VScrollObject.LargeChange,
+                    VScrollObject.Value + (int)(pt.Y - client.Height / 2f)));
+                vscrollObjectView_Scroll(VScrollObject, new ScrollEventArgs(ScrollEventType.ThumbPosition, VScrollObject.Value));
+            }
+        }
+
         private void menuObjectAlignTop_Click(object sender, EventArgs e)
         {
             AlignVertically(false);
@@ -1810,15 +1834,17 @@ namespace Evsavo
         }
 
         /// <summary>
-        /// Locks every object of the page.
+        /// Locks every object of the page, or unlocks them all when all are locked (the menu shows
+        /// that as checked).
         /// </summary>
         private void menuObjectLockAll_Click(object sender, EventArgs e)
         {
             if (Document == null)
                 return;
+            bool bLock = !menuObjectLockAll.Checked;
             foreach (ItiDrawObject obj in Document.m_listObjects)
             {
-                SetLock(obj, true);
+                SetLock(obj, bLock);
             }
             _iti6document.IsModified = true;
             UpdateToolStrip();
@@ -1920,19 +1946,20 @@ namespace Evsavo
                 imageSize = Document.BackgroundImage.Size;
             }
             RectangleF imageRect = new RectangleF(PointF.Empty, imageSize);
-            List<ItiDrawObject> outside = Document.m_listObjects.FindAll(o => !imageRect.IntersectsWith(o.Region));
+            // A line drawn leftwards or upwards has a negative width or height.
+            List<ItiDrawObject> outside = Document.m_listObjects.FindAll(o => !imageRect.IntersectsWith(o.NormalRegion));
             if (outside.Count == 0)
                 return;
-            ItiUndoRedoAction.Add(Document);
+            // They are deleted as Delete does it, as the only selection (no guides).
             View.ClearSelectObjectList(Workspace, false);
+            View.m_listSelectedHGuide.Clear();
+            View.m_listSelectedVGuide.Clear();
             foreach (ItiDrawObject obj in outside)
             {
-                Document.m_listObjects.Remove(obj);
+                obj.SetSelection = true;
+                View.SelctedObjectAll.Add(obj);
             }
-            ClearProperty();
-            _iti6document.IsModified = true;
-            Workspace.Invalidate();
-            UpdateToolStrip();
+            menuEditDelete_Click(sender, e);
         }
 
         private void toolStripObjectRotateCW90_Click(object sender, EventArgs e)
