@@ -6,6 +6,7 @@ using System.Drawing.Printing;
 using System.IO;
 using System.Runtime.Serialization;
 using Evsavo.Objects;
+using Evsavo.Extension.TwainLib;
 
 namespace Evsavo
 {
@@ -558,37 +559,70 @@ namespace Evsavo
         #region TWAIN
 
         /// <summary>
-        /// TWAIN session state: 1 before the source manager is loaded, 3 when it is open and a
-        /// source can be chosen.
+        /// The program's scanner session (one for the process), opened for the main window.
         /// </summary>
-        private static int s_nTwainState = 1;
+        private static Twain s_twain;
         private static string s_strTwainWorkPath = "";
 
+        public static Twain TwainSession
+        {
+            get { return s_twain; }
+        }
+
+        private static string SelectedTwainFile
+        {
+            get { return s_strTwainWorkPath + "SelectedTwain.dat"; }
+        }
+
         /// <summary>
-        /// Opens the scanner session for the window. The chosen device is kept in
-        /// WorkPath + "SelectedTwain.dat" ("NONE" for none), which is made when missing.
+        /// Opens the scanner session for the window (state 3). The chosen device's name is kept
+        /// as the first line of WorkPath + "SelectedTwain.dat" ("NONE" for none), which is made
+        /// when missing.
         /// </summary>
         public static bool InitializeTwain(IntPtr hWnd, string strWorkPath)
         {
             s_strTwainWorkPath = strWorkPath ?? "";
-            string strFile = s_strTwainWorkPath + "SelectedTwain.dat";
-            if (!File.Exists(strFile))
-                File.WriteAllText(strFile, "NONE" + Environment.NewLine);
-            s_nTwainState = 3;
-            return true;
-        }
-
-        public static int GetTwainState()
-        {
-            return s_nTwainState;
+            if (!File.Exists(SelectedTwainFile))
+                File.WriteAllText(SelectedTwainFile, "NONE" + Environment.NewLine);
+            if (s_twain == null)
+                s_twain = new Twain();
+            return s_twain.Init(hWnd);
         }
 
         /// <summary>
-        /// Lets the user choose the scanner; true when a choice was made.
+        /// The session's TWAIN state; 3 when a device can be chosen or used.
+        /// </summary>
+        public static int GetTwainState()
+        {
+            return s_twain == null ? 1 : s_twain.State;
+        }
+
+        /// <summary>
+        /// Lets the user choose the scanner (the session is opened for the window first when it
+        /// is not open); the choice is kept in SelectedTwain.dat. True when a choice was made.
         /// </summary>
         public static bool SelectTwain(IntPtr hWnd)
         {
-            return false;
+            if (GetTwainState() < 3 && !InitializeTwain(hWnd, s_strTwainWorkPath))
+                return false;
+            string strName = s_twain.Select();
+            if (string.IsNullOrEmpty(strName))
+                return false;
+            File.WriteAllText(SelectedTwainFile, strName + Environment.NewLine);
+            return true;
+        }
+
+        /// <summary>
+        /// The chosen device's name, or "" when none is chosen.
+        /// </summary>
+        public static string GetSelectedTwain()
+        {
+            if (!File.Exists(SelectedTwainFile))
+                return "";
+            string[] lines = File.ReadAllLines(SelectedTwainFile);
+            if (lines.Length == 0 || lines[0].Trim() == "" || lines[0].Trim() == "NONE")
+                return "";
+            return lines[0].Trim();
         }
 
         #endregion

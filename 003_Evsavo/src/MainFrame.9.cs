@@ -11,6 +11,7 @@ using fpmain = FarPoint.Win.Spread;
 using fpmainj = FarPoint.Win;
 using Microsoft.VisualBasic;
 using Crownwood.Magic.Controls;
+using Evsavo.Extension.TwainLib;
 using Microsoft.Win32;
 
 namespace Evsavo

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Windows.Forms;
+using Evsavo.Extension.TwainLib;
 using Evsavo.MainClasses;
 using Evsavo.Objects;
 using Evsavo.PropSheet;
@@ -592,16 +593,99 @@ namespace Evsavo
             ShowStartUpDlg(false);
         }
 
+        /// <summary>
+        /// One sheet from the scanner becomes the page's background.
+        /// </summary>
         private void toolStripBackgroundFromScanner_Click(object sender, EventArgs e)
         {
+            StartScan(sender, false);
         }
 
+        /// <summary>
+        /// Continuous scanning: every sheet the scanner has becomes the background of a page of
+        /// its own (the first one goes into the current page when that has no background yet).
+        /// </summary>
         private void toolStripBackgroundFromScannerRenzoku_Click(object sender, EventArgs e)
         {
+            StartScan(sender, true);
         }
 
+        /// <summary>
+        /// Enables the chosen scanner (choosing one first when none is chosen); the sheets then
+        /// arrive through PreFilterMessage.
+        /// </summary>
+        private void StartScan(object sender, bool bRenzoku)
+        {
+            if (msgfilter || !CanDoOperation(sender))
+                return;
+            if (bRenzoku && PageCount >= 20 && Document.BackgroundImage != null)
+            {
+                MessageBox.Show("タブの作成は最大２０個までとなります。", Application.ProductName,
+                        MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return;
+            }
+            string strDevice = ItiDocument.GetSelectedTwain();
+            if (strDevice == "" && ItiDocument.SelectTwain(Handle))
+                strDevice = ItiDocument.GetSelectedTwain();
+            if (strDevice == "")
+                return;
+            Twain twain = ItiDocument.TwainSession;
+            if (twain == null || !twain.Acquire(strDevice))
+            {
+                MessageBox.Show("スキャナからの読み取りができませんでした。スキャナの接続を確認してください。", Application.ProductName);
+                return;
+            }
+            bRenzokuScanner = bRenzoku;
+            msgfilter = true;
+            Application.AddMessageFilter(this);
+        }
+
+        /// <summary>
+        /// Ends the scanner's part of a scan: the filter is taken off and the source closed.
+        /// </summary>
+        private void EndScan()
+        {
+            msgfilter = false;
+            Application.RemoveMessageFilter(this);
+            if (ItiDocument.TwainSession != null)
+                ItiDocument.TwainSession.CloseSrc();
+        }
+
+        /// <summary>
+        /// Takes the scanned sheets: one into the current page, or in continuous scanning one
+        /// page each, inserted after the current page in the order scanned.
+        /// </summary>
+        private void PutScannedImages(List<Bitmap> listImages)
+        {
+            for (int i = 0; i < listImages.Count; i++)
+            {
+                if (bRenzokuScanner && (i > 0 || Document.BackgroundImage != null))
+                {
+                    InsertPos = CurrentPage + 1;
+                    if (procNewTab(true, false, false) < 0)
+                        break;
+                    ApplyTableSplitter();
+                }
+                SetBackgroundImage(listImages[i]);
+            }
+            bRenzokuScanner = false;
+        }
+
+        /// <summary>
+        /// File > TWAIN device: the source manager's dialog; the choice is kept for the next
+        /// scans.
+        /// </summary>
         private void menuFileSetTwain_Click(object sender, EventArgs e)
         {
+            try
+            {
+                if (ItiDocument.SelectTwain(Handle) && ItiDocument.GetTwainState() != 3)
+                    MessageBox.Show("スキャナからの読み取りができませんでした。スキャナの接続を確認してください。", Application.ProductName);
+            }
+            catch (Exception ex)
+            {
+                ItiApp.WriteBJYLogFile(ex.Message);
+            }
         }
 
         private void menuBackgroundRotateCW_Click(object sender, EventArgs e)

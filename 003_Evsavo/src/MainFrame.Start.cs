@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using Evsavo.MainClasses;
 using Evsavo.Objects;
 using Evsavo.Extension;
+using Evsavo.Extension.TwainLib;
 using Evsavo.PropSheet;
 
 namespace Evsavo
@@ -182,6 +183,9 @@ namespace Evsavo
                 startupdlg = null;
                 if (dlg != null && !dlg.IsDisposed)
                 {
+                    // The scanner request disables the dialog first, and Mono does not close a
+                    // disabled form.
+                    dlg.Enabled = true;
                     dlg.Close();
                 }
             }
@@ -231,8 +235,10 @@ namespace Evsavo
         #region Message filter
 
         /// <summary>
-        /// IMessageFilter: the messages of a TWAIN transfer are taken here while the filter is
-        /// on (msgfilter); the transfer itself belongs to the scanner's job.
+        /// IMessageFilter: while a scan runs (msgfilter) every message goes to the scanner's
+        /// source first; the messages it takes are not handled by the window. When it has the
+        /// sheets ready they are transferred (one, or in continuous scanning all of them) and
+        /// put on the pages.
         /// </summary>
         public bool PreFilterMessage(ref Message m)
         {
@@ -240,7 +246,28 @@ namespace Evsavo
             {
                 return false;
             }
-            return false;
+            Twain twain = ItiDocument.TwainSession;
+            TwainCommand cmd = twain != null ? twain.PassMessage(ref m) : TwainCommand.Not;
+            switch (cmd)
+            {
+                case TwainCommand.Not:
+                    return false;
+                case TwainCommand.CloseRequest:
+                case TwainCommand.CloseOk:
+                    EndScan();
+                    break;
+                case TwainCommand.TransferReady:
+                    int nMax = 1;
+                    if (bRenzokuScanner)
+                    {
+                        nMax = 20 - PageCount + (Document.BackgroundImage == null ? 1 : 0);
+                    }
+                    List<Bitmap> listImages = twain.TransferPictures(Math.Max(1, nMax));
+                    EndScan();
+                    PutScannedImages(listImages);
+                    break;
+            }
+            return true;
         }
 
         #endregion
