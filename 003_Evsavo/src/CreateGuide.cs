@@ -6,8 +6,8 @@ namespace Evsavo
 {
     /// <summary>
     /// The new-guide dialog (menuViewNewGuide_Click): a vertical or horizontal guide at a
-    /// position on the background, given in pixels of the background image; GetPointValue
-    /// returns it.
+    /// position on the background, given in the document's unit; GetPointValue returns it in
+    /// pixels of the background image.
     /// </summary>
     internal partial class CreateGuide : Form
     {
@@ -78,18 +78,33 @@ namespace Evsavo
             this.PerformLayout();
         }
 
-        /// <summary>The position is limited to the background along the guide's axis.</summary>
+        /// <summary>
+        /// The position is given in the document's unit (UNIT, the order of ItiEnumUnit) and
+        /// limited to the background along the guide's axis.
+        /// </summary>
         private void radioButton_CheckedChanged(object sender, EventArgs e)
         {
-            int nMax = radioButtonVertical.Checked ? BackGroundSize.Width : BackGroundSize.Height;
-            if (nMax > 0)
-                numPosition.Maximum = nMax;
+            ItiEnumUnit unit = (ItiEnumUnit)UNIT;
+            labelPosition.Text = "位置 (" + Evsavo.PropSheet.Commons.ConfirmPrint.UNIT_TEXT_ENGLISH[UNIT] + ")";
+            numPosition.DecimalPlaces = unit == ItiEnumUnit.px ? 0 : (unit == ItiEnumUnit.mm || unit == ItiEnumUnit.pt ? 1 : 2);
+            int nPixels = radioButtonVertical.Checked ? BackGroundSize.Width : BackGroundSize.Height;
+            if (nPixels > 0)
+                numPosition.Maximum = (decimal)(nPixels * UnitsPerPixel());
         }
 
-        /// <summary>The guide's position in pixels of the background image.</summary>
+        private float UnitsPerPixel()
+        {
+            float fDpi = radioButtonVertical.Checked ? BackgroundResolution.X : BackgroundResolution.Y;
+            return Iti6Document.UnitsPerPixel((ItiEnumUnit)UNIT, fDpi > 0 ? fDpi : 96f);
+        }
+
+        /// <summary>
+        /// The guide's position in pixels of the background image, from the left edge (a
+        /// vertical guide) or the top edge (a horizontal one).
+        /// </summary>
         public float GetPointValue()
         {
-            return (float)numPosition.Value;
+            return (float)numPosition.Value / UnitsPerPixel();
         }
     }
 }

@@ -113,5 +113,20 @@ namespace Evsavo
         public ItiEnumUnit m_enumUnit = ItiEnumUnit.mm;
 
         #endregion
+
+        /// <summary>
+        /// How many of the unit one pixel of an image of the resolution (dpi) measures.
+        /// </summary>
+        public static float UnitsPerPixel(ItiEnumUnit unit, float fDpi)
+        {
+            switch (unit)
+            {
+                case ItiEnumUnit.inch: return 1f / fDpi;
+                case ItiEnumUnit.pt: return 72f / fDpi;
+                case ItiEnumUnit.cm: return 2.54f / fDpi;
+                case ItiEnumUnit.px: return 1f;
+                default: return 25.4f / fDpi;
+            }
+        }
     }
 }

@@ -79,6 +79,13 @@ namespace Evsavo
         /// </summary>
         public float m_fAngle = 0f;
 
+        /// <summary>
+        /// The background before it was straightened (null while m_fAngle is 0), so that a new
+        /// angle or the reset starts from it.
+        /// </summary>
+        [NonSerialized]
+        public Bitmap m_bmpUnturnedBackground;
+
         #endregion
 
         #region 表示

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Windows.Forms;
@@ -212,8 +213,12 @@ namespace Evsavo
                 form_view_objects.RefreshGhostVScrollBar();
         }
 
+        /// <summary>
+        /// "属性設定" of the property panel's title strip opens the settings.
+        /// </summary>
         private void menuStripTitlebarProperty_Click(object sender, EventArgs e)
         {
+            menuSettingDefaultProperty_Click(sender, e);
         }
 
         private void restoreToolStripMenuItem_Click(object sender, EventArgs e)
@@ -582,6 +587,8 @@ namespace Evsavo
         {
             Document.BackgroundImage = bitmap;
             Document.m_fAngle = 0f;
+            // The rulers' origin starts at the page's top-left corner (on the canvas).
+            Document.m_ptViewOffset = new PointF(bitmap.Width / 2, bitmap.Height / 2);
             Document.m_fZoom = 1f;
             Document.m_bIsAllView = false;
             SetZoomIndexFromZoom();
@@ -707,15 +714,27 @@ namespace Evsavo
         }
 
         /// <summary>
-        /// Turns the background; a quarter turn swaps the two resolutions.
+        /// Turns the background (and the unstraightened one kept with it); a quarter turn swaps
+        /// the two resolutions.
         /// </summary>
         private void RotateBackground(RotateFlipType type)
         {
             if (!CanDoOperation(this))
                 return;
-            Bitmap image = Document.BackgroundImage;
-            if (image == null)
+            if (Document.BackgroundImage == null)
                 return;
+            Bitmap rotated = RotateFlipBitmap(Document.BackgroundImage, type);
+            if (Document.m_bmpUnturnedBackground != null)
+                Document.m_bmpUnturnedBackground = RotateFlipBitmap(Document.m_bmpUnturnedBackground, type);
+            Document.BackgroundImage = rotated;
+            Document.m_ptViewOffset = new PointF(rotated.Width / 2, rotated.Height / 2);
+            _iti6document.IsModified = true;
+            ResizeBackScreen(this, EventArgs.Empty);
+            UpdateToolStrip();
+        }
+
+        private static Bitmap RotateFlipBitmap(Bitmap image, RotateFlipType type)
+        {
             float fResX = image.HorizontalResolution;
             float fResY = image.VerticalResolution;
             // A copy is turned: libgdiplus (Mono) fails turning a bitmap that has been drawn on.
@@ -725,26 +744,178 @@ namespace Evsavo
                 rotated.SetResolution(fResY, fResX);
             else
                 rotated.SetResolution(fResX, fResY);
-            Document.BackgroundImage = rotated;
+            return rotated;
+        }
+
+        /// <summary>
+        /// Straightening: the dialog asks for the angle (within 45 degrees either way, clockwise
+        /// positive), starting at the present one; its size and place are kept for next time.
+        /// </summary>
+        private void menuBackgroundAdjustAngle_Click(object sender, EventArgs e)
+        {
+            if (Document == null || Document.BackgroundImage == null || !CanDoOperation(sender))
+                return;
+            using (ItiNumberDialog dlg = new ItiNumberDialog("傾き補正"))
+            {
+                dlg.AddNumber("角度 (度、右回りが +)", -45m, 45m, 1, (decimal)Document.m_fAngle);
+                if (m_szForAngleForm != Size.Empty)
+                    dlg.Size = m_szForAngleForm;
+                if (m_ptForAngleForm != Point.Empty)
+                {
+                    dlg.StartPosition = FormStartPosition.Manual;
+                    dlg.Location = m_ptForAngleForm;
+                }
+                DialogResult result = dlg.ShowDialog(this);
+                m_szForAngleForm = dlg.Size;
+                m_ptForAngleForm = dlg.Location;
+                if (result != DialogResult.OK)
+                    return;
+                StraightenBackground((float)dlg.Numbers[0].Value);
+            }
+        }
+
+        /// <summary>
+        /// Brings back the background as it was before straightening.
+        /// </summary>
+        private void menuBackgroundInitAngle_Click(object sender, EventArgs e)
+        {
+            if (Document == null || Document.BackgroundImage == null || !CanDoOperation(sender))
+                return;
+            StraightenBackground(0f);
+        }
+
+        /// <summary>
+        /// Makes the background the unstraightened image turned by the angle (degrees,
+        /// clockwise) about its middle; it keeps its size and resolution, and the corners left
+        /// uncovered are white. Document.m_fAngle records the angle.
+        /// </summary>
+        private void StraightenBackground(float fAngle)
+        {
+            Bitmap unturned = Document.m_bmpUnturnedBackground;
+            if (unturned == null)
+            {
+                // A page read from a file keeps only the straightened image: turning it back
+                // stands in for the lost original.
+                unturned = Document.m_fAngle == 0f ? Document.BackgroundImage : TurnBitmap(Document.BackgroundImage, -Document.m_fAngle);
+            }
+            if (fAngle == 0f)
+            {
+                Document.BackgroundImage = unturned;
+                Document.m_bmpUnturnedBackground = null;
+            }
+            else
+            {
+                Document.BackgroundImage = TurnBitmap(unturned, fAngle);
+                Document.m_bmpUnturnedBackground = unturned;
+            }
+            Document.m_fAngle = fAngle;
             _iti6document.IsModified = true;
             ResizeBackScreen(this, EventArgs.Empty);
             UpdateToolStrip();
         }
 
-        private void menuBackgroundAdjustAngle_Click(object sender, EventArgs e)
+        private static Bitmap TurnBitmap(Bitmap image, float fAngle)
         {
+            Bitmap turned = new Bitmap(image.Width, image.Height, PixelFormat.Format24bppRgb);
+            turned.SetResolution(image.HorizontalResolution, image.VerticalResolution);
+            using (Graphics g = Graphics.FromImage(turned))
+            {
+                g.Clear(Color.White);
+                g.InterpolationMode = InterpolationMode.HighQualityBicubic;
+                g.TranslateTransform(image.Width / 2f, image.Height / 2f);
+                g.RotateTransform(fAngle);
+                g.TranslateTransform(-image.Width / 2f, -image.Height / 2f);
+                g.DrawImage(image, new Rectangle(0, 0, image.Width, image.Height));
+            }
+            return turned;
         }
 
-        private void menuBackgroundInitAngle_Click(object sender, EventArgs e)
-        {
-        }
-
+        /// <summary>
+        /// The background's resolution: a dialog for the horizontal and vertical dpi.
+        /// </summary>
         private void menuBackgroundSetDPI_Click(object sender, EventArgs e)
         {
+            if (Document == null || Document.BackgroundImage == null || !CanDoOperation(sender))
+                return;
+            Bitmap image = Document.BackgroundImage;
+            using (ItiNumberDialog dlg = new ItiNumberDialog("解像度(dpi)設定"))
+            {
+                dlg.AddNumber("横 (dpi)", 10m, 4800m, 0, (decimal)Math.Round(image.HorizontalResolution));
+                dlg.AddNumber("縦 (dpi)", 10m, 4800m, 0, (decimal)Math.Round(image.VerticalResolution));
+                if (dlg.ShowDialog(this) != DialogResult.OK)
+                    return;
+                image.SetResolution((float)dlg.Numbers[0].Value, (float)dlg.Numbers[1].Value);
+                if (Document.m_bmpUnturnedBackground != null)
+                    Document.m_bmpUnturnedBackground.SetResolution((float)dlg.Numbers[0].Value, (float)dlg.Numbers[1].Value);
+            }
+            _iti6document.IsModified = true;
+            ResizeBackScreen(menuBackgroundSetDPI, e);
+            UpdateToolStrip();
         }
 
+        /// <summary>
+        /// The plain retouch: brightness and contrast of the background (each -100 to 100; 0
+        /// leaves it as it is).
+        /// </summary>
         private void menuBackgroundEdit_Click(object sender, EventArgs e)
         {
+            if (Document == null || Document.BackgroundImage == null || !CanDoOperation(sender))
+                return;
+            using (ItiNumberDialog dlg = new ItiNumberDialog("背景画像の簡易修正"))
+            {
+                dlg.AddNumber("明るさ", -100m, 100m, 0, 0m);
+                dlg.AddNumber("コントラスト", -100m, 100m, 0, 0m);
+                if (dlg.ShowDialog(this) != DialogResult.OK)
+                    return;
+                int nBrightness = (int)dlg.Numbers[0].Value;
+                int nContrast = (int)dlg.Numbers[1].Value;
+                if (nBrightness == 0 && nContrast == 0)
+                    return;
+                Document.BackgroundImage = RetouchBitmap(Document.BackgroundImage, nBrightness, nContrast);
+                if (Document.m_bmpUnturnedBackground != null)
+                    Document.m_bmpUnturnedBackground = RetouchBitmap(Document.m_bmpUnturnedBackground, nBrightness, nContrast);
+            }
+            _iti6document.IsModified = true;
+            Workspace.Invalidate();
+            UpdateToolStrip();
+        }
+
+        /// <summary>
+        /// A copy of the image with each colour value v made (v - 128) * (100 + contrast) / 100
+        /// + 128 + brightness * 255 / 100, kept within 0..255.
+        /// </summary>
+        private static Bitmap RetouchBitmap(Bitmap image, int nBrightness, int nContrast)
+        {
+            byte[] table = new byte[256];
+            for (int i = 0; i < 256; i++)
+            {
+                float v = (i - 128) * (100f + nContrast) / 100f + 128f + nBrightness * 255f / 100f;
+                table[i] = (byte)Math.Max(0, Math.Min(255, (int)Math.Round(v)));
+            }
+            Bitmap result = new Bitmap(image.Width, image.Height, PixelFormat.Format24bppRgb);
+            result.SetResolution(image.HorizontalResolution, image.VerticalResolution);
+            using (Graphics g = Graphics.FromImage(result))
+            {
+                g.DrawImage(image, new Rectangle(0, 0, image.Width, image.Height));
+            }
+            BitmapData data = result.LockBits(new Rectangle(0, 0, result.Width, result.Height), ImageLockMode.ReadWrite, PixelFormat.Format24bppRgb);
+            try
+            {
+                byte[] row = new byte[result.Width * 3];
+                for (int y = 0; y < result.Height; y++)
+                {
+                    IntPtr pRow = new IntPtr(data.Scan0.ToInt64() + (long)y * data.Stride);
+                    System.Runtime.InteropServices.Marshal.Copy(pRow, row, 0, row.Length);
+                    for (int i = 0; i < row.Length; i++)
+                        row[i] = table[row[i]];
+                    System.Runtime.InteropServices.Marshal.Copy(row, 0, pRow, row.Length);
+                }
+            }
+            finally
+            {
+                result.UnlockBits(data);
+            }
+            return result;
         }
 
         private void menuBackgroundAdjustOffset_Click(object sender, EventArgs e)
@@ -898,23 +1069,138 @@ namespace Evsavo
             Workspace.Invalidate();
         }
 
+        private static readonly Font s_fontRuler = new Font(FontFamily.GenericSansSerif, 7f);
+
+        /// <summary>
+        /// The horizontal ruler: the scale in the document's unit, 0 at the origin
+        /// (Document.m_ptViewOffset), under the page as zoomed and scrolled, and the mouse
+        /// position.
+        /// </summary>
         private void panelHRuler_Paint(object sender, PaintEventArgs e)
         {
+            DrawRuler((Control)sender, e.Graphics, true);
         }
 
         private void panelVRuler_Paint(object sender, PaintEventArgs e)
         {
-        }
-
-        private void panelOriginRuler_Paint(object sender, PaintEventArgs e)
-        {
+            DrawRuler((Control)sender, e.Graphics, false);
         }
 
         /// <summary>
-        /// Marks the mouse position on the rulers (point in the workspace's parent).
+        /// The corner between the rulers names the unit.
+        /// </summary>
+        private void panelOriginRuler_Paint(object sender, PaintEventArgs e)
+        {
+            Control ruler = (Control)sender;
+            e.Graphics.DrawLine(SystemPens.ControlDark, ruler.Width - 1, 0, ruler.Width - 1, ruler.Height);
+            e.Graphics.DrawLine(SystemPens.ControlDark, 0, ruler.Height - 1, ruler.Width, ruler.Height - 1);
+            if (Document == null || Document.BackgroundImage == null)
+                return;
+            StringFormat format = new StringFormat();
+            format.Alignment = StringAlignment.Center;
+            format.LineAlignment = StringAlignment.Center;
+            e.Graphics.DrawString(_iti6document.m_enumUnit.ToString(), s_fontRuler, Brushes.Black, new RectangleF(0, 0, ruler.Width, ruler.Height), format);
+        }
+
+        /// <summary>
+        /// Draws a ruler along the workspace: ticks every 1, 2 or 5 times a power of ten of the
+        /// unit (labelled, at least 50 pixels apart) with up to ten divisions between them.
+        /// </summary>
+        private void DrawRuler(Control ruler, Graphics g, bool bHorizontal)
+        {
+            int nLength = bHorizontal ? ruler.Width : ruler.Height;
+            int nDepth = bHorizontal ? ruler.Height : ruler.Width;
+            if (bHorizontal)
+                g.DrawLine(SystemPens.ControlDark, 0, nDepth - 1, nLength, nDepth - 1);
+            else
+                g.DrawLine(SystemPens.ControlDark, nDepth - 1, 0, nDepth - 1, nLength);
+            Bitmap image = Document != null ? Document.BackgroundImage : null;
+            if (image == null || Workspace == null)
+                return;
+
+            // Ruler position p of the document value u (in the unit):
+            // p = (u / fUnitsPerPixel + fOrigin) * zoom + nScroll + nOffset.
+            Point ptWorkspace = ruler.PointToClient(Workspace.PointToScreen(Point.Empty));
+            int nOffset = bHorizontal ? ptWorkspace.X : ptWorkspace.Y;
+            int nScroll = bHorizontal ? WorkspaceLocation.X : WorkspaceLocation.Y;
+            float fOrigin = bHorizontal ? Document.m_ptViewOffset.X : Document.m_ptViewOffset.Y;
+            float fZoom = Document.m_fZoom;
+            float fUnitsPerPixel = Iti6Document.UnitsPerPixel(_iti6document.m_enumUnit, bHorizontal ? image.HorizontalResolution : image.VerticalResolution);
+            float fPixelsPerUnit = fZoom / fUnitsPerPixel;
+
+            double dMajor = GetRulerStep(fPixelsPerUnit);
+            int nDivide = 10;
+            while (nDivide > 1 && dMajor / nDivide * fPixelsPerUnit < 5)
+                nDivide = nDivide == 10 ? 5 : (nDivide == 5 ? 2 : 1);
+            double dMinor = dMajor / nDivide;
+
+            double uFirst = ((0 - nOffset - nScroll) / fZoom - fOrigin) * fUnitsPerPixel;
+            double uLast = ((nLength - nOffset - nScroll) / fZoom - fOrigin) * fUnitsPerPixel;
+            for (long k = (long)Math.Floor(uFirst / dMinor); k <= (long)Math.Ceiling(uLast / dMinor); k++)
+            {
+                double u = k * dMinor;
+                float p = (float)((u / fUnitsPerPixel + fOrigin) * fZoom) + nScroll + nOffset;
+                int nTick = k % nDivide == 0 ? nDepth * 3 / 5 : (nDivide % 2 == 0 && k % (nDivide / 2) == 0 ? nDepth * 2 / 5 : nDepth / 4);
+                if (bHorizontal)
+                    g.DrawLine(Pens.Black, p, nDepth - nTick, p, nDepth - 1);
+                else
+                    g.DrawLine(Pens.Black, nDepth - nTick, p, nDepth - 1, p);
+                if (k % nDivide != 0)
+                    continue;
+                string strLabel = u.ToString("0.##");
+                if (bHorizontal)
+                {
+                    g.DrawString(strLabel, s_fontRuler, Brushes.Black, p + 1, 0);
+                }
+                else
+                {
+                    GraphicsState state = g.Save();
+                    g.TranslateTransform(0, p - 1);
+                    g.RotateTransform(-90);
+                    g.DrawString(strLabel, s_fontRuler, Brushes.Black, 0, 0);
+                    g.Restore(state);
+                }
+            }
+
+            // The mouse position.
+            Point ptCaret = ruler.PointToClient(WorkspacePanelObject.PointToScreen(s_ptLastRulerCaret));
+            if (bHorizontal)
+                g.DrawLine(Pens.Red, ptCaret.X, 0, ptCaret.X, nDepth);
+            else
+                g.DrawLine(Pens.Red, 0, ptCaret.Y, nDepth, ptCaret.Y);
+        }
+
+        /// <summary>
+        /// The labelled step of a ruler: the smallest of 1, 2 or 5 times a power of ten units
+        /// that is at least 50 screen pixels long.
+        /// </summary>
+        private static double GetRulerStep(float fPixelsPerUnit)
+        {
+            double dRaw = 50.0 / fPixelsPerUnit;
+            double dPower = Math.Pow(10, Math.Floor(Math.Log10(dRaw)));
+            foreach (double dMantissa in new double[] { 1, 2, 5 })
+            {
+                if (dMantissa * dPower >= dRaw - 1e-9)
+                    return dMantissa * dPower;
+            }
+            return 10 * dPower;
+        }
+
+        /// <summary>
+        /// Marks the mouse position on the rulers (point in the workspace's parent): the strips
+        /// of the old and the new mark are repainted.
         /// </summary>
         private void DrawRulerCaret(Point ptCaret)
         {
+            if (HorizontalRuler == null || VerticalRuler == null || WorkspacePanelObject == null)
+                return;
+            foreach (Point pt in new Point[] { s_ptLastRulerCaret, ptCaret })
+            {
+                Point ptH = HorizontalRuler.PointToClient(WorkspacePanelObject.PointToScreen(pt));
+                Point ptV = VerticalRuler.PointToClient(WorkspacePanelObject.PointToScreen(pt));
+                HorizontalRuler.Invalidate(new Rectangle(ptH.X - 1, 0, 3, HorizontalRuler.Height));
+                VerticalRuler.Invalidate(new Rectangle(0, ptV.Y - 1, VerticalRuler.Width, 3));
+            }
             s_ptLastRulerCaret = ptCaret;
         }
 
@@ -1814,8 +2100,26 @@ namespace Evsavo
 
         #region Settings (view issue)
 
+        /// <summary>
+        /// Settings > 環境設定 (not while the hand tool is held): the program's settings and the
+        /// document's unit and grid; the view follows what changed.
+        /// </summary>
         private void menuSettingDefaultProperty_Click(object sender, EventArgs e)
         {
+            if (bIsHoldView)
+                return;
+            using (ItiSettingDialog dlg = new ItiSettingDialog(_iti6document))
+            {
+                if (dlg.ShowDialog(this) != DialogResult.OK)
+                    return;
+                if (dlg.DocumentChanged)
+                    _iti6document.IsModified = true;
+            }
+            if (form_property != null)
+                ShowProperty();
+            if (Workspace != null)
+                InvalidateRulersAndWorkspace();
+            UpdateToolStrip();
         }
 
         #endregion

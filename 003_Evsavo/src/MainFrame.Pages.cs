@@ -449,6 +449,12 @@ namespace Evsavo
             ToolTableZoom.Text = Convert.ToString(Convert.ToInt32(Document.m_fTableZoom * 100f)) + "%";
 
             ShowRuler(Document.m_bIsRulerOn);
+            // The rulers mark the mouse position over the page.
+            Workspace.MouseMove += delegate(object sender, MouseEventArgs e)
+            {
+                Control control = (Control)sender;
+                DrawRulerCaret(control.Parent.PointToClient(control.PointToScreen(e.Location)));
+            };
         }
 
         /// <summary>
