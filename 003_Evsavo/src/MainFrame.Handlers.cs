@@ -570,7 +570,9 @@ namespace Evsavo
             using (Image image = Image.FromFile(strFileName))
             {
                 Bitmap bitmap = new Bitmap(image.Width, image.Height, PixelFormat.Format24bppRgb);
-                bitmap.SetResolution(image.HorizontalResolution, image.VerticalResolution);
+                // A file without a resolution (read as 0 under Mono) counts as 96 dpi.
+                bitmap.SetResolution(image.HorizontalResolution > 0 ? image.HorizontalResolution : 96f,
+                                     image.VerticalResolution > 0 ? image.VerticalResolution : 96f);
                 using (Graphics g = Graphics.FromImage(bitmap))
                 {
                     g.Clear(Color.White);
@@ -932,7 +934,7 @@ namespace Evsavo
             using (SaveFileDialog dlg = new SaveFileDialog())
             {
                 dlg.Title = "背景画像の保存";
-                dlg.Filter = "PNG (*.png)|*.png|BMP (*.bmp)|*.bmp|JPEG (*.jpg)|*.jpg|TIFF (*.tif)|*.tif";
+                dlg.Filter = "PNG (*.png)|*.png|BMP (*.bmp)|*.bmp|JPEG (*.jpg)|*.jpg";
                 if (dlg.ShowDialog(this) != DialogResult.OK)
                     return;
                 ImageFormat format;
@@ -940,12 +942,11 @@ namespace Evsavo
                 {
                     case 2: format = ImageFormat.Bmp; break;
                     case 3: format = ImageFormat.Jpeg; break;
-                    case 4: format = ImageFormat.Tiff; break;
                     default: format = ImageFormat.Png; break;
                 }
                 try
                 {
-                    Document.BackgroundImage.Save(dlg.FileName, format);
+                    ItiImageFile.Save(Document.BackgroundImage, dlg.FileName, format);
                 }
                 catch (Exception ex)
                 {
