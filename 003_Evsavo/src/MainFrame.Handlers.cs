@@ -1205,8 +1205,14 @@ namespace Evsavo
             s_ptLastRulerCaret = ptCaret;
         }
 
+        /// <summary>
+        /// The page's tool strip takes another height (icon size, wrapping): the workspace under
+        /// it is sized again.
+        /// </summary>
         private void ToolBackground_SizeChanged(object sender, EventArgs e)
         {
+            if (m_bIsShown)
+                ResizeBackScreen(sender, e);
         }
 
         private void ToolTable_SizeChanged(object sender, EventArgs e)
@@ -1217,8 +1223,13 @@ namespace Evsavo
         {
         }
 
+        /// <summary>
+        /// The preview icon in the corner between the scroll bars shows the print preview.
+        /// </summary>
         private void previewBox_MouseClick(object sender, MouseEventArgs e)
         {
+            if (e.Button == MouseButtons.Left && Document != null && Document.BackgroundImage != null)
+                menuFilePrintPreview_Click(sender, e);
         }
 
         /// <summary>
