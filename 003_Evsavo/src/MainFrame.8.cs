@@ -100,6 +100,9 @@ namespace Evsavo
         /// </summary>
         protected override void OnFormClosing(FormClosingEventArgs e)
         {
+            // The bars and the table pane are kept for the next start too (nothing else stores
+            // them at the end).
+            StoreToolbarLocation();
             ItiRegistry.AutoValue.WindowState = WindowState;
             if (WindowState == FormWindowState.Normal)
             {

@@ -129,8 +129,8 @@ namespace Evsavo.Tests
             }
             finally
             {
-                ItiRegistry.AutoValue.SplitterDistance = nDistance;
                 TestApp.Close(frame);
+                ItiRegistry.AutoValue.SplitterDistance = nDistance;
             }
         }
 
