@@ -27,7 +27,6 @@ namespace TwainDsm
         Identity = 0x0003,
         Parent = 0x0004,
         PendingXfers = 0x0005,
-        Status = 0x0008,
         UserInterface = 0x0009,
         ImageNativeXfer = 0x0104,
     }
@@ -36,9 +35,6 @@ namespace TwainDsm
     {
         Null = 0x0000,
         Get = 0x0001,
-        GetDefault = 0x0003,
-        GetFirst = 0x0004,
-        GetNext = 0x0005,
         Reset = 0x0007,
         XferReady = 0x0101,
         CloseDSReq = 0x0102,
@@ -62,18 +58,6 @@ namespace TwainDsm
         DSEvent = 4,
         NotDSEvent = 5,
         XferDone = 6,
-        EndOfList = 7,
-    }
-
-    public enum TwCC : ushort
-    {
-        Success = 0,
-        Bummer = 1,
-        NoDS = 3,
-        OperationError = 5,
-        BadProtocol = 9,
-        SeqError = 11,
-        BadDest = 12,
     }
 
     /// <summary>TW_IDENTITY: an application or a source.</summary>
@@ -106,16 +90,10 @@ namespace TwainDsm
         public short Count;
     }
 
-    /// <summary>TW_STATUS.</summary>
-    public class TwStatus
-    {
-        public TwCC ConditionCode;
-    }
-
     public static class Dsm
     {
         /// <summary>Names the folder whose image files the scanner delivers.</summary>
-        public const string FOLDER_VARIABLE = "EVSAVO_SCANNER_FOLDER";
+        private const string FOLDER_VARIABLE = "EVSAVO_SCANNER_FOLDER";
 
         private static readonly string[] s_arrExtensions = { ".bmp", ".gif", ".jpg", ".jpeg", ".png", ".tif", ".tiff" };
 
@@ -124,7 +102,6 @@ namespace TwainDsm
         private static int s_nState = 2;
         private static int s_nLastAppId = 0;
         private static IntPtr s_hParent = IntPtr.Zero;
-        private static TwCC s_ccLast = TwCC.Success;
         private static bool s_bReadyPosted = false;
         private static readonly List<string> s_listFeeder = new List<string>();
 
@@ -138,12 +115,6 @@ namespace TwainDsm
             return id;
         }
 
-        private static TwRC Fail(TwCC cc)
-        {
-            s_ccLast = cc;
-            return TwRC.Failure;
-        }
-
         /// <summary>
         /// DSM_Entry for the operations whose data is a handle: DAT_PARENT (the window) and
         /// DAT_IMAGENATIVEXFER (the DIB handed back).
@@ -155,7 +126,7 @@ namespace TwainDsm
                 if (msg == TwMSG.OpenDSM)
                 {
                     if (s_nState != 2 || handle == IntPtr.Zero)
-                        return Fail(TwCC.SeqError);
+                        return TwRC.Failure;
                     origin.Id = ++s_nLastAppId;
                     s_hParent = handle;
                     s_nState = 3;
@@ -164,7 +135,7 @@ namespace TwainDsm
                 if (msg == TwMSG.CloseDSM)
                 {
                     if (s_nState != 3)
-                        return Fail(TwCC.SeqError);
+                        return TwRC.Failure;
                     s_nState = 2;
                     s_hParent = IntPtr.Zero;
                     return TwRC.Success;
@@ -173,19 +144,19 @@ namespace TwainDsm
             else if (dg == TwDG.Image && dat == TwDAT.ImageNativeXfer && msg == TwMSG.Get)
             {
                 if (s_nState != 6 || s_listFeeder.Count == 0)
-                    return Fail(TwCC.SeqError);
+                    return TwRC.Failure;
                 try
                 {
                     handle = CreateDib(s_listFeeder[0]);
                 }
                 catch (Exception)
                 {
-                    return Fail(TwCC.OperationError);
+                    return TwRC.Failure;
                 }
                 s_nState = 7;
                 return TwRC.XferDone;
             }
-            return Fail(TwCC.BadProtocol);
+            return TwRC.Failure;
         }
 
         /// <summary>
@@ -193,16 +164,8 @@ namespace TwainDsm
         /// </summary>
         public static TwRC DSM_Entry(TwIdentity origin, TwIdentity dest, TwDG dg, TwDAT dat, TwMSG msg, object data)
         {
-            if (dg != TwDG.Control)
-                return Fail(TwCC.BadProtocol);
-            if (dat == TwDAT.Status)
-            {
-                ((TwStatus)data).ConditionCode = s_ccLast;
-                s_ccLast = TwCC.Success;
-                return TwRC.Success;
-            }
-            if (s_nState < 3)
-                return Fail(TwCC.SeqError);
+            if (dg != TwDG.Control || s_nState < 3)
+                return TwRC.Failure;
             switch (dat)
             {
                 case TwDAT.Identity:
@@ -214,37 +177,31 @@ namespace TwainDsm
                 case TwDAT.PendingXfers:
                     return PendingXfers(dest, msg, (TwPendingXfers)data);
             }
-            return Fail(TwCC.BadProtocol);
+            return TwRC.Failure;
         }
 
         private static TwRC Identity(TwMSG msg, TwIdentity id)
         {
             switch (msg)
             {
-                case TwMSG.GetFirst:
-                case TwMSG.GetDefault:
-                    Copy(Source(), id);
-                    return TwRC.Success;
-                case TwMSG.GetNext:
-                    return TwRC.EndOfList;
                 case TwMSG.UserSelect:
                     return UserSelect(id);
                 case TwMSG.OpenDS:
                     if (s_nState != 3)
-                        return Fail(TwCC.SeqError);
+                        return TwRC.Failure;
                     // A source is opened by its product name; an empty name opens the default.
                     if (id.ProductName != "" && id.ProductName != Source().ProductName)
-                        return Fail(TwCC.NoDS);
+                        return TwRC.Failure;
                     Copy(Source(), id);
                     s_nState = 4;
                     return TwRC.Success;
                 case TwMSG.CloseDS:
                     if (s_nState != 4)
-                        return Fail(TwCC.SeqError);
+                        return TwRC.Failure;
                     s_nState = 3;
                     return TwRC.Success;
             }
-            return Fail(TwCC.BadProtocol);
+            return TwRC.Failure;
         }
 
         /// <summary>
@@ -285,15 +242,15 @@ namespace TwainDsm
         private static TwRC UserInterface(TwIdentity dest, TwMSG msg, TwUserInterface ui)
         {
             if (dest == null || dest.Id != Source().Id)
-                return Fail(TwCC.BadDest);
+                return TwRC.Failure;
             if (msg == TwMSG.EnableDS)
             {
                 if (s_nState != 4)
-                    return Fail(TwCC.SeqError);
+                    return TwRC.Failure;
                 LoadFeeder();
                 // An empty feeder (or no folder) is an error of the device.
                 if (s_listFeeder.Count == 0)
-                    return Fail(TwCC.OperationError);
+                    return TwRC.Failure;
                 s_nState = 5;
                 // Without a user interface the sheets are scanned at once: the next event the
                 // application passes is answered with MSG_XFERREADY.
@@ -303,18 +260,18 @@ namespace TwainDsm
             if (msg == TwMSG.DisableDS)
             {
                 if (s_nState != 5)
-                    return Fail(TwCC.SeqError);
+                    return TwRC.Failure;
                 s_bReadyPosted = false;
                 s_nState = 4;
                 return TwRC.Success;
             }
-            return Fail(TwCC.BadProtocol);
+            return TwRC.Failure;
         }
 
         private static TwRC ProcessEvent(TwIdentity dest, TwMSG msg, TwEvent ev)
         {
             if (msg != TwMSG.ProcessEvent || dest == null || dest.Id != Source().Id)
-                return Fail(TwCC.BadProtocol);
+                return TwRC.Failure;
             ev.Message = TwMSG.Null;
             if (s_nState != 5 || !s_bReadyPosted)
                 return TwRC.NotDSEvent;
@@ -329,19 +286,19 @@ namespace TwainDsm
             if (msg == TwMSG.EndXfer)
             {
                 if (s_nState != 7 && s_nState != 6)
-                    return Fail(TwCC.SeqError);
+                    return TwRC.Failure;
                 if (s_listFeeder.Count > 0)
                     s_listFeeder.RemoveAt(0);
             }
             else if (msg == TwMSG.Reset)
             {
                 if (s_nState != 6)
-                    return Fail(TwCC.SeqError);
+                    return TwRC.Failure;
                 s_listFeeder.Clear();
             }
             else
             {
-                return Fail(TwCC.BadProtocol);
+                return TwRC.Failure;
             }
             pending.Count = (short)s_listFeeder.Count;
             s_nState = s_listFeeder.Count > 0 ? 6 : 5;
