@@ -466,7 +466,9 @@ namespace Evsavo.Tests
                 ItiRectSet set = Add(f, new ItiRectSet(f.Document), 0, 0);
                 Text(f, "a", 0, 100);
                 Select(f, set);
-                Call(f, "menuEditSelectAll_Click", f, EventArgs.Empty);
+                // The matrix asks to be settled first; Cancel leaves it as it is.
+                using (Drive.Answer(form => { }, false))
+                    Call(f, "menuEditSelectAll_Click", f, EventArgs.Empty);
                 Assert.Equal(new ItiDrawObject[] { set }, f.View.SelctedObjectAll);
             }
             finally { End(f); }
