@@ -344,6 +344,8 @@ namespace Evsavo
 					}
 				}
 			}
+			// Mended: the texts' formulas follow the values just refreshed.
+			FormulaRefresh();
 			// The property panel can be suppressed, but the workspace is always repainted.
 			if (!NotRefreshProperty)
 			{
@@ -692,12 +694,13 @@ namespace Evsavo
 			CustomCellType cusCellType;
 
 			cusCellType = new CustomCellType();
-			cusCellType.FormatString = "N";
+			cusCellType.FormatString = Document.m_itiTable.m_bSetSeperator ? "N" : "";	// mended: follows the separator setting
 			for (int i = 0; i < this.SpreadMain.ActiveSheet.Rows.Count; i++)
 			{
 				for (int j = 0; j < nColCount; j++)
 				{
-					this.SpreadMain.ActiveSheet.Cells[i, nColBegin + j + 1].CellType = cusCellType;
+					// mended: the appended columns, not those after the selection, get the type
+					this.SpreadMain.ActiveSheet.Cells[i, this.SpreadMain.ActiveSheet.ColumnCount - nColCount + j].CellType = cusCellType;
 				}
 			}
 			// The column count must already include the new columns here, because
@@ -798,7 +801,7 @@ namespace Evsavo
 				Document.m_itiTable.SetHeader(false);
 				this.SpreadMain.ActiveSheet.Columns.Add(nColBegin, nColCount);
 				cusCellType = new CustomCellType();
-				cusCellType.FormatString = "N";
+				cusCellType.FormatString = Document.m_itiTable.m_bSetSeperator ? "N" : "";	// mended: follows the separator setting
 				for (int i = nColBegin; i < nColBegin + nColCount; i++)
 				{
 					for (int j = 0; j < this.SpreadMain.ActiveSheet.Rows.Count; j++)
@@ -812,7 +815,7 @@ namespace Evsavo
 			{
 				this.SpreadMain.ActiveSheet.Columns.Add(nColBegin, nColCount);
 				cusCellType = new CustomCellType();
-				cusCellType.FormatString = "N";
+				cusCellType.FormatString = Document.m_itiTable.m_bSetSeperator ? "N" : "";	// mended: follows the separator setting
 				for (int i = nColBegin; i < nColBegin + nColCount; i++)
 				{
 					for (int j = 0; j < this.SpreadMain.ActiveSheet.Rows.Count; j++)
@@ -822,7 +825,7 @@ namespace Evsavo
 				}
 			}
 			cusCellType = new CustomCellType();
-			cusCellType.FormatString = "N";
+			cusCellType.FormatString = Document.m_itiTable.m_bSetSeperator ? "N" : "";	// mended: follows the separator setting
 			for (int i = 0; i < this.SpreadMain.ActiveSheet.Rows.Count; i++)
 			{
 				for (int j = 0; j < nColCount; j++)

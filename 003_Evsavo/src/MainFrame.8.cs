@@ -176,6 +176,7 @@ namespace Evsavo
             if (ItiApp.FileName != "")
             {
                 OpenFile(ItiApp.FileName);
+                OpenCommandLineTable();
                 ItiApp.IsProcessCommandLaunch = false;
                 ItiApp.TableName = "";
             }

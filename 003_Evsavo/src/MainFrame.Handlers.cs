@@ -184,10 +184,13 @@ namespace Evsavo
         }
 
         /// <summary>
-        /// Recalculates the formula sheet and puts the results into the objects (table issue).
+        /// Recalculates the formula sheet and puts the results into the objects: every text's
+        /// value, then every text's formula, goes to its cell (MainFrame.Table.cs), and the
+        /// sheet's CellChanged (fpSheetFormula_CellChanged) shows the results.
         /// </summary>
         public void FormulaRefresh()
         {
+            RefreshFormulaSheet();
         }
 
         private void chkUndockProperty_Click(object sender, EventArgs e)
@@ -1576,14 +1579,17 @@ namespace Evsavo
             UpdateToolStrip();
         }
 
+        /// <summary>
+        /// The menu's zoom items go to the next larger (smaller) step of the zoom list.
+        /// </summary>
         private void menuTableZoomIn_Click(object sender, EventArgs e)
         {
-            ToolTableZoomInOut(10);
+            StepTableZoom(1);
         }
 
         private void menuTableZoomOut_Click(object sender, EventArgs e)
         {
-            ToolTableZoomInOut(-10);
+            StepTableZoom(-1);
         }
 
         /// <summary>
@@ -1620,36 +1626,108 @@ namespace Evsavo
             UpdateToolStrip();
         }
 
+        /// <summary>
+        /// "表データの初期化": after asking, the page has no table again; a table link or label
+        /// table, which needs one, is removed with it.
+        /// </summary>
         private void menuTableInit_Click(object sender, EventArgs e)
         {
+            if (!CanDoOperation(sender) || Document == null || Document.m_itiTable == null || Document.m_itiTable.m_sheet == null)
+                return;
+            if (MessageBox.Show("表データを初期化します。よろしいですか？", Application.ProductName, MessageBoxButtons.OKCancel) != DialogResult.OK)
+                return;
+            InitTable();
         }
 
         private void menuTablePrint_Click(object sender, EventArgs e)
         {
+            PrintTable(false);
         }
 
         private void menuTablePrintPreview_Click(object sender, EventArgs e)
         {
+            PrintTable(true);
         }
 
+        /// <summary>
+        /// The table's paper, orientation, margins and printer.
+        /// </summary>
         private void menuTableSetUpPrint_Click(object sender, EventArgs e)
         {
+            if (Document == null || Document.m_itiTable == null || Document.m_itiTable.m_sheet == null)
+                return;
+            try
+            {
+                using (PageSetupDialog dlg = new PageSetupDialog())
+                {
+                    dlg.Document = TablePrintDocument;
+                    dlg.AllowPrinter = true;
+                    dlg.ShowDialog(this);
+                }
+            }
+            catch (Exception ex)
+            {
+                ItiApp.WriteBJYLogFile(ex.ToString());
+                MessageBox.Show(ex.Message, Application.ProductName);
+            }
         }
 
+        /// <summary>
+        /// The table pane goes into a window of its own (ItiTblDlgFrame) and comes back when the
+        /// window is closed or its dock button is pressed again.
+        /// </summary>
         private void toolStripTableDock_Click(object sender, EventArgs e)
         {
+            ToolStripItem item = sender as ToolStripItem;
+            Form frame = item != null && item.Owner != null ? item.Owner.Parent as ItiTblDlgFrame : null;
+            if (frame == null && SpreadMain.Parent is ItiTblDlgFrame)
+                frame = (Form)SpreadMain.Parent;
+            if (frame != null)
+                frame.Close();
+            else
+                UndockTable();
         }
 
+        /// <summary>
+        /// A cell's edit starts: its value is kept so that the edit becomes one undo step.
+        /// </summary>
         private void fpSpread_EditModeOn(object sender, EventArgs e)
         {
+            FarPoint.Win.Spread.SheetView sheet = SpreadMain.ActiveSheet;
+            m_nEditRow = sheet != null ? sheet.ActiveRowIndex : -1;
+            m_nEditColumn = sheet != null ? sheet.ActiveColumnIndex : -1;
+            m_objEditValue = sheet != null ? sheet.GetValue(m_nEditRow, m_nEditColumn) : null;
+            bIsTablePanelFocused = true;
         }
 
+        /// <summary>
+        /// A cell's edit ends: a changed value is recorded for undo with the value it had.
+        /// </summary>
         private void fpSpread_EditModeOff(object sender, EventArgs e)
         {
+            FarPoint.Win.Spread.SheetView sheet = SpreadMain.ActiveSheet;
+            if (sheet == null || Document == null || Document.m_itiTable == null || m_nEditRow < 0 || sheet != Document.m_itiTable.m_sheet
+                || m_nEditRow >= sheet.RowCount || m_nEditColumn >= sheet.ColumnCount)
+                return;
+            object now = sheet.GetValue(m_nEditRow, m_nEditColumn);
+            if (!object.Equals(now, m_objEditValue))
+            {
+                sheet.SetValue(m_nEditRow, m_nEditColumn, m_objEditValue);
+                Document.m_itiTable.AddAction(m_nEditRow, m_nEditColumn);
+                sheet.SetValue(m_nEditRow, m_nEditColumn, now);
+            }
+            m_nEditRow = -1;
+            UpdateToolStrip();
         }
 
+        /// <summary>
+        /// Ctrl and the wheel zoom the table as its zoom buttons do (the spread's own zoom is off).
+        /// </summary>
         private void fpSpread_MouseWheel(object sender, MouseEventArgs e)
         {
+            if ((Control.ModifierKeys & Keys.Control) == 0 || e.Delta == 0 || SpreadMain.ActiveSheet == null)
+                return;
+            ToolTableZoomInOut(e.Delta > 0 ? 10 : -10);
         }
 
         #endregion

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using Evsavo.PropSheet;
 using Evsavo.PropSheet.Commons;
 using FarPoint.Win.Spread;
+using FarPoint.Win.Spread.Model;
 
 namespace Evsavo
 {
@@ -56,13 +57,25 @@ namespace Evsavo
         #region Table pane (table issue)
 
         /// <summary>
-        /// A new row or cell chosen in the table: the linked objects show that row.
+        /// A new row or cell chosen in the table: the linked objects show that row (RefreshObjects
+        /// moves them to the active row only while bOnlyContents is off).
         /// </summary>
         private void fpSpread_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             if (IsLoading || Document == null || Document.m_itiTable == null || SpreadMain.Sheets.Count < 1)
                 return;
-            RefreshObjects(false);
+            bool bOnly = bOnlyContents;
+            bOnlyContents = false;
+            try
+            {
+                RefreshObjects(false);
+            }
+            finally
+            {
+                bOnlyContents = bOnly;
+            }
+            if (Document.BackgroundImage != null)
+                _iti6document.IsModified = true;
             Workspace.Invalidate();
             UpdateToolStrip();
         }
@@ -81,31 +94,63 @@ namespace Evsavo
             UpdateToolStrip();
         }
 
+        /// <summary>
+        /// Typing in a cell: the document changes with it.
+        /// </summary>
         private void fpSpread_EditChange(object sender, EditorNotifyEventArgs e)
         {
+            if (Document != null && Document.BackgroundImage != null && !_iti6document.IsModified)
+            {
+                _iti6document.IsModified = true;
+                UpdateToolStrip();
+            }
         }
 
+        /// <summary>
+        /// A column's border is dragged: its width before is kept for the undo step.
+        /// </summary>
         private void fpSpread_ColumnWidthChanging(object sender, FarPoint.Win.Spread.ColumnWidthChangingEventArgs e)
         {
+            m_nSizeBefore = e.Width;
         }
 
         /// <summary>
         /// A column resize ends with a mouse-up that must not toggle the check column
-        /// (fpSpread_MouseUp reads the flag).
+        /// (fpSpread_MouseUp reads the flag). The resize is one undo step.
         /// </summary>
         private void fpSpread_ColumnWidthChanged(object sender, FarPoint.Win.Spread.ColumnWidthChangedEventArgs e)
         {
             bIsColumnWidthChanged = true;
+            SheetView sheet = SpreadMain.ActiveSheet;
+            if (sheet != null && Document != null && Document.m_itiTable != null && sheet == Document.m_itiTable.m_sheet && m_nSizeBefore >= 0)
+            {
+                sheet.SetColumnWidth(e.Column, m_nSizeBefore);
+                Document.m_itiTable.AddAction(new CellRange(0, e.Column, 0, 1), ItiUnRedoAction.ChangeCellSizes);
+                sheet.SetColumnWidth(e.Column, e.Width);
+            }
+            m_nSizeBefore = -1;
             if (Document != null && Document.BackgroundImage != null)
                 _iti6document.IsModified = true;
         }
 
+        /// <summary>
+        /// A row's border is dragged: its height before is kept for the undo step.
+        /// </summary>
         private void fpSpread_RowHeightChanging(object sender, RowHeightChangingEventArgs e)
         {
+            m_nSizeBefore = e.Height;
         }
 
         private void fpSpread_RowHeightChanged(object sender, RowHeightChangedEventArgs e)
         {
+            SheetView sheet = SpreadMain.ActiveSheet;
+            if (sheet != null && Document != null && Document.m_itiTable != null && sheet == Document.m_itiTable.m_sheet && m_nSizeBefore >= 0)
+            {
+                sheet.SetRowHeight(e.Row, m_nSizeBefore);
+                Document.m_itiTable.AddAction(new CellRange(e.Row, 0, 1, 0), ItiUnRedoAction.ChangeCellSizes);
+                sheet.SetRowHeight(e.Row, e.Height);
+            }
+            m_nSizeBefore = -1;
             if (Document != null && Document.BackgroundImage != null)
                 _iti6document.IsModified = true;
         }
@@ -139,6 +184,7 @@ namespace Evsavo
             fPercent = Math.Max(fMin, Math.Min(fMax, fPercent));
             ToolTableZoom.Text = Convert.ToString((int)fPercent) + "%";
             ToolTableTrackerBar.BarControl.Value = (int)fPercent;
+            ItiTableView.m_nIdxZoomTable = NearestTableZoomStep(fPercent);
             SpreadMain.ActiveSheet.ZoomFactor = fPercent / 100f;
             Document.m_fTableZoom = SpreadMain.ActiveSheet.ZoomFactor;
             if (Document.BackgroundImage != null)
