@@ -732,7 +732,7 @@ namespace Evsavo
 			}
 			CellRange pRangeNow = this.SpreadMain.ActiveSheet.GetSelection(0);
 			DataObject cliData = (DataObject)Clipboard.GetDataObject();
-			bool bCanPast = cliData.GetDataPresent(typeof(FarPoint.Win.Spread.CellInfoRange));
+			bool bCanPast = cliData != null && cliData.GetDataPresent(typeof(FarPoint.Win.Spread.CellInfoRange));	// mended: an empty clipboard gives null
 
 			contextColumnUndo.Enabled = Document.m_itiTable.CanUndo();
 			contextColumnRedo.Enabled = Document.m_itiTable.CanRedo();

@@ -194,7 +194,7 @@ namespace Evsavo
 		{
 			CellRange sr = SpreadMain.ActiveSheet.GetSelection(0);
 			DataObject data = (DataObject)Clipboard.GetDataObject();
-			bool isPaste = data.GetDataPresent(typeof(RowClipInfoRange));
+			bool isPaste = data != null && data.GetDataPresent(typeof(RowClipInfoRange));	// mended: an empty clipboard gives null
 			contextRowUndo.Enabled = Document.m_itiTable.CanUndo();
 			contextRowRedo.Enabled = Document.m_itiTable.CanRedo();
 			// When enabled, the menu text carries the name of the action that will be undone or
@@ -438,7 +438,7 @@ namespace Evsavo
 
 			// クリップボードにコピーしてあるかをチェック
 			DataObject data = (DataObject)Clipboard.GetDataObject();
-			bool isPaste = data.GetDataPresent(typeof(CellInfoRange));
+			bool isPaste = data != null && data.GetDataPresent(typeof(CellInfoRange));	// mended: an empty clipboard gives null
 
 			contextCellUndo.Enabled = Document.m_itiTable.CanUndo();
 			contextCellRedo.Enabled = Document.m_itiTable.CanRedo();

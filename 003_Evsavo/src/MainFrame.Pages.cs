@@ -447,6 +447,8 @@ namespace Evsavo
                 ToolTableZoom.Items.Add(nZoom.ToString() + "%");
             }
             ToolTableZoom.Text = Convert.ToString(Convert.ToInt32(Document.m_fTableZoom * 100f)) + "%";
+            // The table's zoom slider starts there too (its buttons, the wheel and the menu step from it).
+            ToolTableTrackerBar.BarControl.Value = Convert.ToInt32(Document.m_fTableZoom * 100f);
 
             ShowRuler(Document.m_bIsRulerOn);
         }

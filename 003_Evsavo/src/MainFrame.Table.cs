@@ -366,6 +366,13 @@ namespace Evsavo
                 }
                 else
                 {
+                    // The dialog offers the table's pages for a range.
+                    PrinterSettings settings = TablePrintDocument.PrinterSettings;
+                    int nPages = TablePageCount(SpreadMain.ActiveSheet, TablePrintDocument.DefaultPageSettings);
+                    settings.MinimumPage = 1;
+                    settings.MaximumPage = nPages;
+                    settings.FromPage = 1;
+                    settings.ToPage = nPages;
                     using (PrintDialog dlg = new PrintDialog())
                     {
                         dlg.Document = TablePrintDocument;
@@ -403,6 +410,71 @@ namespace Evsavo
         {
             SpreadForPrint.Sheets.Clear();
             m_listTablePages = null;
+        }
+
+        private const float TABLE_PRINT_SCALE = 100f / 96f;
+
+        /// <summary>
+        /// Mono's printing surface misplaces text under page units, so there a page is drawn into
+        /// a bitmap of the paper first.
+        /// </summary>
+        private static readonly bool s_bTablePrintThroughBitmap = Type.GetType("Mono.Runtime") != null;
+
+        /// <summary>
+        /// The paper (hundredths of an inch, turned for landscape: Mono keeps its bounds upright)
+        /// and the area inside its margins.
+        /// </summary>
+        private static Rectangle TablePrintArea(PageSettings ps, out Size szPaper)
+        {
+            szPaper = new Size(ps.PaperSize.Width, ps.PaperSize.Height);
+            if (ps.Landscape)
+                szPaper = new Size(szPaper.Height, szPaper.Width);
+            Margins m = ps.Margins;
+            return Rectangle.FromLTRB(m.Left, m.Top, Math.Max(m.Left + 1, szPaper.Width - m.Right), Math.Max(m.Top + 1, szPaper.Height - m.Bottom));
+        }
+
+        private Font TablePrintFont()
+        {
+            return new Font(SpreadMain.Font.FontFamily, 9f);
+        }
+
+        /// <summary>
+        /// The pages of the sheet in a printable area (hundredths of an inch), measured with g
+        /// in those units, and the row header's width there.
+        /// </summary>
+        private List<Rectangle> LayoutTablePages(Graphics g, SheetView sheet, Rectangle bounds, Font font, out float fRowHeader)
+        {
+            fRowHeader = g.MeasureString(sheet.RowCount.ToString(CultureInfo.InvariantCulture) + "0", font).Width;
+            float fColumnHeader = 22 * TABLE_PRINT_SCALE * sheet.ColumnHeaderRowCount;
+            return TablePages(sheet, bounds.Width - fRowHeader, bounds.Height - fColumnHeader - font.Height, TABLE_PRINT_SCALE);
+        }
+
+        /// <summary>
+        /// A graphics on a small bitmap that measures in hundredths of an inch.
+        /// </summary>
+        private static Graphics MeasuringGraphics(Bitmap bmp)
+        {
+            Graphics g = Graphics.FromImage(bmp);
+            // Through a transform, as Mono's graphics draw nothing under the Inch unit.
+            g.PageUnit = GraphicsUnit.Pixel;
+            g.ScaleTransform(g.DpiX / 100f, g.DpiY / 100f);
+            return g;
+        }
+
+        /// <summary>
+        /// How many pages the sheet prints on with the page settings.
+        /// </summary>
+        private int TablePageCount(SheetView sheet, PageSettings ps)
+        {
+            Size szPaper;
+            Rectangle bounds = TablePrintArea(ps, out szPaper);
+            using (Bitmap bmp = new Bitmap(1, 1))
+            using (Graphics g = MeasuringGraphics(bmp))
+            using (Font font = TablePrintFont())
+            {
+                float fRowHeader;
+                return LayoutTablePages(g, sheet, bounds, font, out fRowHeader).Count;
+            }
         }
 
         /// <summary>
@@ -445,9 +517,8 @@ namespace Evsavo
         }
 
         /// <summary>
-        /// Draws one page of the table. Sizes are the sheet's (screen pixels at 100%) in the
-        /// page's hundredths of an inch; the check column shows its boxes; the page number goes
-        /// under the table.
+        /// Prints the next page of the run: the layout is made at the first page, a range of
+        /// pages chosen in the print dialog is kept to.
         /// </summary>
         private void printTableDocument_PrintPage(object sender, PrintPageEventArgs e)
         {
@@ -457,34 +528,77 @@ namespace Evsavo
                 e.HasMorePages = false;
                 return;
             }
-            Graphics g = e.Graphics;
-            const float fScale = 100f / 96f;
-            using (Font font = new Font(SpreadMain.Font.FontFamily, 9f))
+            Size szPaper;
+            Rectangle bounds = TablePrintArea(e.PageSettings, out szPaper);
+            if (m_listTablePages == null)
+            {
+                using (Bitmap bmp = new Bitmap(1, 1))
+                using (Graphics g = MeasuringGraphics(bmp))
+                using (Font font = TablePrintFont())
+                {
+                    float fRowHeader;
+                    m_listTablePages = LayoutTablePages(g, sheet, bounds, font, out fRowHeader);
+                }
+                m_nPrintTablePages = m_listTablePages.Count;
+                PrinterSettings ps = e.PageSettings.PrinterSettings;
+                bool bSome = !bIsTablePreview && ps.PrintRange == PrintRange.SomePages;
+                m_nTablePageNow = bSome ? Math.Max(0, ps.FromPage - 1) : 0;
+                m_nTablePageEnd = bSome ? Math.Min(m_nPrintTablePages, Math.Max(ps.ToPage, ps.FromPage)) : m_nPrintTablePages;
+            }
+            if (m_nTablePageNow >= m_listTablePages.Count)
+            {
+                e.HasMorePages = false;
+                return;
+            }
+            float fHardX = e.PageSettings.HardMarginX, fHardY = e.PageSettings.HardMarginY;
+            if (!s_bTablePrintThroughBitmap)
+            {
+                // The printer's drawing starts at its hard margins.
+                e.Graphics.TranslateTransform(-fHardX, -fHardY);
+                DrawTablePage(e.Graphics, sheet, bounds, m_listTablePages[m_nTablePageNow]);
+            }
+            else
+            {
+                float fDpiX = Math.Min(e.Graphics.DpiX, 300f), fDpiY = Math.Min(e.Graphics.DpiY, 300f);
+                using (Bitmap bmp = new Bitmap(Math.Max(1, (int)Math.Ceiling(szPaper.Width * fDpiX / 100f)), Math.Max(1, (int)Math.Ceiling(szPaper.Height * fDpiY / 100f))))
+                {
+                    bmp.SetResolution(fDpiX, fDpiY);
+                    using (Graphics g = MeasuringGraphics(bmp))
+                    {
+                        g.Clear(Color.White);
+                        g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
+                        DrawTablePage(g, sheet, bounds, m_listTablePages[m_nTablePageNow]);
+                    }
+                    e.Graphics.PageUnit = GraphicsUnit.Pixel;
+                    e.Graphics.DrawImage(bmp, -fHardX * e.Graphics.DpiX / 100f, -fHardY * e.Graphics.DpiY / 100f,
+                        bmp.Width * e.Graphics.DpiX / fDpiX, bmp.Height * e.Graphics.DpiY / fDpiY);
+                }
+            }
+            m_nTablePageNow++;
+            e.HasMorePages = m_nTablePageNow < m_nTablePageEnd;
+            if (!e.HasMorePages)
+                m_listTablePages = null;
+        }
+
+        /// <summary>
+        /// Draws a page of the table in hundredths of an inch of the paper. Sizes are the
+        /// sheet's (screen pixels at 100%); the column and row headers are on every page, the
+        /// check column shows its boxes and the page number goes under the table.
+        /// </summary>
+        private void DrawTablePage(Graphics g, SheetView sheet, Rectangle bounds, Rectangle page)
+        {
+            const float fScale = TABLE_PRINT_SCALE;
+            using (Font font = TablePrintFont())
             using (Pen penGrid = new Pen(Color.Gray, 1f))
             using (StringFormat sfCenter = new StringFormat(StringFormatFlags.NoWrap))
             {
                 sfCenter.Alignment = StringAlignment.Center;
                 sfCenter.LineAlignment = StringAlignment.Center;
                 sfCenter.Trimming = StringTrimming.EllipsisCharacter;
-                float fRowHeader = g.MeasureString(sheet.RowCount.ToString(CultureInfo.InvariantCulture) + "0", font).Width;
                 float fHeaderRow = 22 * fScale;
+                float fRowHeader;
+                LayoutTablePages(g, sheet, bounds, font, out fRowHeader);
                 float fColumnHeader = fHeaderRow * sheet.ColumnHeaderRowCount;
-                Rectangle bounds = e.MarginBounds;
-                if (m_listTablePages == null)
-                {
-                    m_listTablePages = TablePages(sheet, bounds.Width - fRowHeader, bounds.Height - fColumnHeader - font.Height, fScale);
-                    m_nPrintTablePages = m_listTablePages.Count;
-                    PrinterSettings ps = e.PageSettings.PrinterSettings;
-                    bool bSome = !bIsTablePreview && ps.PrintRange == PrintRange.SomePages;
-                    m_nTablePageNow = bSome ? Math.Max(0, ps.FromPage - 1) : 0;
-                    m_nTablePageEnd = bSome ? Math.Min(m_nPrintTablePages, Math.Max(ps.ToPage, ps.FromPage)) : m_nPrintTablePages;
-                }
-                if (m_nTablePageNow >= m_listTablePages.Count)
-                {
-                    e.HasMorePages = false;
-                    return;
-                }
-                Rectangle page = m_listTablePages[m_nTablePageNow];
 
                 // Column header rows.
                 float x = bounds.Left + fRowHeader;
@@ -526,10 +640,6 @@ namespace Evsavo
                 g.DrawString(string.Format("{0} / {1}", m_nTablePageNow + 1, m_nPrintTablePages), font, Brushes.Black,
                     new RectangleF(bounds.Left, bounds.Bottom - font.Height, bounds.Width, font.Height), sfCenter);
             }
-            m_nTablePageNow++;
-            e.HasMorePages = m_nTablePageNow < m_nTablePageEnd;
-            if (!e.HasMorePages)
-                m_listTablePages = null;
         }
 
         private static void DrawTableCell(Graphics g, SheetView sheet, int r, int c, RectangleF cell, Font font)

@@ -734,6 +734,12 @@ namespace FarPoint.Win.Spread
 			return base.IsInputKey(keyData);
 		}
 
+		/// <summary>Typed characters come to the spread (they start an edit) rather than to the form's mnemonics.</summary>
+		protected override bool IsInputChar(char charCode)
+		{
+			return true;
+		}
+
 		protected override void OnKeyDown(KeyEventArgs e)
 		{
 			base.OnKeyDown(e);
