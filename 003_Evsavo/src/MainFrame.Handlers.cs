@@ -1634,7 +1634,9 @@ namespace Evsavo
         {
             if (!CanDoOperation(sender) || Document == null || Document.m_itiTable == null || Document.m_itiTable.m_sheet == null)
                 return;
-            if (MessageBox.Show("表データを初期化します。よろしいですか？", Application.ProductName, MessageBoxButtons.OKCancel) != DialogResult.OK)
+            // With a table link or label table, InitTable asks about removing it instead.
+            if (isTableOrLabelObjectExist(true) == null
+                && MessageBox.Show("表データを初期化します。よろしいですか？", Application.ProductName, MessageBoxButtons.OKCancel) != DialogResult.OK)
                 return;
             InitTable();
         }

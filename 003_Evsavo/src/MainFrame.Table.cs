@@ -64,8 +64,16 @@ namespace Evsavo
                 if (rect.Index < 1 || rect.Index > sheet.RowCount || rect.IsInLabelTable || rect.TextMode == ItiRectTextMode.Formula)
                     continue;
                 string value = (rect.TextMode == ItiRectTextMode.Date || rect.m_strNumerical == "") ? rect.Text : rect.m_strNumerical;
-                if (sheet.GetFormula(rect.Index - 1, 500) != "" || Convert.ToString(sheet.GetValue(rect.Index - 1, 500)) != value)
-                    sheet.SetValue(rect.Index - 1, 500, value);
+                try
+                {
+                    if (sheet.GetFormula(rect.Index - 1, 500) != "" || Convert.ToString(sheet.GetValue(rect.Index - 1, 500)) != value)
+                        sheet.SetValue(rect.Index - 1, 500, value);
+                }
+                catch (Exception ex)
+                {
+                    // A formula reading the value could not show its result.
+                    ItiApp.WriteBJYLogFile(ex.ToString());
+                }
             }
             foreach (ItiRect rect in rects)
             {
@@ -261,7 +269,19 @@ namespace Evsavo
             frame.Controls.Add(spread);
             frame.Controls.Add(strip);
             container.Panel2Collapsed = true;
-            frame.FormClosed += delegate { DockTable(frame, spread, strip, panel, container); };
+            // When the main window closes, the window closes and gives the pane back to its page
+            // first (the page's controls are disposed with the main window).
+            FormClosedEventHandler mainClosed = (s, e) =>
+            {
+                if (!frame.IsDisposed)
+                    frame.Close();
+            };
+            FormClosed += mainClosed;
+            frame.FormClosed += delegate
+            {
+                FormClosed -= mainClosed;
+                DockTable(frame, spread, strip, panel, container);
+            };
             frame.Show(this);
             ResizeBackScreen(this, EventArgs.Empty);
             UpdateToolStrip();
@@ -286,6 +306,9 @@ namespace Evsavo
             panel.Controls.Add(strip);
             panel.Controls.SetChildIndex(strip, 1);
             container.Panel2Collapsed = false;
+            // The tool strip takes back the items it had put in its overflow in the window.
+            panel.PerformLayout();
+            strip.PerformLayout();
             if (IsDisposed || Disposing)
                 return;
             ResizeBackScreen(this, EventArgs.Empty);
