@@ -306,9 +306,6 @@ namespace Evsavo
             panel.Controls.Add(strip);
             panel.Controls.SetChildIndex(strip, 1);
             container.Panel2Collapsed = false;
-            // The tool strip takes back the items it had put in its overflow in the window.
-            panel.PerformLayout();
-            strip.PerformLayout();
             if (IsDisposed || Disposing)
                 return;
             ResizeBackScreen(this, EventArgs.Empty);
