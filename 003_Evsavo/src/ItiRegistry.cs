@@ -71,9 +71,16 @@ namespace Evsavo
         public FontStyle FontStyle { get; set; } = FontStyle.Regular;
         public Color FontColor { get; set; } = Color.Black;
         public bool FontAutoSize { get; set; }
-        public bool DefaultFontSizeUseState { get; set; }
-        public int DefaultFontSizeMin { get; set; } = 6;
-        public int DefaultFontSizeMax { get; set; } = 72;
+        /// <summary>
+        /// The default font-size limits: one value read through Default and written through
+        /// AutoValue (the text sheet), so both sets share it.
+        /// </summary>
+        public bool DefaultFontSizeUseState { get { return s_bDefaultFontSizeUseState; } set { s_bDefaultFontSizeUseState = value; } }
+        public int DefaultFontSizeMin { get { return s_nDefaultFontSizeMin; } set { s_nDefaultFontSizeMin = value; } }
+        public int DefaultFontSizeMax { get { return s_nDefaultFontSizeMax; } set { s_nDefaultFontSizeMax = value; } }
+        private static bool s_bDefaultFontSizeUseState;
+        private static int s_nDefaultFontSizeMin = 6;
+        private static int s_nDefaultFontSizeMax = 72;
         public bool StringVertical { get; set; }
         public int AlignTextHorizon { get; set; }
         public int AlignTextVertical { get; set; }
@@ -86,7 +93,8 @@ namespace Evsavo
         public bool Use1000 { get; set; }
         public bool CheckCurrency { get; set; }
         public bool HideZero { get; set; }
-        public int DecimalPoint { get; set; }
+        /// <summary>Decimal places of new text objects, as ItiNumPoint (4: as many as the number has).</summary>
+        public int DecimalPoint { get; set; } = 4;
         public int DecimalRound { get; set; }
         public int Currency { get; set; }
         #endregion

@@ -48,7 +48,8 @@ namespace Evsavo
         }
 
         /// <summary>
-        /// The sheet that edits the selection's kind, or null.
+        /// The sheet that edits the selection's kind, or null. An object names its sheet's type
+        /// (GetPropertyType); a mixed selection has no one sheet.
         /// </summary>
         private InterfaceObjectProperty GetPropertySheet()
         {
@@ -57,7 +58,6 @@ namespace Evsavo
             Type type = View.SelctedObject.GetPropertyType();
             if (type == null)
                 return null;
-            // A mixed selection has no one sheet.
             foreach (ItiDrawObject obj in View.SelctedObjectAll)
             {
                 if (obj.GetPropertyType() != type)
@@ -65,18 +65,19 @@ namespace Evsavo
             }
             foreach (InterfaceObjectProperty sheet in m_listPortrateProperties)
             {
-                if (sheet.GetOwnerItiDrawObjectType() == type)
+                if (sheet.GetType() == type)
                     return sheet;
             }
             return null;
         }
 
         /// <summary>
-        /// Shows the selection's sheet in the property panel with the selection's values.
+        /// Shows the selection's sheet in the property frame (docked in the left panel, or as its
+        /// own window) and loads the selection's values into it.
         /// </summary>
         public void ShowProperty()
         {
-            if (NotRefreshProperty)
+            if (NotRefreshProperty || form_property == null)
                 return;
             InterfaceObjectProperty sheet = GetPropertySheet();
             if (sheet == null)
@@ -84,48 +85,71 @@ namespace Evsavo
                 ClearProperty();
                 return;
             }
-            Control container = sheet.PropertyContainer;
-            Panel content = m_prpPanelCollapsePanel.panelContent;
-            if (container != null && !content.Controls.Contains(container))
-            {
-                content.Controls.Clear();
-                container.Dock = DockStyle.Fill;
-                content.Controls.Add(container);
-            }
-            sheet.RestoreProperties();
-            m_prpPanelCollapsePanel.Visible = ItiRegistry.AutoValue.ShowPropertyPanel;
+            form_property.SetSheet(sheet);
+            // The sheet loads only while its page can be seen, so the panel is shown first.
+            if (!form_property.Visible)
+                m_prpPanelCollapsePanel.Visible = ItiRegistry.AutoValue.ShowPropertyPanel;
+            LoadPropertyValues(sheet, true);
         }
 
         /// <summary>
-        /// Takes the sheet out of the property panel.
+        /// The name box shows the single selected object's name; the text sheet enables it for
+        /// one text object (the other kinds are renamed elsewhere). Then the sheet and the text
+        /// tool bar load the selection's values.
+        /// </summary>
+        private void LoadPropertyValues(InterfaceObjectProperty sheet, bool bFixSub)
+        {
+            form_property.txt_name.Text = View.ObjectCount == 1 ? View.SelctedObject.Name : "";
+            form_property.txt_name.Enabled = false;
+            sheet.RestoreProperties();
+            if (bFixSub && form_view_fixsub != null)
+                form_view_fixsub.Restore();
+            if (contextMenuForTextObj.Visible)
+                LoadTextObjectMenu();
+        }
+
+        /// <summary>
+        /// Empties the property frame and hides the docked panel (and the text tool bar).
         /// </summary>
         public void ClearProperty()
         {
-            if (m_prpPanelCollapsePanel == null)
+            if (m_prpPanelCollapsePanel == null || form_property == null)
                 return;
-            m_prpPanelCollapsePanel.panelContent.Controls.Clear();
-            m_prpPanelCollapsePanel.Visible = false;
+            form_property.SetSheet(null);
+            if (!form_property.Visible)
+                m_prpPanelCollapsePanel.Visible = false;
+            if (contextMenuForTextObj.Visible)
+                contextMenuForTextObj.Close();
         }
 
         /// <summary>
         /// Reloads the shown sheet's values in place (the sheet keeps its controls and focus).
+        /// After a turn typed in the angle box (m_bItiRectIsRotatingByAngleNumeric) the rotation
+        /// window is left as it is, so that box keeps its focus and text.
         /// </summary>
         public void RefreshProperty()
         {
+            bool bByAngle = m_bItiRectIsRotatingByAngleNumeric;
+            m_bItiRectIsRotatingByAngleNumeric = false;
+            if (NotRefreshProperty || form_property == null)
+                return;
             InterfaceObjectProperty sheet = GetPropertySheet();
             if (sheet == null)
             {
                 ClearProperty();
                 return;
             }
-            if (sheet.PropertyContainer != null && m_prpPanelCollapsePanel.panelContent.Controls.Contains(sheet.PropertyContainer))
-                sheet.RestoreProperties();
-            else
+            if (form_property.Sheet != sheet)
+            {
                 ShowProperty();
+                return;
+            }
+            LoadPropertyValues(sheet, !bByAngle);
         }
 
         /// <summary>
-        /// Shows the property frame as its own window (true) or puts it away (false).
+        /// Shows the property frame as its own window (true), or puts it back into the left
+        /// panel (false).
         /// </summary>
         public void ShowPropertyWnd(bool bShow)
         {
@@ -133,13 +157,52 @@ namespace Evsavo
                 return;
             if (bShow)
             {
+                DockPropertyFrame(false);
+                m_prpPanelCollapsePanel.Visible = false;
                 if (!form_property.Visible)
                     form_property.Show(this);
+                RefreshProperty();
             }
-            else
+            else if (form_property.Visible)
             {
+                // form_property_VisibleChanged docks the frame back.
                 form_property.Hide();
             }
+        }
+
+        /// <summary>
+        /// Moves the frame's name box and sheet page into the left property panel (true) or back
+        /// into the frame's own window (false).
+        /// </summary>
+        private void DockPropertyFrame(bool bDock)
+        {
+            Control.ControlCollection target = bDock ? m_prpPanelCollapsePanel.panelContent.Controls : form_property.Controls;
+            if (target.Contains(form_property.panelName))
+                return;
+            // The filled page first, then the name box docked above it (the designer's order).
+            target.Add(form_property.panelProperty);
+            target.Add(form_property.panelName);
+        }
+
+        /// <summary>
+        /// The frame window closed (by the user or by ShowPropertyWnd): its content goes back
+        /// into the left panel.
+        /// </summary>
+        private void form_property_VisibleChanged(object sender, EventArgs e)
+        {
+            if (form_property.Visible)
+                return;
+            DockPropertyFrame(true);
+            ShowProperty();
+        }
+
+        /// <summary>
+        /// The panel's page loads only while it can be seen: expanding it loads it again.
+        /// </summary>
+        private void m_prpPanelCollapsePanel_PanelStateChanged(object sender, Evsavo.Extension.ItiCollapsePanel.PanelEventArgs e)
+        {
+            if (m_prpPanelCollapsePanel.PanelState == Evsavo.Extension.ItiCollapsePanel.PanelState.Expanded)
+                RefreshProperty();
         }
 
         /// <summary>
@@ -928,6 +991,7 @@ namespace Evsavo
             }
             else if (e.Button == MouseButtons.Right)
             {
+                ShowTextObjectMenu();
                 contextObjectView.Show(Workspace, e.Location);
             }
         }
@@ -1433,112 +1497,6 @@ namespace Evsavo
             Workspace.Invalidate();
             UpdateToolStrip();
             RefreshProperty();
-        }
-
-        #endregion
-
-        #region Text tool bar (text sheet issue)
-
-        private void txt_name_TextChanged(object sender, EventArgs e)
-        {
-        }
-
-        private void txt_name_KeyDown(object sender, KeyEventArgs e)
-        {
-        }
-
-        private void txt_name_GotFocus(object sender, EventArgs e)
-        {
-            bIsPropertyPanelFocused = true;
-        }
-
-        private void txt_name_LostFocus(object sender, EventArgs e)
-        {
-            bIsPropertyPanelFocused = false;
-        }
-
-        private void comboBoxFontName_SelectedIndexChanged(object sender, EventArgs e)
-        {
-        }
-
-        private void comboBoxFontName_SelectionChangeCommitted(object sender, EventArgs e)
-        {
-        }
-
-        private void comboBoxFontName_GotFocus(object sender, EventArgs e)
-        {
-            bIsPropertyPanelFocused = true;
-        }
-
-        private void comboBoxFontName_KeyDown(object sender, KeyEventArgs e)
-        {
-        }
-
-        private void comboBoxFontName_LostFocus(object sender, EventArgs e)
-        {
-            bIsPropertyPanelFocused = false;
-        }
-
-        private void comboBoxFontSize_SelectedIndexChanged(object sender, EventArgs e)
-        {
-        }
-
-        private void comboBoxFontSize_GotFocus(object sender, EventArgs e)
-        {
-            bIsPropertyPanelFocused = true;
-        }
-
-        private void comboBoxFontSize_KeyDown(object sender, KeyEventArgs e)
-        {
-        }
-
-        private void comboBoxFontSize_LostFocus(object sender, EventArgs e)
-        {
-            bIsPropertyPanelFocused = false;
-        }
-
-        private void checkBoxFontSizeAuto_CheckedChanged(object sender, EventArgs e)
-        {
-        }
-
-        private void tmTickValue_Tick(object sender, EventArgs e)
-        {
-        }
-
-        private void chk_fix_CheckedChanged(object sender, EventArgs e)
-        {
-        }
-
-        private void chk_print_CheckedChanged(object sender, EventArgs e)
-        {
-        }
-
-        private void checkBoxFontBold_CheckedChanged(object sender, EventArgs e)
-        {
-        }
-
-        private void checkBoxFontItalic_CheckedChanged(object sender, EventArgs e)
-        {
-        }
-
-        private void checkBoxFontStrike_CheckedChanged(object sender, EventArgs e)
-        {
-        }
-
-        private void checkBoxFontUnderline_CheckedChanged(object sender, EventArgs e)
-        {
-        }
-
-        private void labelFontColor_Click(object sender, EventArgs e)
-        {
-        }
-
-        private void numericUpDownLineSpace_ValueChanged(object sender, EventArgs e)
-        {
-        }
-
-        private void numericUpDownLetterDistance_ValueChanged(object sender, EventArgs e)
-        {
         }
 
         #endregion

@@ -64,8 +64,16 @@ namespace Evsavo
         #region Property forms and tool tips
 
         /// <summary>
-        /// Makes the property panel's frame and the sheets of the object kinds. The sheets'
-        /// controls are shown in the panel by ShowProperty.
+        /// The table-link and label-table sheets (the other kinds' sheets are declared with the
+        /// designer's fields).
+        /// </summary>
+        public ItiPrpTableLink m_prpTableLink;
+        public Evsavo.PropSheet.Commons.ItiPrpLabelTable m_prpLabelTable;
+
+        /// <summary>
+        /// Makes the property frame and the sheet of each object kind. The frame's name box and
+        /// page sit in the left property panel (ShowPropertyWnd(true) moves them into the
+        /// frame's own window); ShowProperty puts the selection's sheet on the page.
         /// </summary>
         private void LoadPropertyForms()
         {
@@ -74,12 +82,26 @@ namespace Evsavo
             m_prpShape = new ItiPrpShape();
             m_prpImage = new ItiPrpImage();
             m_prpCheck = new ItiPrpCheck();
+            m_prpTableLink = new ItiPrpTableLink();
+            m_prpLabelTable = new Evsavo.PropSheet.Commons.ItiPrpLabelTable();
 
             m_listPortrateProperties.Clear();
             m_listPortrateProperties.Add(m_prpRect);
             m_listPortrateProperties.Add(m_prpShape);
             m_listPortrateProperties.Add(m_prpImage);
             m_listPortrateProperties.Add(m_prpCheck);
+            m_listPortrateProperties.Add(m_prpTableLink);
+            m_listPortrateProperties.Add(m_prpLabelTable);
+
+            // The name box renames the selected text object through the text sheet.
+            form_property.txt_name.TextChanged += m_prpRect.txt_name_TextChanged;
+            form_property.txt_name.GotFocus += m_prpRect.txt_name_GotFocus;
+            form_property.txt_name.LostFocus += m_prpRect.txt_name_LostFocus;
+            form_property.txt_name.KeyDown += m_prpRect.txt_name_KeyDown;
+
+            DockPropertyFrame(true);
+            form_property.VisibleChanged += form_property_VisibleChanged;
+            m_prpPanelCollapsePanel.PanelStateChanged += m_prpPanelCollapsePanel_PanelStateChanged;
         }
 
         /// <summary>

@@ -43,6 +43,22 @@ namespace Evsavo.Extension
             Value = Math.Max(Minimum, Math.Min(Maximum, value));
         }
 
+        /// <summary>
+        /// Mono's search for a menu shortcut casts the top-level control to a Form; in a pop-up
+        /// (the text tool bar) it is none, and the key is left to the box itself.
+        /// </summary>
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        {
+            try
+            {
+                return base.ProcessCmdKey(ref msg, keyData);
+            }
+            catch (InvalidCastException)
+            {
+                return false;
+            }
+        }
+
         protected override void ValidateEditText()
         {
             StripUnit();

@@ -219,6 +219,7 @@ namespace Evsavo.Objects
                 if (bChanged)
                 {
                     rect.Text = strText;
+                    Evsavo.PropSheet.ItiPrpRect.AddInputHistory(strText);
                     if (rect.TableFieldIndex > 0)
                     {
                         // A linked text goes into its table cell and is shown from there.

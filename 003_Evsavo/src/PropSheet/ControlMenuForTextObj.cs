@@ -146,6 +146,22 @@ namespace Evsavo.PropSheet
             return num;
         }
 
+        /// <summary>
+        /// Mono's search for a menu shortcut casts the top-level control of the focused box to a
+        /// Form, which the pop-up host is not: a Ctrl key typed here is left to the box itself.
+        /// </summary>
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        {
+            try
+            {
+                return base.ProcessCmdKey(ref msg, keyData);
+            }
+            catch (InvalidCastException)
+            {
+                return false;
+            }
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing)

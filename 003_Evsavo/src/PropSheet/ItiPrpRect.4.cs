@@ -560,7 +560,9 @@ namespace Evsavo.PropSheet
             float num = Convert.ToSingle(numericUpDownLineSpace.Value);
             if (ItiApp.MainFrame.TextEditor.State == EDITOR_STATE.EDITING)
             {
-                ItiApp.MainFrame.TextEditor.LineSpace = convertHResolution(num, false);
+                // Mended: written with the horizontal conversion but read with the vertical one,
+                // a background of unequal resolutions changed the value typed.
+                ItiApp.MainFrame.TextEditor.LineSpace = convertVResolution(num, false);
                 IsLoading = true;
                 // The entered value is written back under IsLoading, so this handler does not run
                 // again.
@@ -571,7 +573,7 @@ namespace Evsavo.PropSheet
             Region region = new Region();
             foreach (ItiRect current in m_itiListRect)
             {
-                current.LineSpace = convertHResolution(num, false);
+                current.LineSpace = convertVResolution(num, false);
                 region.Union(current.ClipRegion());
             }
             IsLoading = true;

@@ -43,7 +43,8 @@ namespace Evsavo.PropSheet
             foreach (ItiRect r in m_itiListRect)
             {
                 RectangleF rectMargin = r.GetMargin();
-                rectMargin.Height = convertHResolution(Convert.ToSingle(numBottom.Value), false);
+                // Mended: the bottom margin is vertical (the editor path and the load use V).
+                rectMargin.Height = convertVResolution(Convert.ToSingle(numBottom.Value), false);
                 r.SetMargin(rectMargin);
 
                 region.Union(r.ClipRegion());

@@ -73,7 +73,7 @@ namespace Evsavo.PropSheet
             return ConvertResolution(fValue, bToDisplay, false);
         }
 
-        private static float ConvertResolution(float fValue, bool bToDisplay, bool bHorizontal)
+        internal static float ConvertResolution(float fValue, bool bToDisplay, bool bHorizontal)
         {
             // In pixel mode the document already works in pixels.
             if (ItiDocument.DisplaySystemPixelUnit)
@@ -148,9 +148,24 @@ namespace Evsavo.PropSheet
                 ItiApp.MainFrame.wnd_favourite = null;
         }
 
-        /// <summary>The button's image greys itself while disabled; nothing else follows it.</summary>
+        /// <summary>The settle button's own image and its greyed copy.</summary>
+        private Image m_imgSettle;
+        private Image m_imgSettleDisabled;
+
+        /// <summary>
+        /// The settle button shows only its image: while no formula is edited (disabled) it
+        /// shows the greyed copy.
+        /// </summary>
         private void btnSettle_EnabledChanged(object sender, EventArgs e)
         {
+            if (m_imgSettle == null)
+            {
+                m_imgSettle = btnSettle.Image;
+                if (m_imgSettle == null)
+                    return;
+                m_imgSettleDisabled = ToolStripRenderer.CreateDisabledImage(m_imgSettle);
+            }
+            btnSettle.Image = btnSettle.Enabled ? m_imgSettle : m_imgSettleDisabled;
         }
         #endregion
 

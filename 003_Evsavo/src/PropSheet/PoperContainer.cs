@@ -26,6 +26,17 @@ namespace Evsavo.PropSheet
             content.SizeChanged += content_SizeChanged;
         }
 
+        /// <summary>
+        /// Enter belongs to the box that has the focus (it takes the typed value); the pop-up
+        /// would otherwise close on it first.
+        /// </summary>
+        protected override bool ProcessDialogKey(Keys keyData)
+        {
+            if ((keyData & Keys.KeyCode) == Keys.Return)
+                return false;
+            return base.ProcessDialogKey(keyData);
+        }
+
         private void content_SizeChanged(object sender, System.EventArgs e)
         {
             m_host.Size = m_content.Size;
