@@ -237,13 +237,13 @@ namespace Evsavo.Objects
             set { m_bFontAutoSize = value; }
         }
 
-        /// <summary>Lines break only at line ends. Auto size keeps wrapping, so this is not set while it is on.</summary>
+        /// <summary>Lines break only at line ends. Auto size keeps wrapping, so this is not turned on while it is on.</summary>
         public bool NoWrap
         {
             get { return m_bNoWrap; }
             set
             {
-                if (!m_bFontAutoSize)
+                if (!m_bFontAutoSize || !value)
                     m_bNoWrap = value;
             }
         }
