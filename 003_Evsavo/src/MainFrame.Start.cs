@@ -101,6 +101,9 @@ namespace Evsavo
 
             DockPropertyFrame(true);
             form_property.VisibleChanged += form_property_VisibleChanged;
+            // The text tool bar's pop-up is no child of the window: it goes with it (left to the
+            // finalizer, Mono disposes its controls there and fails).
+            Disposed += (s, e) => contextMenuForTextObj.Dispose();
             m_prpPanelCollapsePanel.PanelStateChanged += m_prpPanelCollapsePanel_PanelStateChanged;
         }
 

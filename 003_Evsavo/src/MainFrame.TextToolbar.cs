@@ -81,7 +81,10 @@ namespace Evsavo
         {
             List<ItiRect> rects = GetSelectedTextObjects();
             if (rects.Count == 0)
+            {
+                contextMenuForTextObj.Close();
                 return;
+            }
             ControlMenuForTextObj m = controlMenuForTextObj;
             ItiRect r = rects[0];
             bool bEditing = IsTextEditing;

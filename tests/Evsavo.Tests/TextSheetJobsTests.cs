@@ -257,6 +257,44 @@ namespace Evsavo.Tests
             history.SelectedIndex = 0;
             Click("buttonHistoryInput");
             Assert.Equal("山田太郎", d.Text);
+
+            // Favourite words, kept in classes: input, and moving a word down.
+            List<string> classes = new List<string>(ItiInputWords.ClassNames);
+            try
+            {
+                int n = ItiInputWords.AddClass("宛名テスト");
+                ItiInputWords.WordsOf(n).AddRange(new[] { "御中", "様" });
+                typeof(ItiPrpRect).GetMethod("LoadWordLists", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f.m_prpRect, null);
+                Sheet<ComboBox>("cmb_class").SelectedItem = "宛名テスト";
+                ListBox words = Sheet<ListBox>("listFaboriteWords");
+                words.SelectedIndex = 0;
+                Click("btn_move_word_down");
+                Assert.Equal(new[] { "様", "御中" }, ItiInputWords.WordsOf(n).ToArray());
+                Click("buttonCommonInput");
+                Assert.Equal("御中", d.Text);
+            }
+            finally
+            {
+                ItiInputWords.SetClasses(classes);
+            }
+        }
+
+        [Fact]
+        public void EditingInPlaceTakesTheSheetsSettingsAndKeepsTheTextInTheHistory()
+        {
+            ItiRect a = Text("abc");
+            Select(a);
+            f.TextEditor.BeginEdit(a);
+            Assert.Equal(EDITOR_STATE.EDITING, f.TextEditor.State);
+            f.TextEditor.Text = "木村";
+            Sheet<CheckBox>("checkBoxFontSizeAuto").Checked = true;
+            Sheet<NumericUpDown>("numericUpDownLetterDistance").Value = 3;
+            Assert.False(a.FontAutoSize);
+            f.TextEditor.State = EDITOR_STATE.HIDE;
+            Assert.Equal("木村", a.Text);
+            Assert.True(a.FontAutoSize);
+            Assert.Equal(3f, a.CharDistance);
+            Assert.Equal("木村", ItiInputWords.History[0]);
         }
 
         [Fact]

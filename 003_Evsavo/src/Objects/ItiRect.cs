@@ -125,8 +125,14 @@ namespace Evsavo.Objects
             "ddd",
         };
 
-        /// <summary>The year format the sheet shows for the era year ("ee" is its last two letters).</summary>
-        public static readonly string SpecialYear = "yyyy";
+        /// <summary>
+        /// Today's Japanese era and its year in two digits ("令和08"), which the sheet's date list
+        /// shows for "eeee" (and its last two letters for "ee") in its samples.
+        /// </summary>
+        public static string SpecialYear
+        {
+            get { return FormatDate(DateTime.Now, "ggee"); }
+        }
 
         /// <summary>Sizes Ctrl+Shift+&lt; and &gt; step through.</summary>
         private static readonly float[] s_fStandardSizes = { 6, 7, 8, 9, 10, 10.5f, 11, 12, 14, 16, 18, 20, 22, 24, 26, 28, 36, 48, 72 };

@@ -981,7 +981,7 @@ namespace Evsavo.PropSheet
             // 
             this.comboBoxUseDateFormat.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.comboBoxUseDateFormat.FormattingEnabled = true;
-            this.comboBoxUseDateFormat.ItemHeight = 13;
+            // ItemHeight = 13 dropped: Mono draws the drop-down list blank with it (.NET ignores it here).
             this.comboBoxUseDateFormat.Location = new System.Drawing.Point(110, 45);
             this.comboBoxUseDateFormat.Name = "comboBoxUseDateFormat";
             this.comboBoxUseDateFormat.Size = new System.Drawing.Size(186, 21);
@@ -1049,7 +1049,7 @@ namespace Evsavo.PropSheet
             this.comboBoxField.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.comboBoxField.Enabled = false;
             this.comboBoxField.FormattingEnabled = true;
-            this.comboBoxField.ItemHeight = 13;
+            // ItemHeight = 13 dropped: Mono draws the drop-down list blank with it (.NET ignores it here).
             this.comboBoxField.Location = new System.Drawing.Point(88, 26);
             this.comboBoxField.Name = "comboBoxField";
             this.comboBoxField.Size = new System.Drawing.Size(207, 21);

@@ -544,6 +544,8 @@ namespace Evsavo.PropSheet
             {
                 // Only the checked state enables trimming, and indeterminate counts as off.
                 current.Trim = (chk_trim.CheckState == CheckState.Checked);
+                // Mended: the linked value is taken again, or the text kept its old form.
+                current.Refresh();
             }
             ItiApp.MainFrame.Workspace.Invalidate();
             ItiApp.MainFrame._iti6document.IsModified = true;

@@ -724,6 +724,8 @@ namespace Evsavo.PropSheet
             foreach (ItiRect r in m_itiListRect)
             {
                 r.NumericConvertState = chfState;
+                // Mended: the text is formatted anew, or it kept its old digits.
+                r.Refresh();
             }
 
             // The whole workspace is repainted. No undo step is recorded.
