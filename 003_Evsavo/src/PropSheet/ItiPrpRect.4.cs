@@ -544,6 +544,8 @@ namespace Evsavo.PropSheet
             {
                 // Only the checked state enables trimming, and indeterminate counts as off.
                 current.Trim = (chk_trim.CheckState == CheckState.Checked);
+                // Mended: the linked value is taken again, or the text kept its old form.
+                current.Refresh();
             }
             ItiApp.MainFrame.Workspace.Invalidate();
             ItiApp.MainFrame._iti6document.IsModified = true;
@@ -560,7 +562,9 @@ namespace Evsavo.PropSheet
             float num = Convert.ToSingle(numericUpDownLineSpace.Value);
             if (ItiApp.MainFrame.TextEditor.State == EDITOR_STATE.EDITING)
             {
-                ItiApp.MainFrame.TextEditor.LineSpace = convertHResolution(num, false);
+                // Mended: written with the horizontal conversion but read with the vertical one,
+                // a background of unequal resolutions changed the value typed.
+                ItiApp.MainFrame.TextEditor.LineSpace = convertVResolution(num, false);
                 IsLoading = true;
                 // The entered value is written back under IsLoading, so this handler does not run
                 // again.
@@ -571,7 +575,7 @@ namespace Evsavo.PropSheet
             Region region = new Region();
             foreach (ItiRect current in m_itiListRect)
             {
-                current.LineSpace = convertHResolution(num, false);
+                current.LineSpace = convertVResolution(num, false);
                 region.Union(current.ClipRegion());
             }
             IsLoading = true;

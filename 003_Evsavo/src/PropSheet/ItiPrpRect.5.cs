@@ -43,7 +43,8 @@ namespace Evsavo.PropSheet
             foreach (ItiRect r in m_itiListRect)
             {
                 RectangleF rectMargin = r.GetMargin();
-                rectMargin.Height = convertHResolution(Convert.ToSingle(numBottom.Value), false);
+                // Mended: the bottom margin is vertical (the editor path and the load use V).
+                rectMargin.Height = convertVResolution(Convert.ToSingle(numBottom.Value), false);
                 r.SetMargin(rectMargin);
 
                 region.Union(r.ClipRegion());
@@ -723,6 +724,8 @@ namespace Evsavo.PropSheet
             foreach (ItiRect r in m_itiListRect)
             {
                 r.NumericConvertState = chfState;
+                // Mended: the text is formatted anew, or it kept its old digits.
+                r.Refresh();
             }
 
             // The whole workspace is repainted. No undo step is recorded.
