@@ -71,7 +71,22 @@ namespace Evsavo
         public Bitmap BackgroundImage
         {
             get { return m_bmpBackground; }
-            set { m_bmpBackground = value; }
+            set
+            {
+                // Mono's GDI+ draws a 24-bit image on a window as nothing at 100%: the background
+                // is kept in 32 bits.
+                if (value != null && value.PixelFormat == PixelFormat.Format24bppRgb)
+                {
+                    Bitmap bmp = new Bitmap(value.Width, value.Height, PixelFormat.Format32bppRgb);
+                    bmp.SetResolution(value.HorizontalResolution, value.VerticalResolution);
+                    using (Graphics g = Graphics.FromImage(bmp))
+                    {
+                        g.DrawImage(value, new Rectangle(0, 0, value.Width, value.Height));
+                    }
+                    value = bmp;
+                }
+                m_bmpBackground = value;
+            }
         }
 
         /// <summary>

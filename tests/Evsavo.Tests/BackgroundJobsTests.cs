@@ -136,20 +136,30 @@ namespace Evsavo.Tests
         {
             string strDir = Drive.Folder();
             string strFile = Path.Combine(strDir, "form.png");
-            ItiImageFile.Save(Drive.Image(300, 200, 150f, 150f, Color.Red), strFile, ImageFormat.Png);
+            ItiImageFile.Save(Drive.Image(3000, 2000, 150f, 150f, Color.Red), strFile, ImageFormat.Png);
             MainFrame frame = TestApp.Start();
             try
             {
                 using (Drive.Answer(f => Drive.SetFileName(f, strFile)))
                     Drive.Click(frame, "menuBackgroundFromFile_Click");
                 Bitmap bg = frame.Document.BackgroundImage;
-                Assert.Equal(new Size(300, 200), bg.Size);
+                Assert.Equal(new Size(3000, 2000), bg.Size);
                 Assert.Equal(150f, bg.HorizontalResolution, 1);
                 Assert.Equal(Color.Red.ToArgb(), bg.GetPixel(5, 5).ToArgb());
                 Assert.Equal(1f, frame.Document.m_fZoom);
-                Assert.Equal(new PointF(150, 100), frame.Document.m_ptViewOffset);
+                Assert.Equal(new PointF(1500, 1000), frame.Document.m_ptViewOffset);
                 Assert.True(frame._iti6document.IsModified);
                 Assert.True(Drive.Field<ToolStripMenuItem>(frame, "menuBackgroundRotate").Enabled);
+                // And it shows on the screen, larger than the page area: its middle is red.
+                frame.Workspace.Refresh();
+                Application.DoEvents();
+                Point ptCentre = frame.Workspace.PointToScreen(new Point(frame.Workspace.Width / 2, frame.Workspace.Height / 2));
+                using (Bitmap shot = new Bitmap(1, 1))
+                {
+                    using (Graphics g = Graphics.FromImage(shot))
+                        g.CopyFromScreen(ptCentre, Point.Empty, new Size(1, 1));
+                    Assert.Equal(Color.Red.ToArgb(), shot.GetPixel(0, 0).ToArgb());
+                }
             }
             finally
             {
