@@ -302,6 +302,7 @@ namespace Evsavo.Tests
         {
             Bitmap bmp = Drive.Image(300, 200, 150f, 150f, Color.Red);
             MainFrame frame = Drive.StartWithBackground(bmp);
+            Bitmap unturned = frame.Document.BackgroundImage;
             try
             {
                 using (Drive.Answer(f => Drive.Numbers(f, 10m)))
@@ -316,7 +317,7 @@ namespace Evsavo.Tests
 
                 Drive.Click(frame, "menuBackgroundInitAngle_Click");
                 Assert.Equal(0f, frame.Document.m_fAngle);
-                Assert.Same(bmp, frame.Document.BackgroundImage);
+                Assert.Same(unturned, frame.Document.BackgroundImage);
                 Assert.False(Drive.Field<ToolStripMenuItem>(frame, "menuBackgroundInitAngle").Enabled);
             }
             finally
