@@ -65,7 +65,7 @@ namespace Evsavo
             }
             foreach (InterfaceObjectProperty sheet in m_listPortrateProperties)
             {
-                if (sheet.GetOwnerItiDrawObjectType() == type)
+                if (sheet.GetType() == type)
                     return sheet;
             }
             return null;

@@ -80,6 +80,8 @@ namespace Evsavo
             m_listPortrateProperties.Add(m_prpShape);
             m_listPortrateProperties.Add(m_prpImage);
             m_listPortrateProperties.Add(m_prpCheck);
+            m_listPortrateProperties.Add(new ItiPrpTableLink());
+            m_listPortrateProperties.Add(new Evsavo.PropSheet.Commons.ItiPrpLabelTable());
         }
 
         /// <summary>
