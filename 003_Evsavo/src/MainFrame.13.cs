@@ -29,6 +29,7 @@ namespace Evsavo
             bool noBackground = this.Document.BackgroundImage == null;
             this.menuBackgroundInitAngle.Enabled = this.Document.m_fAngle != 0f;
             this.menuRectObjectManager.Checked = this.form_view_text_object != null;
+            this.UpdateObjectWindows();
             // The zoom box is only seeded when it is empty, so text the user is typing is not
             // overwritten. Zoom 1.5 gives "150%" and a tracker value of 150; Convert.ToInt32
             // rounds halves to even.

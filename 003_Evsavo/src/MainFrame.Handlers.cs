@@ -143,20 +143,24 @@ namespace Evsavo
         }
 
         /// <summary>
-        /// The object list panel (the objects issue writes its window): shown with content when
-        /// bUndock is false.
+        /// Shows the object list in its panel of the left bar, or as a window of its own when
+        /// bUndock (MainFrame.ObjectWindows.cs).
         /// </summary>
         public void ShowObjectListDialog(bool bUndock)
         {
+            ItiRegistry.AutoValue.ObjectListDialogShowed = bUndock ? OBJECT_WINDOW_UNDOCKED : OBJECT_WINDOW_DOCKED;
+            UpdateObjectWindows();
             if (form_view_objects != null)
                 form_view_objects.Restore();
         }
 
         /// <summary>
-        /// The object information (rotation) panel; as ShowObjectListDialog.
+        /// The object information (the angle); as ShowObjectListDialog.
         /// </summary>
         public void ShowFixSubDialog(bool bUndock)
         {
+            ItiRegistry.AutoValue.FixSubDialogShowed = bUndock ? OBJECT_WINDOW_UNDOCKED : OBJECT_WINDOW_DOCKED;
+            UpdateObjectWindows();
             if (form_view_fixsub != null)
                 form_view_fixsub.Restore();
         }
@@ -181,6 +185,8 @@ namespace Evsavo
         /// </summary>
         public void RefreshObjectRectList()
         {
+            if (form_view_text_object != null)
+                form_view_text_object.Restore();
         }
 
         /// <summary>
@@ -220,15 +226,34 @@ namespace Evsavo
             ShowPropertyWnd(false);
         }
 
+        /// <summary>Shows or hides the object list (shown: menu item checked).</summary>
         private void menuObjectManager_Click(object sender, EventArgs e)
         {
-            ShowObjectListDialog(false);
+            if (ItiRegistry.AutoValue.ObjectListDialogShowed < OBJECT_WINDOW_CLOSED)
+            {
+                ItiRegistry.AutoValue.ObjectListDialogShowed = OBJECT_WINDOW_CLOSED;
+                UpdateObjectWindows();
+            }
+            else
+                ShowObjectListDialog(false);
             UpdateToolStrip();
         }
 
+        /// <summary>
+        /// Opens the text data list (文字オブジェクト入力データ一覧) as a window beside the page, or
+        /// closes it (open: menu item checked).
+        /// </summary>
         private void menuRectObjectManager_Click(object sender, EventArgs e)
         {
-            RefreshObjectRectList();
+            if (form_view_text_object != null)
+            {
+                form_view_text_object.Close();
+            }
+            else
+            {
+                form_view_text_object = new DlgViewRectObject();
+                form_view_text_object.Show(this);
+            }
             UpdateToolStrip();
         }
 

@@ -14,7 +14,7 @@ namespace Evsavo.Objects
     /// of those counts.
     /// </summary>
     [Serializable]
-    class ItiLabelTable : ItiDrawObject
+    partial class ItiLabelTable : ItiDrawObject
     {
         public enum ItiLabelTableState
         {

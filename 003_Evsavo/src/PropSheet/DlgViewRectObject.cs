@@ -70,6 +70,7 @@ namespace Evsavo.PropSheet
             this.StartPosition = FormStartPosition.CenterParent;
             this.Text = "文字オブジェクト入力データ一覧";
             this.Shown += new EventHandler(this.DlgViewRectObject_Shown);
+            this.FormClosed += new FormClosedEventHandler(this.DlgViewRectObject_FormClosed);
             ((System.ComponentModel.ISupportInitialize)(this.gridRects)).EndInit();
             this.ResumeLayout(false);
         }
@@ -77,6 +78,36 @@ namespace Evsavo.PropSheet
         private void DlgViewRectObject_Shown(object sender, EventArgs e)
         {
             Restore();
+        }
+
+        /// <summary>The frame's menu item shows whether the window is open.</summary>
+        private void DlgViewRectObject_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            MainFrame frame = ItiApp.MainFrame;
+            if (frame == null || frame.form_view_text_object != this)
+                return;
+            frame.form_view_text_object = null;
+            frame.UpdateToolStrip();
+        }
+
+        /// <summary>
+        /// Restores the list when the page's text objects, their names or texts are no longer
+        /// what it shows; not while a text is being edited in it.
+        /// </summary>
+        public void Sync()
+        {
+            if (ItiApp.MainFrame == null || ItiApp.MainFrame.Document == null || gridRects.IsCurrentCellInEditMode)
+                return;
+            List<ItiRect> rects = new List<ItiRect>();
+            CollectRects(ItiApp.MainFrame.Document.m_listObjects, rects);
+            bool bSame = rects.Count == m_listShown.Count && gridRects.Rows.Count == rects.Count;
+            for (int i = 0; bSame && i < rects.Count; i++)
+            {
+                bSame = rects[i] == m_listShown[i] && Convert.ToString(gridRects.Rows[i].Cells[0].Value) == (rects[i].Name ?? "")
+                    && Convert.ToString(gridRects.Rows[i].Cells[1].Value) == (rects[i].Text ?? "");
+            }
+            if (!bSame)
+                Restore();
         }
 
         /// <summary>The text objects of the page, group members included, in list order.</summary>

@@ -24,6 +24,8 @@ namespace Evsavo.PropSheet
         #endregion
 
         private bool IsLoading;
+        /// <summary>What Restore loaded: each rotatable selected object with its angle and flags.</summary>
+        private string m_strShown;
 
         public ItiFixSubTab()
         {
@@ -95,6 +97,7 @@ namespace Evsavo.PropSheet
             this.Name = "ItiFixSubTab";
             this.ShowInTaskbar = false;
             this.Text = "オブジェクトの情報";
+            this.FormClosing += new FormClosingEventHandler(this.ItiFixSubTab_FormClosing);
             ((System.ComponentModel.ISupportInitialize)(this.num_curl)).EndInit();
             this.panelContent.ResumeLayout(false);
             this.panelContent.PerformLayout();
@@ -115,10 +118,38 @@ namespace Evsavo.PropSheet
             return list;
         }
 
+        private static string Snapshot(List<ItiDrawObject> list)
+        {
+            System.Text.StringBuilder sb = new System.Text.StringBuilder();
+            foreach (ItiDrawObject o in list)
+                sb.Append(o.ID).Append(':').Append(o.Curl).Append(':').Append(o.SetLockRegion).Append(':').Append(o.m_bIsGroupMember).Append(';');
+            return sb.ToString();
+        }
+
+        /// <summary>
+        /// Restores the box when the selection or its angle changed since it was loaded (the frame
+        /// calls this whenever it updates its commands).
+        /// </summary>
+        public void Sync()
+        {
+            if (Snapshot(GetRotatable()) != m_strShown)
+                Restore();
+        }
+
+        /// <summary>Closing the window puts the box back into its panel.</summary>
+        private void ItiFixSubTab_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            if (e.CloseReason != CloseReason.UserClosing || ItiApp.MainFrame == null)
+                return;
+            e.Cancel = true;
+            ItiApp.MainFrame.ShowFixSubDialog(false);
+        }
+
         /// <summary>Loads the angle of the selection; the controls are off without one.</summary>
         public void Restore()
         {
             List<ItiDrawObject> list = GetRotatable();
+            m_strShown = Snapshot(list);
             IsLoading = true;
             try
             {

@@ -56,6 +56,7 @@ namespace Evsavo.PropSheet
             this.Name = "ItiObjectList";
             this.ShowInTaskbar = false;
             this.Text = "オブジェクトリスト";
+            this.FormClosing += new FormClosingEventHandler(this.ItiObjectList_FormClosing);
             this.panelContent.ResumeLayout(false);
             this.ResumeLayout(false);
         }
@@ -93,6 +94,35 @@ namespace Evsavo.PropSheet
                 IsLoading = false;
             }
             RefreshGhostVScrollBar();
+        }
+
+        /// <summary>
+        /// Restores the list when the page's objects, their names or the selection are no longer
+        /// what it shows (the frame calls this whenever it updates its commands).
+        /// </summary>
+        public void Sync()
+        {
+            MainFrame frame = ItiApp.MainFrame;
+            if (frame == null || frame.Document == null || frame.View == null)
+                return;
+            List<ItiDrawObject> objects = frame.Document.m_listObjects;
+            bool bSame = objects.Count == m_listShown.Count && listObjects.Items.Count == m_listShown.Count;
+            for (int i = 0; bSame && i < objects.Count; i++)
+            {
+                bSame = objects[i] == m_listShown[i] && (objects[i].Name ?? "") == (string)listObjects.Items[i]
+                    && frame.View.SelctedObjectAll.Contains(objects[i]) == listObjects.GetSelected(i);
+            }
+            if (!bSame)
+                Restore();
+        }
+
+        /// <summary>Closing the window puts the list back into its panel.</summary>
+        private void ItiObjectList_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            if (e.CloseReason != CloseReason.UserClosing || ItiApp.MainFrame == null)
+                return;
+            e.Cancel = true;
+            ItiApp.MainFrame.ShowObjectListDialog(false);
         }
 
         /// <summary>Keeps the first selected item in sight after the panel changed size.</summary>

@@ -9,8 +9,9 @@ namespace Evsavo.PropSheet
 {
     /// <summary>
     /// The shape sheet: the kind buttons (also checked by UpdateToolStrip for the kind being
-    /// created) and the pen and fill of the selected shapes. Each change is one undo step and
-    /// becomes the default for new shapes.
+    /// created) and the pen (colour, width, dash, end caps of lines) and fill (colour, pattern)
+    /// of the selected shapes. Each change is one undo step and becomes the default for new
+    /// shapes.
     /// </summary>
     internal partial class ItiPrpShape : Form, InterfaceObjectProperty
     {
@@ -35,6 +36,11 @@ namespace Evsavo.PropSheet
         private NumericUpDown numDash1;
         private NumericUpDown numDash2;
         private CheckBox chkFilled;
+        private ComboBox comboFillPattern;
+        private ComboBox comboLineBegin;
+        private ComboBox comboLineEnd;
+        private NumericUpDown numSizeBegin;
+        private NumericUpDown numSizeEnd;
         private NumericUpDown numRoundedSize;
         private NumericUpDown numNumberOfBorn;
         private CheckBox chk_print;
@@ -73,6 +79,11 @@ namespace Evsavo.PropSheet
             this.numDash1 = ItiSheetLayout.NewNumeric("numDash1", 0, 100, 1);
             this.numDash2 = ItiSheetLayout.NewNumeric("numDash2", 0, 100, 1);
             this.chkFilled = ItiSheetLayout.NewCheck("chkFilled", "塗りつぶし");
+            this.comboFillPattern = NewCombo("comboFillPattern");
+            this.comboLineBegin = NewCombo("comboLineBegin");
+            this.comboLineEnd = NewCombo("comboLineEnd");
+            this.numSizeBegin = ItiSheetLayout.NewNumeric("numSizeBegin", 1, 100, 1);
+            this.numSizeEnd = ItiSheetLayout.NewNumeric("numSizeEnd", 1, 100, 1);
             this.numRoundedSize = ItiSheetLayout.NewNumeric("numRoundedSize", 0, 1000, 0);
             this.numNumberOfBorn = ItiSheetLayout.NewNumeric("numNumberOfBorn", 3, 100, 0);
             this.chk_print = ItiSheetLayout.NewCheck("chk_print", "印刷する");
@@ -100,6 +111,11 @@ namespace Evsavo.PropSheet
             ItiSheetLayout.AddRow(this.tablePrp, "破線の間隔", this.numDash2);
             ItiSheetLayout.AddRow(this.tablePrp, "", this.chkFilled);
             ItiSheetLayout.AddRow(this.tablePrp, "塗りの色", this.labelBrushColor);
+            ItiSheetLayout.AddRow(this.tablePrp, "塗りのパターン", this.comboFillPattern);
+            ItiSheetLayout.AddRow(this.tablePrp, "始点の形", this.comboLineBegin);
+            ItiSheetLayout.AddRow(this.tablePrp, "始点の大きさ", this.numSizeBegin);
+            ItiSheetLayout.AddRow(this.tablePrp, "終点の形", this.comboLineEnd);
+            ItiSheetLayout.AddRow(this.tablePrp, "終点の大きさ", this.numSizeEnd);
             ItiSheetLayout.AddRow(this.tablePrp, "角の丸み", this.numRoundedSize);
             ItiSheetLayout.AddRow(this.tablePrp, "頂点の数", this.numNumberOfBorn);
             ItiSheetLayout.AddRow(this.tablePrp, "", this.chk_print);
@@ -134,6 +150,20 @@ namespace Evsavo.PropSheet
             this.numDash1.ValueChanged += new EventHandler(this.control_Changed);
             this.numDash2.ValueChanged += new EventHandler(this.control_Changed);
             this.chkFilled.CheckedChanged += new EventHandler(this.control_Changed);
+            // Pattern 0 is the plain colour, pattern n the hatch n - 1 (ItiShape.m_nFillPattern).
+            this.comboFillPattern.Items.Add("単色");
+            for (int n = 0; n <= (int)System.Drawing.Drawing2D.HatchStyle.Max; n++)
+                this.comboFillPattern.Items.Add("パターン" + (n + 1));
+            this.comboFillPattern.DrawMode = DrawMode.OwnerDrawFixed;
+            this.comboFillPattern.DrawItem += new DrawItemEventHandler(this.comboFillPattern_DrawItem);
+            // End caps in the order of ItiShape.m_nLineStyleBegin/End.
+            foreach (ComboBox combo in new ComboBox[] { this.comboLineBegin, this.comboLineEnd })
+                combo.Items.AddRange(new object[] { "なし", "矢印", "開いた矢印", "丸", "四角", "ひし形" });
+            this.comboFillPattern.SelectedIndexChanged += new EventHandler(this.control_Changed);
+            this.comboLineBegin.SelectedIndexChanged += new EventHandler(this.control_Changed);
+            this.comboLineEnd.SelectedIndexChanged += new EventHandler(this.control_Changed);
+            this.numSizeBegin.ValueChanged += new EventHandler(this.control_Changed);
+            this.numSizeEnd.ValueChanged += new EventHandler(this.control_Changed);
             this.numRoundedSize.ValueChanged += new EventHandler(this.control_Changed);
             this.numNumberOfBorn.ValueChanged += new EventHandler(this.control_Changed);
             this.chk_print.CheckedChanged += new EventHandler(this.control_Changed);
@@ -149,6 +179,30 @@ namespace Evsavo.PropSheet
             button.Tag = kind;
             button.Click += new EventHandler(this.tool_shape_Click);
             return button;
+        }
+
+        private static ComboBox NewCombo(string name)
+        {
+            ComboBox combo = new ComboBox();
+            combo.Name = name;
+            combo.DropDownStyle = ComboBoxStyle.DropDownList;
+            combo.Size = new Size(120, 21);
+            return combo;
+        }
+
+        /// <summary>Each fill pattern is shown as a sample in the brush colour.</summary>
+        private void comboFillPattern_DrawItem(object sender, DrawItemEventArgs e)
+        {
+            e.DrawBackground();
+            if (e.Index < 0)
+                return;
+            Rectangle rt = new Rectangle(e.Bounds.X + 2, e.Bounds.Y + 2, 40, e.Bounds.Height - 4);
+            Color color = labelBrushColor.BackColor == Color.White ? Color.Black : labelBrushColor.BackColor;
+            using (Brush brush = e.Index == 0 ? (Brush)new SolidBrush(color) : new System.Drawing.Drawing2D.HatchBrush((System.Drawing.Drawing2D.HatchStyle)(e.Index - 1), color, Color.White))
+                e.Graphics.FillRectangle(brush, rt);
+            e.Graphics.DrawRectangle(Pens.Gray, rt);
+            using (Brush text = new SolidBrush(e.ForeColor))
+                e.Graphics.DrawString(comboFillPattern.Items[e.Index].ToString(), e.Font, text, rt.Right + 4, e.Bounds.Y + 1);
         }
 
         #endregion
@@ -190,6 +244,11 @@ namespace Evsavo.PropSheet
                     numDash1.Value = ItiSheetLayout.Clamp(numDash1, s.m_fDash1);
                     numDash2.Value = ItiSheetLayout.Clamp(numDash2, s.m_fDash2);
                     chkFilled.Checked = s.m_bFilled;
+                    comboFillPattern.SelectedIndex = Math.Max(0, Math.Min(comboFillPattern.Items.Count - 1, s.m_nFillPattern));
+                    comboLineBegin.SelectedIndex = Math.Max(0, Math.Min(comboLineBegin.Items.Count - 1, s.m_nLineStyleBegin));
+                    comboLineEnd.SelectedIndex = Math.Max(0, Math.Min(comboLineEnd.Items.Count - 1, s.m_nLineStyleEnd));
+                    numSizeBegin.Value = ItiSheetLayout.Clamp(numSizeBegin, s.m_fSizeBeginPt);
+                    numSizeEnd.Value = ItiSheetLayout.Clamp(numSizeEnd, s.m_fSizeEndPt);
                     numRoundedSize.Value = ItiSheetLayout.Clamp(numRoundedSize, s.m_nRoundedSize);
                     numNumberOfBorn.Value = ItiSheetLayout.Clamp(numNumberOfBorn, s.m_nNumberOfBorn);
                     chk_print.Checked = s.IsPrinted;
@@ -213,7 +272,9 @@ namespace Evsavo.PropSheet
             bool bLine = bHas && m_listShape.TrueForAll(s => s.m_shape == ItiKindShape.line);
             tablePrp.Enabled = bHas;
             numDash1.Enabled = numDash2.Enabled = bHas && chkDash.Checked;
-            chkFilled.Enabled = labelBrushColor.Enabled = bHas && !bLine;
+            chkFilled.Enabled = labelBrushColor.Enabled = comboFillPattern.Enabled = bHas && !bLine;
+            // End caps are drawn on lines only.
+            comboLineBegin.Enabled = comboLineEnd.Enabled = numSizeBegin.Enabled = numSizeEnd.Enabled = bLine;
             numRoundedSize.Enabled = bHas && m_listShape.Exists(s => s.m_shape == ItiKindShape.roundedrectangle);
             numNumberOfBorn.Enabled = bHas && m_listShape.Exists(s => s.m_shape == ItiKindShape.star);
         }
@@ -235,13 +296,21 @@ namespace Evsavo.PropSheet
             ItiApp.MainFrame.UpdateToolStrip();
         }
 
-        /// <summary>Changes the kind of the selected shapes and of the next shape made.</summary>
+        /// <summary>
+        /// Changes the kind of the selected shapes and of the next shape made (UpdateToolStrip
+        /// checks the button of View.CreatingShape).
+        /// </summary>
         private void tool_shape_Click(object sender, EventArgs e)
         {
             ItiKindShape kind = (ItiKindShape)((ToolStripItem)sender).Tag;
             ItiRegistry.AutoValue.ItiShapeNType = (int)kind;
-            ApplyToShapes(s => s.m_shape = kind);
-            UpdateControls();
+            if (ItiApp.MainFrame != null && ItiApp.MainFrame.View != null)
+                ItiApp.MainFrame.View.CreatingShape = kind;
+            // Lines and checks are always drawn with the pen, as when they are made.
+            ApplyToShapes(s => { s.m_shape = kind; if (kind == ItiKindShape.line || kind == ItiKindShape.check1 || kind == ItiKindShape.check2) s.m_bEdged = true; });
+            if (m_listShape.Count == 0 && ItiApp.MainFrame != null)
+                ItiApp.MainFrame.UpdateToolStrip();
+            RestoreProperties();
         }
 
         private void labelColor_Click(object sender, EventArgs e)
@@ -310,6 +379,36 @@ namespace Evsavo.PropSheet
                 bool b = chkFilled.Checked;
                 ApplyToShapes(s => s.m_bFilled = b);
                 ItiRegistry.AutoValue.ItiShapeIsFilled = b;
+            }
+            else if (sender == comboFillPattern)
+            {
+                int n = Math.Max(0, comboFillPattern.SelectedIndex);
+                ApplyToShapes(s => s.m_nFillPattern = n);
+                ItiRegistry.AutoValue.ItiShapeNFillPattern = n;
+            }
+            else if (sender == comboLineBegin)
+            {
+                int n = Math.Max(0, comboLineBegin.SelectedIndex);
+                ApplyToShapes(s => s.m_nLineStyleBegin = n);
+                ItiRegistry.AutoValue.ItiShapeLineStyleBegin = n;
+            }
+            else if (sender == comboLineEnd)
+            {
+                int n = Math.Max(0, comboLineEnd.SelectedIndex);
+                ApplyToShapes(s => s.m_nLineStyleEnd = n);
+                ItiRegistry.AutoValue.ItiShapeLineStyleEnd = n;
+            }
+            else if (sender == numSizeBegin)
+            {
+                float f = (float)numSizeBegin.Value;
+                ApplyToShapes(s => s.m_fSizeBeginPt = f);
+                ItiRegistry.AutoValue.ItiShapeSizeBeginPt = f;
+            }
+            else if (sender == numSizeEnd)
+            {
+                float f = (float)numSizeEnd.Value;
+                ApplyToShapes(s => s.m_fSizeEndPt = f);
+                ItiRegistry.AutoValue.ItiShapeSizeEndPt = f;
             }
             else if (sender == numRoundedSize)
             {

@@ -362,7 +362,9 @@ namespace Evsavo.PropSheet
                             }
                         }
                         if (bEqual)
-                            checkBoxFontItalic.Checked = (m_itiLink.m_listLinkRect[0].fontStyle & FontStyle.Italic) == FontStyle.Italic;
+                            // Mended: set through CheckState as the other styles are; Checked = true
+                            // left a box that showed mixed columns Indeterminate.
+                            checkBoxFontItalic.CheckState = (m_itiLink.m_listLinkRect[0].fontStyle & FontStyle.Italic) == FontStyle.Italic ? CheckState.Checked : CheckState.Unchecked;
                         else
                             checkBoxFontItalic.CheckState = CheckState.Indeterminate;
                         bLoadingPage2 = true;

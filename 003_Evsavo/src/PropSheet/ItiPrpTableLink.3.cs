@@ -52,8 +52,9 @@ namespace Evsavo.PropSheet
 			this.m_itiLink.UpdateCellRegion();
 		
 			int nComboboxIndex = this.checkedListTableField.SelectedIndex;
-			// A SelectedIndex of -1, meaning nothing selected, is passed as 0.
-			this.LoadTableLinkColumnInfo(nComboboxIndex + 1);
+			// Mended: the column combo's entry is loaded (the checked list's index counts the fields
+			// not shown too, so it loaded another column than the combo shows).
+			this.LoadTableLinkColumnInfo(Math.Max(0, this.comboColumn.SelectedIndex));
 		
 			// bOnlyContents is forced on just for this refresh and then restored to its previous
 			// value.

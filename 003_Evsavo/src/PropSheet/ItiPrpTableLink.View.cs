@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using Evsavo.Extension;
@@ -9,7 +10,7 @@ namespace Evsavo.PropSheet
     /// <summary>
     /// The view of the table-link sheet in its plainest form: every declared control made and
     /// laid out in flow panels on the four pages (the headings and their art are made but not
-    /// shown). The loader and handlers come with the table-link job.
+    /// shown), with the handlers of ItiPrpTableLink.2.cs, .3.cs and .Handlers.cs wired.
     /// </summary>
     partial class ItiPrpTableLink : System.Windows.Forms.Form, InterfaceObjectProperty
     {
@@ -274,10 +275,10 @@ namespace Evsavo.PropSheet
                 "", this.checkBoxFontSizeAutoLimit, "最小", this.numericUpDownLimitMin, "最大", this.numericUpDownLimitMax,
                 "", this.chk_generalize_fontsize, "", this.checkBoxFontBold, "", this.checkBoxFontItalic,
                 "", this.checkBoxUnderline, "", this.checkBoxFontStrike, "文字の色", this.labelFontColor,
-                "", this.button2, "", this.radioButtonFontDirectNormal, "", this.radioButtonFontDirectVertical,
-                "横位置", this.rd_h_left, "", this.rd_h_center, "", this.rd_h_right,
-                "", this.rd_h_justify, "縦位置", this.rd_v_top, "", this.rd_v_center,
-                "", this.rd_v_bottom, "", this.rd_v_justify, "行間", this.numericLineSpaceACell,
+                "", this.button2, "", new Control[] { this.radioButtonFontDirectNormal, this.radioButtonFontDirectVertical },
+                "横位置", new Control[] { this.rd_h_left, this.rd_h_center, this.rd_h_right, this.rd_h_justify },
+                "縦位置", new Control[] { this.rd_v_top, this.rd_v_center, this.rd_v_bottom, this.rd_v_justify },
+                "行間", this.numericLineSpaceACell,
                 "文字間", this.numericDistanceALetter, "左余白", this.numLeft, "右余白", this.numRight,
                 "上余白", this.numTop, "下余白", this.numBottom, "透過度", this.track_clarity,
                 "", this.num_clarity
@@ -285,8 +286,8 @@ namespace Evsavo.PropSheet
             AddFlow(this.tabPage3, new object[] {
                 "列", this.comboColTable3, "小数点以下", this.comboNumPoint, "端数処理", this.comboRound,
                 "", this.checkUseCurrecySign, "通貨記号", this.cmbCurrency, "", this.checkUseThousandSign,
-                "", this.chkZeroShow, "", this.chkHalfFullNum, "", this.rdFullNum,
-                "", this.rdHaldecNum, "", this.chkTrim
+                "", this.chkZeroShow, "", this.chkHalfFullNum, "", new Control[] { this.rdFullNum, this.rdHaldecNum },
+                "", this.chkTrim
             });
             AddFlow(this.tabPage4, new object[] {
                 "セルの幅", this.numericWidth, "セルの高さ", this.numericHeight, "", this.chk_fix,
@@ -300,6 +301,82 @@ namespace Evsavo.PropSheet
             this.ShowInTaskbar = false;
             this.Text = "表";
             this.ResumeLayout(false);
+
+            this.checkedListTableField.ItemCheck += new ItemCheckEventHandler(this.checkedListTableField_ItemCheck);
+            this.buttonSelectAll.Click += new EventHandler(this.buttonSelectAll_Click);
+            this.buttonDeSelectAll.Click += new EventHandler(this.buttonDeSelectAll_Click);
+            this.buttonSelectReversal.Click += new EventHandler(this.buttonSelectReversal_Click);
+            this.buttonForward.Click += new EventHandler(this.buttonForward_Click);
+            this.buttonBackward.Click += new EventHandler(this.buttonBackward_Click);
+            this.numericRowNumPerPage.ValueChanged += new EventHandler(this.numericRowNumPerPage_ValueChanged);
+            this.numericRowNumPerPage.KeyUp += new KeyEventHandler(this.numericRowNumPerPage_KeyUp);
+            this.numericRowNumPerPage.LostFocus += new EventHandler(this.numericRowNumPerPage_LostFocus);
+            this.checkEdge.CheckedChanged += new EventHandler(this.checkEdge_CheckedChanged);
+            this.numericEdgeSize.ValueChanged += new EventHandler(this.numericEdgeSize_ValueChanged);
+            this.labelEdgeColor.Click += new EventHandler(this.button1_Click);
+            this.button1.Click += new EventHandler(this.button1_Click);
+            this.checkNoBackPrint.CheckedChanged += new EventHandler(this.checkNoBackPrint_CheckedChanged);
+            this.numericLineSpace.ValueChanged += new EventHandler(this.numericLineSpace_ValueChanged);
+            this.numericCharDistance.ValueChanged += new EventHandler(this.numericCharDistance_ValueChanged);
+            this.tabControl.SelectedIndexChanged += new EventHandler(this.tabControl_SelectedIndexChanged);
+            this.comboColumn.SelectedIndexChanged += new EventHandler(this.comboColumn_SelectedIndexChanged);
+            this.comboColTable3.SelectedIndexChanged += new EventHandler(this.comboColumn_SelectedIndexChanged);
+            this.comboBoxFontName.SelectionChangeCommitted += new EventHandler(this.comboBoxFont_SelectionChangeCommitted);
+            this.comboBoxFontName.SelectedIndexChanged += new EventHandler(this.comboBoxFontName_SelectedIndexChanged);
+            this.comboBoxFontName.KeyDown += new KeyEventHandler(this.comboBoxFontName_KeyDown);
+            this.comboBoxFontName.GotFocus += new EventHandler(this.numericWidth_GotFocus);
+            this.comboBoxFontName.LostFocus += new EventHandler(this.numericWidth_LostFocus);
+            this.comboBoxFontSize.SelectionChangeCommitted += new EventHandler(this.comboBoxFont_SelectionChangeCommitted);
+            this.comboBoxFontSize.SelectedIndexChanged += new EventHandler(this.comboBoxFontSize_SelectedIndexChanged);
+            this.comboBoxFontSize.KeyDown += new KeyEventHandler(this.comboBoxFontSize_KeyDown);
+            this.comboBoxFontSize.LostFocus += new EventHandler(this.comboBoxFontSize_LostFocus);
+            this.btnFontSizeIncrease.Click += new EventHandler(this.btnFontSizeIncrease_Click);
+            this.btnFontSizeDecrease.Click += new EventHandler(this.btnFontSizeIncrease_Click);
+            this.btnFontSizeIncrease.MouseDown += new MouseEventHandler(this.btnFontSizeIncrease_MouseDown);
+            this.btnFontSizeDecrease.MouseDown += new MouseEventHandler(this.btnFontSizeIncrease_MouseDown);
+            this.btnFontSizeIncrease.MouseUp += new MouseEventHandler(this.btnFontSizeIncrease_MouseUp);
+            this.btnFontSizeDecrease.MouseUp += new MouseEventHandler(this.btnFontSizeIncrease_MouseUp);
+            this.tmTickValue.Interval = 200;
+            this.tmTickValue.Tick += new EventHandler(this.tmTickValue_Tick);
+            this.checkBoxFontSizeAuto.CheckedChanged += new EventHandler(this.checkBoxFontSizeAuto_CheckedChanged);
+            this.checkBoxFontSizeAutoLimit.CheckedChanged += new EventHandler(this.checkBoxFontSizeAutoLimit_CheckedChanged);
+            this.numericUpDownLimitMin.ValueChanged += new EventHandler(this.numericUpDownLimit_ValueChanged);
+            this.numericUpDownLimitMax.ValueChanged += new EventHandler(this.numericUpDownLimit_ValueChanged);
+            this.chk_generalize_fontsize.CheckedChanged += new EventHandler(this.chk_generalize_fontsize_CheckedChanged);
+            this.checkBoxFontBold.CheckedChanged += new EventHandler(this.checkBoxFontStyle_CheckedChanged);
+            this.checkBoxFontItalic.CheckedChanged += new EventHandler(this.checkBoxFontStyle_CheckedChanged);
+            this.checkBoxUnderline.CheckedChanged += new EventHandler(this.checkBoxFontStyle_CheckedChanged);
+            this.checkBoxFontStrike.CheckedChanged += new EventHandler(this.checkBoxFontStyle_CheckedChanged);
+            this.labelFontColor.Click += new EventHandler(this.button2_Click);
+            this.button2.Click += new EventHandler(this.button2_Click);
+            this.radioButtonFontDirectNormal.Click += new EventHandler(this.radioButtonFontDirect_Click);
+            this.radioButtonFontDirectVertical.Click += new EventHandler(this.radioButtonFontDirect_Click);
+            foreach (RadioButton rd in new RadioButton[] { this.rd_h_left, this.rd_h_center, this.rd_h_right, this.rd_h_justify,
+                this.rd_v_top, this.rd_v_center, this.rd_v_bottom, this.rd_v_justify })
+                rd.Click += new EventHandler(this.rd_align_Click);
+            this.numericLineSpaceACell.ValueChanged += new EventHandler(this.numericLineSpaceACell_ValueChanged);
+            this.numericDistanceALetter.ValueChanged += new EventHandler(this.numericDistanceALetter_ValueChanged);
+            foreach (NumericUpDownEx num in new NumericUpDownEx[] { this.numLeft, this.numRight, this.numTop, this.numBottom })
+                num.ValueChanged += new EventHandler(this.numLeft_ValueChanged);
+            this.track_clarity.Scroll += new EventHandler(this.track_clarity_Scroll);
+            this.num_clarity.ValueChanged += new EventHandler(this.num_clarity_ValueChanged);
+            foreach (Control c in new Control[] { this.comboNumPoint, this.comboRound, this.cmbCurrency })
+                ((ComboBox)c).SelectedIndexChanged += new EventHandler(this.numberSetting_Changed);
+            foreach (CheckBox c in new CheckBox[] { this.checkUseCurrecySign, this.checkUseThousandSign, this.chkZeroShow, this.chkHalfFullNum, this.chkTrim })
+                c.CheckedChanged += new EventHandler(this.numberSetting_Changed);
+            this.rdFullNum.Click += new EventHandler(this.numberSetting_Changed);
+            this.rdHaldecNum.Click += new EventHandler(this.numberSetting_Changed);
+            foreach (NumericUpDown num in new NumericUpDown[] { this.numericWidth, this.numericHeight })
+            {
+                num.GotFocus += new EventHandler(this.numericWidth_GotFocus);
+                num.LostFocus += new EventHandler(this.numericWidth_LostFocus);
+            }
+            this.numericWidth.ValueChanged += new EventHandler(this.numericWidth_ValueChanged);
+            this.numericWidth.KeyDown += new KeyEventHandler(this.numericWidth_KeyDown);
+            this.numericHeight.ValueChanged += new EventHandler(this.numericHeight_ValueChanged);
+            this.numericHeight.KeyDown += new KeyEventHandler(this.numericHeight_KeyDown);
+            this.chk_fix.CheckedChanged += new EventHandler(this.chk_flag_CheckedChanged);
+            this.chk_print.CheckedChanged += new EventHandler(this.chk_flag_CheckedChanged);
         }
 
         /// <summary>
@@ -314,7 +391,18 @@ namespace Evsavo.PropSheet
             for (int i = 0; i + 1 < items.Length; i += 2)
             {
                 string caption = (string)items[i];
-                Control control = (Control)items[i + 1];
+                Control control = items[i + 1] as Control;
+                if (control == null)
+                {
+                    // A group of controls on one line, in a container of its own so that radio
+                    // buttons of one group do not uncheck those of another.
+                    FlowLayoutPanel group = new FlowLayoutPanel();
+                    group.AutoSize = true;
+                    group.WrapContents = false;
+                    group.Margin = Padding.Empty;
+                    group.Controls.AddRange((Control[])items[i + 1]);
+                    control = group;
+                }
                 if (caption.Length > 0)
                 {
                     Label label = new Label();
@@ -343,8 +431,9 @@ namespace Evsavo.PropSheet
         }
 
         /// <summary>
-        /// Takes the selected table link; loading its settings into the pages comes with the
-        /// table-link job.
+        /// Loads the selected table link: its fields into the list (in the link's field order,
+        /// the shown ones checked), page 1 and the cell flags from the link, pages 2 and 3 from the
+        /// column chosen in the column combo (LoadTableLinkColumnInfo).
         /// </summary>
         public void RestoreProperties()
         {
@@ -359,6 +448,55 @@ namespace Evsavo.PropSheet
                     break;
                 }
             }
+            tabControl.Enabled = m_itiLink != null;
+            if (m_itiLink == null)
+                return;
+            IsLoading = true;
+            bLoadingPage2 = true;
+            try
+            {
+                if (m_itiLink.m_listLinkRect.Count == 0 && !m_itiLink.Region.IsEmpty)
+                    m_itiLink.Initialize();
+                MakeTableColLabel();
+                checkedListTableField.Items.Clear();
+                List<int> order = new List<int>();
+                foreach (int f in m_itiLink.m_listFieldOrder)
+                {
+                    if (f >= 1 && f <= listTableColLabel.Count && !order.Contains(f))
+                        order.Add(f);
+                }
+                // Fields the table got after the link was made come last, not shown.
+                for (int f = 1; f <= listTableColLabel.Count; f++)
+                {
+                    if (!order.Contains(f))
+                        order.Add(f);
+                }
+                foreach (int f in order)
+                    checkedListTableField.Items.Add(listTableColLabel[f - 1], m_itiLink.m_listSelectOrder.Contains(f));
+                numericRowNumPerPage.Value = ItiSheetLayout.Clamp(numericRowNumPerPage, m_itiLink.m_nNumRows);
+                checkEdge.Checked = m_itiLink.m_bShowEdge;
+                numericEdgeSize.Value = ItiSheetLayout.Clamp(numericEdgeSize, m_itiLink.m_nWeightTextureLine);
+                labelEdgeColor.BackColor = m_itiLink.m_colorEdge;
+                checkNoBackPrint.Checked = m_itiLink.NoBackInPrint;
+                numericLineSpace.Value = ItiSheetLayout.Clamp(numericLineSpace, m_itiLink.m_nTextureVerticDistance);
+                numericCharDistance.Value = ItiSheetLayout.Clamp(numericCharDistance, m_itiLink.m_nTextureHorizoDistance);
+                if (m_itiLink.m_listLinkRect.Count > 0)
+                {
+                    num_clarity.Value = ItiSheetLayout.Clamp(num_clarity, m_itiLink.m_listLinkRect[0].m_nTransparent);
+                    track_clarity.Value = (int)num_clarity.Value;
+                }
+                chk_fix.Checked = m_itiLink.SetLockRegion;
+                chk_print.Checked = m_itiLink.IsPrinted;
+            }
+            catch (Exception ex)
+            {
+                ItiApp.WriteEVNETECLogFile(ex.ToString());
+            }
+            finally
+            {
+                IsLoading = false;
+            }
+            LoadColumn(Math.Max(0, comboColumn.SelectedIndex));
         }
         #endregion
 

@@ -35,17 +35,14 @@ namespace Evsavo.PropSheet.Commons
         {
             this.panelContent = new Panel();
             this.tablePrp = ItiSheetLayout.NewTable("tablePrp");
-            this.numRows = ItiSheetLayout.NewNumeric("numRows", 1, 1000, 0);
-            this.numColumns = ItiSheetLayout.NewNumeric("numColumns", 1, 1000, 0);
+            this.numRows = ItiSheetLayout.NewNumeric("numRows", 1, 100, 0);
+            this.numColumns = ItiSheetLayout.NewNumeric("numColumns", 1, 100, 0);
             this.numVMargin = ItiSheetLayout.NewNumeric("numVMargin", 0, 10000, 1);
             this.numHMargin = ItiSheetLayout.NewNumeric("numHMargin", 0, 10000, 1);
             this.numBeginRow = ItiSheetLayout.NewNumeric("numBeginRow", 1, 1000000, 0);
             this.panelContent.SuspendLayout();
             this.tablePrp.SuspendLayout();
             this.SuspendLayout();
-            // The cell counts are shown; the cells are laid out when the table is made.
-            this.numRows.Enabled = false;
-            this.numColumns.Enabled = false;
             ItiSheetLayout.AddRow(this.tablePrp, "行数", this.numRows);
             ItiSheetLayout.AddRow(this.tablePrp, "列数", this.numColumns);
             ItiSheetLayout.AddRow(this.tablePrp, "上下の間隔", this.numVMargin);
@@ -65,6 +62,8 @@ namespace Evsavo.PropSheet.Commons
             this.panelContent.ResumeLayout(false);
             this.ResumeLayout(false);
 
+            this.numRows.ValueChanged += new EventHandler(this.control_Changed);
+            this.numColumns.ValueChanged += new EventHandler(this.control_Changed);
             this.numVMargin.ValueChanged += new EventHandler(this.control_Changed);
             this.numHMargin.ValueChanged += new EventHandler(this.control_Changed);
             this.numBeginRow.ValueChanged += new EventHandler(this.control_Changed);
@@ -121,7 +120,8 @@ namespace Evsavo.PropSheet.Commons
 
         public void UpdateControls()
         {
-            tablePrp.Enabled = m_itiLabel != null;
+            // While a cell is being edited its items are on the page, not in the table's lists.
+            tablePrp.Enabled = m_itiLabel != null && m_itiLabel.State == ItiLabelTable.ItiLabelTableState.NORMAL;
         }
         #endregion
 
@@ -131,17 +131,18 @@ namespace Evsavo.PropSheet.Commons
                 return;
             if (!ItiApp.IsPreviewObjectPanel)
                 ItiUndoRedoAction.Add(ItiApp.MainFrame.Document, 0, int.MaxValue);
-            if (sender == numVMargin)
-                m_itiLabel.m_vMargin = (float)numVMargin.Value;
-            else if (sender == numHMargin)
-                m_itiLabel.m_hMargin = (float)numHMargin.Value;
-            else if (sender == numBeginRow)
+            if (sender == numBeginRow)
             {
                 m_itiLabel.BeginRow = (int)numBeginRow.Value - 1;
                 // The row is clamped to the table; show where it ended.
                 IsLoading = true;
                 numBeginRow.Value = ItiSheetLayout.Clamp(numBeginRow, m_itiLabel.BeginRow + 1);
                 IsLoading = false;
+            }
+            else
+            {
+                // Rows, columns and gaps: the cells are laid out anew from the first one.
+                m_itiLabel.SetCells((int)numRows.Value, (int)numColumns.Value, (float)numVMargin.Value, (float)numHMargin.Value);
             }
             ItiApp.MainFrame.Workspace.Invalidate();
             ItiApp.MainFrame._iti6document.IsModified = true;
