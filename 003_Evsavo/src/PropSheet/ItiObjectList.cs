@@ -69,19 +69,38 @@ namespace Evsavo.PropSheet
             try
             {
                 listObjects.BeginUpdate();
-                listObjects.Items.Clear();
-                m_listShown.Clear();
-                if (frame == null || frame.Document == null || frame.View == null)
-                    return;
-                foreach (ItiDrawObject o in frame.Document.m_listObjects)
+                try
                 {
-                    m_listShown.Add(o);
-                    listObjects.Items.Add(o.Name ?? "");
+                    listObjects.Items.Clear();
+                    m_listShown.Clear();
+                    if (frame != null && frame.Document != null)
+                    {
+                        foreach (ItiDrawObject o in frame.Document.m_listObjects)
+                        {
+                            m_listShown.Add(o);
+                            listObjects.Items.Add(o.Name ?? "");
+                        }
+                    }
                 }
-                for (int i = 0; i < m_listShown.Count; i++)
+                finally
+                {
+                    listObjects.EndUpdate();
+                }
+                // Items are selected once the list has them all.
+                for (int i = 0; frame != null && frame.View != null && i < m_listShown.Count; i++)
                 {
                     if (frame.View.SelctedObjectAll.Contains(m_listShown[i]))
-                        listObjects.SetSelected(i, true);
+                    {
+                        try
+                        {
+                            listObjects.SetSelected(i, true);
+                        }
+                        catch (ArgumentOutOfRangeException)
+                        {
+                            // Mono's list box marks the item, then fails to redraw the item that had
+                            // the focus when none had: the selection stands.
+                        }
+                    }
                 }
             }
             catch (Exception ex)
@@ -90,7 +109,6 @@ namespace Evsavo.PropSheet
             }
             finally
             {
-                listObjects.EndUpdate();
                 IsLoading = false;
             }
             RefreshGhostVScrollBar();

@@ -118,7 +118,8 @@ namespace Evsavo.PropSheet
             Button button = new Button();
             button.Name = name;
             button.Text = text;
-            button.AutoSize = true;
+            button.Size = new Size(66, 25);
+            button.Margin = new Padding(0, 0, 3, 0);
             return button;
         }
 
