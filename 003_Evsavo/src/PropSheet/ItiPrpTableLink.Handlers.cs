@@ -100,6 +100,14 @@ namespace Evsavo.PropSheet
             }
         }
 
+        /// <summary>Other rows per page give the rows another height: the pages show it.</summary>
+        private void numericRowNumPerPage_Reload(object sender, EventArgs e)
+        {
+            if (IsLoading || m_itiLink == null)
+                return;
+            LoadColumn(Math.Max(0, comboColumn.SelectedIndex));
+        }
+
         private void checkEdge_CheckedChanged(object sender, EventArgs e)
         {
             if (IsLoading || m_itiLink == null)

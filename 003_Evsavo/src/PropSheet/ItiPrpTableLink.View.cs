@@ -249,7 +249,6 @@ namespace Evsavo.PropSheet
             this.chk_print.Text = "印刷する";
             this.chk_print.AutoSize = true;
             this.checkedListTableField.Size = new Size(280, 150);
-            this.checkedListTableField.CheckOnClick = true;
             this.labelEdgeColor.BorderStyle = this.labelFontColor.BorderStyle = BorderStyle.FixedSingle;
             this.labelEdgeColor.Size = this.labelFontColor.Size = new Size(40, 18);
             this.track_clarity.Maximum = 100;
@@ -290,7 +289,7 @@ namespace Evsavo.PropSheet
                 "", this.chkTrim
             });
             AddFlow(this.tabPage4, new object[] {
-                "セルの幅", this.numericWidth, "セルの高さ", this.numericHeight, "", this.chk_fix,
+                "セルの幅（「文字」の列）", this.numericWidth, "セルの高さ", this.numericHeight, "", this.chk_fix,
                 "", this.chk_print
             });
             this.AutoScaleMode = AutoScaleMode.None;
@@ -309,6 +308,7 @@ namespace Evsavo.PropSheet
             this.buttonForward.Click += new EventHandler(this.buttonForward_Click);
             this.buttonBackward.Click += new EventHandler(this.buttonBackward_Click);
             this.numericRowNumPerPage.ValueChanged += new EventHandler(this.numericRowNumPerPage_ValueChanged);
+            this.numericRowNumPerPage.ValueChanged += new EventHandler(this.numericRowNumPerPage_Reload);
             this.numericRowNumPerPage.KeyUp += new KeyEventHandler(this.numericRowNumPerPage_KeyUp);
             this.numericRowNumPerPage.LostFocus += new EventHandler(this.numericRowNumPerPage_LostFocus);
             this.checkEdge.CheckedChanged += new EventHandler(this.checkEdge_CheckedChanged);
