@@ -143,8 +143,8 @@ namespace Evsavo
         }
 
         /// <summary>
-        /// Shows the object list in its panel of the left bar, or as a window of its own when
-        /// bUndock (MainFrame.ObjectWindows.cs).
+        /// The object list panel (the objects issue writes its window): shown with content when
+        /// bUndock is false.
         /// </summary>
         public void ShowObjectListDialog(bool bUndock)
         {
@@ -155,7 +155,7 @@ namespace Evsavo
         }
 
         /// <summary>
-        /// The object information (the angle); as ShowObjectListDialog.
+        /// The object information (rotation) panel; as ShowObjectListDialog.
         /// </summary>
         public void ShowFixSubDialog(bool bUndock)
         {

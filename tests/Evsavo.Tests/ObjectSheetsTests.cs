@@ -217,6 +217,9 @@ namespace Evsavo.Tests
                 Assert.Equal(3, check.TableFieldIndex);
                 Assert.Equal(0, check.TableRowIndex);
                 Assert.True(check.IsChecked);
+                Field<ComboBox>(sheet, "comboBoxField").SelectedIndex = 0;
+                Assert.False(check.IsChecked);
+                Assert.False(Field<CheckBox>(sheet, "chkChecked").Checked);
                 Assert.False(Field<CheckBox>(sheet, "chkChecked").Enabled);
                 Assert.True(ItiUndoRedoAction.CanUndo());
 

@@ -186,6 +186,13 @@ namespace Evsavo.PropSheet
                     c.SetLockRegion = chk_fix.Checked;
                 }
             }
+            if (sender == checkBoxLinkTable || sender == comboBoxField)
+            {
+                // A linked check shows the field's value.
+                IsLoading = true;
+                chkChecked.Checked = m_listCheck[0].IsChecked;
+                IsLoading = false;
+            }
             ItiApp.MainFrame.Workspace.Invalidate();
             ItiApp.MainFrame._iti6document.IsModified = true;
             ItiApp.MainFrame.UpdateToolStrip();
