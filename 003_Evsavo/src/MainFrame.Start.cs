@@ -813,10 +813,6 @@ namespace Evsavo
         {
             if (View == null || Document == null)
                 return;
-            // Mono's GDI+ loses the drawing of a container begun inside another while the paint
-            // clip is set (the objects draw in one inside the view's): the whole page is drawn
-            // unclipped, which the control's own bounds still limit.
-            e.Graphics.ResetClip();
             View.Paint(sender, e.Graphics, false, false, PointF.Empty, PointF.Empty);
         }
 
