@@ -218,6 +218,8 @@ namespace Evsavo
         /// </summary>
         public void ShowObjectListDialog(bool bUndock)
         {
+            ItiRegistry.AutoValue.ObjectListDialogShowed = bUndock ? OBJECT_WINDOW_UNDOCKED : OBJECT_WINDOW_DOCKED;
+            UpdateObjectWindows();
             if (form_view_objects != null)
                 form_view_objects.Restore();
         }
@@ -227,6 +229,8 @@ namespace Evsavo
         /// </summary>
         public void ShowFixSubDialog(bool bUndock)
         {
+            ItiRegistry.AutoValue.FixSubDialogShowed = bUndock ? OBJECT_WINDOW_UNDOCKED : OBJECT_WINDOW_DOCKED;
+            UpdateObjectWindows();
             if (form_view_fixsub != null)
                 form_view_fixsub.Restore();
         }
@@ -252,6 +256,8 @@ namespace Evsavo
         /// </summary>
         public void RefreshObjectRectList()
         {
+            if (form_view_text_object != null)
+                form_view_text_object.Restore();
         }
 
         /// <summary>
@@ -298,15 +304,34 @@ namespace Evsavo
             ShowPropertyWnd(false);
         }
 
+        /// <summary>Shows or hides the object list (shown: menu item checked).</summary>
         private void menuObjectManager_Click(object sender, EventArgs e)
         {
-            ShowObjectListDialog(false);
+            if (ItiRegistry.AutoValue.ObjectListDialogShowed < OBJECT_WINDOW_CLOSED)
+            {
+                ItiRegistry.AutoValue.ObjectListDialogShowed = OBJECT_WINDOW_CLOSED;
+                UpdateObjectWindows();
+            }
+            else
+                ShowObjectListDialog(false);
             UpdateToolStrip();
         }
 
+        /// <summary>
+        /// Opens the text data list (文字オブジェクト入力データ一覧) as a window beside the page, or
+        /// closes it (open: menu item checked).
+        /// </summary>
         private void menuRectObjectManager_Click(object sender, EventArgs e)
         {
-            RefreshObjectRectList();
+            if (form_view_text_object != null)
+            {
+                form_view_text_object.Close();
+            }
+            else
+            {
+                form_view_text_object = new DlgViewRectObject();
+                form_view_text_object.Show(this);
+            }
             UpdateToolStrip();
         }
 
