@@ -692,6 +692,46 @@ namespace Evsavo.Objects
                 ItiApp.WriteBJYLogFile(ex.ToString());
             }
         }
+
+        /// <summary>
+        /// The inner rule of a ruled grid (rt divided by cumulative row heights and column widths)
+        /// that pt lies on, within 3 screen pixels: its index, with bRow telling whether it lies
+        /// between rows; -1 when pt is on none.
+        /// </summary>
+        protected int FindInnerRule(RectangleF rt, List<float> listHeight, List<float> listWidth, PointF pt, out bool bRow)
+        {
+            float fTol = 3f / Math.Max(0.01f, ScreenScale);
+            bRow = false;
+            if (pt.X < rt.Left - fTol || pt.X > rt.Right + fTol || pt.Y < rt.Top - fTol || pt.Y > rt.Bottom + fTol)
+                return -1;
+            bRow = true;
+            for (int i = 0; i < listHeight.Count - 1; i++)
+            {
+                if (Math.Abs(pt.Y - (rt.Top + listHeight[i])) <= fTol)
+                    return i;
+            }
+            bRow = false;
+            for (int i = 0; i < listWidth.Count - 1; i++)
+            {
+                if (Math.Abs(pt.X - (rt.Left + listWidth[i])) <= fTol)
+                    return i;
+            }
+            return -1;
+        }
+
+        /// <summary>
+        /// Moves inner rule n of the cumulative sizes to f, kept at least 1 from its neighbours;
+        /// false when n is the outer edge.
+        /// </summary>
+        protected static bool MoveInnerRule(List<float> list, int n, float f)
+        {
+            if (n >= list.Count - 1)
+                return false;
+            float fMin = (n > 0 ? list[n - 1] : 0) + 1;
+            float fMax = list[n + 1] - 1;
+            list[n] = Math.Max(fMin, Math.Min(fMax, f));
+            return true;
+        }
         #endregion
 
         #region Draw

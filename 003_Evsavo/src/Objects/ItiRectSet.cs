@@ -86,31 +86,14 @@ namespace Evsavo.Objects
         /// </summary>
         public bool IsOnCrossLine(PointF pt, ref Cursor cursor)
         {
-            RectangleF rt = NormalRegion;
-            float fTol = 3f / Math.Max(0.01f, ScreenScale);
-            if (pt.X < rt.Left - fTol || pt.X > rt.Right + fTol || pt.Y < rt.Top - fTol || pt.Y > rt.Bottom + fTol)
+            bool bRow;
+            int n = FindInnerRule(NormalRegion, m_listHeight, m_listWidth, pt, out bRow);
+            if (n < 0)
                 return false;
-            for (int i = 0; i < m_listHeight.Count - 1; i++)
-            {
-                if (Math.Abs(pt.Y - (rt.Top + m_listHeight[i])) <= fTol)
-                {
-                    m_bMovingRow = true;
-                    m_nMovingLine = i;
-                    cursor = Cursors.HSplit;
-                    return true;
-                }
-            }
-            for (int i = 0; i < m_listWidth.Count - 1; i++)
-            {
-                if (Math.Abs(pt.X - (rt.Left + m_listWidth[i])) <= fTol)
-                {
-                    m_bMovingRow = false;
-                    m_nMovingLine = i;
-                    cursor = Cursors.VSplit;
-                    return true;
-                }
-            }
-            return false;
+            m_bMovingRow = bRow;
+            m_nMovingLine = n;
+            cursor = bRow ? Cursors.HSplit : Cursors.VSplit;
+            return true;
         }
 
         /// <summary>
@@ -121,14 +104,7 @@ namespace Evsavo.Objects
             if (m_nMovingLine >= 0)
             {
                 RectangleF rt = NormalRegion;
-                List<float> list = m_bMovingRow ? m_listHeight : m_listWidth;
-                if (m_nMovingLine < list.Count - 1)
-                {
-                    float fMin = (m_nMovingLine > 0 ? list[m_nMovingLine - 1] : 0) + 1;
-                    float fMax = list[m_nMovingLine + 1] - 1;
-                    float f = (m_bMovingRow ? pt.Y - rt.Top : pt.X - rt.Left);
-                    list[m_nMovingLine] = Math.Max(fMin, Math.Min(fMax, f));
-                }
+                MoveInnerRule(m_bMovingRow ? m_listHeight : m_listWidth, m_nMovingLine, m_bMovingRow ? pt.Y - rt.Top : pt.X - rt.Left);
             }
             m_bIsMovingCrossLine = !bEnd;
             if (bEnd)
