@@ -100,15 +100,7 @@ namespace Evsavo.PropSheet
         /// <summary>Loads the first selected check's settings.</summary>
         public void RestoreProperties()
         {
-            m_listCheck = new List<ItiCheck>();
-            if (ItiApp.MainFrame != null && ItiApp.MainFrame.View != null)
-            {
-                foreach (ItiDrawObject o in ItiApp.MainFrame.View.SelctedObjectAll)
-                {
-                    if (o is ItiCheck)
-                        m_listCheck.Add((ItiCheck)o);
-                }
-            }
+            m_listCheck = ItiSheetLayout.Selected<ItiCheck>();
             IsLoading = true;
             try
             {

@@ -137,15 +137,7 @@ namespace Evsavo.PropSheet
         /// <summary>Loads the first selected image's settings.</summary>
         public void RestoreProperties()
         {
-            m_listImage = new List<ItiImage>();
-            if (ItiApp.MainFrame != null && ItiApp.MainFrame.View != null)
-            {
-                foreach (ItiDrawObject o in ItiApp.MainFrame.View.SelctedObjectAll)
-                {
-                    if (o is ItiImage)
-                        m_listImage.Add((ItiImage)o);
-                }
-            }
+            m_listImage = ItiSheetLayout.Selected<ItiImage>();
             if (m_listImage.Count > 0)
             {
                 ItiImage img = m_listImage[0];

@@ -221,15 +221,7 @@ namespace Evsavo.PropSheet
         /// <summary>Loads the first selected shape's settings.</summary>
         public void RestoreProperties()
         {
-            m_listShape = new List<ItiShape>();
-            if (ItiApp.MainFrame != null && ItiApp.MainFrame.View != null)
-            {
-                foreach (ItiDrawObject o in ItiApp.MainFrame.View.SelctedObjectAll)
-                {
-                    if (o is ItiShape)
-                        m_listShape.Add((ItiShape)o);
-                }
-            }
+            m_listShape = ItiSheetLayout.Selected<ItiShape>();
             if (m_listShape.Count > 0)
             {
                 ItiShape s = m_listShape[0];

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -66,6 +67,21 @@ namespace Evsavo.PropSheet
             check.Text = text;
             check.AutoSize = true;
             return check;
+        }
+
+        /// <summary>The selected objects of one kind, in selection order.</summary>
+        public static List<T> Selected<T>() where T : Evsavo.Objects.ItiDrawObject
+        {
+            List<T> list = new List<T>();
+            if (ItiApp.MainFrame != null && ItiApp.MainFrame.View != null)
+            {
+                foreach (Evsavo.Objects.ItiDrawObject o in ItiApp.MainFrame.View.SelctedObjectAll)
+                {
+                    if (o is T)
+                        list.Add((T)o);
+                }
+            }
+            return list;
         }
 
         /// <summary>The value clamped into the box's range.</summary>
