@@ -153,6 +153,24 @@ namespace Evsavo
         }
         #endregion
 
+        #region dialogs
+        /// <summary>
+        /// A small fixed dialog box built in code, centred on its owner, with no taskbar button.
+        /// </summary>
+        public static Form NewDialog(string strTitle, Size szClient)
+        {
+            Form dlg = new Form();
+            dlg.Text = strTitle;
+            dlg.FormBorderStyle = FormBorderStyle.FixedDialog;
+            dlg.MinimizeBox = false;
+            dlg.MaximizeBox = false;
+            dlg.ShowInTaskbar = false;
+            dlg.StartPosition = FormStartPosition.CenterParent;
+            dlg.ClientSize = szClient;
+            return dlg;
+        }
+        #endregion
+
         #region numbers
         /// <summary>
         /// True when str is a number: optional sign, digits, and a decimal point and exponent only

@@ -62,8 +62,8 @@ namespace Evsavo
             number.Maximum = dMax;
             number.DecimalPlaces = nDecimals;
             number.Increment = nDecimals > 0 ? 0.1m : 1m;
+            // Left-aligned: under Mono a right-aligned box given its value before it shows stays blank.
             number.Value = Math.Max(dMin, Math.Min(dMax, dValue));
-            number.TextAlign = HorizontalAlignment.Right;
             number.Location = new Point(150, y);
             number.Width = 90;
             Controls.Add(label);

@@ -741,15 +741,8 @@ namespace Evsavo
         /// </summary>
         private bool ShowMoveTabDialog(out int nBefore, out bool bCopy)
         {
-            using (Form dlg = new Form())
+            using (Form dlg = ItiApp.NewDialog("移動またはコピー", new Size(260, 250)))
             {
-                dlg.Text = "移動またはコピー";
-                dlg.FormBorderStyle = FormBorderStyle.FixedDialog;
-                dlg.MinimizeBox = false;
-                dlg.MaximizeBox = false;
-                dlg.ShowInTaskbar = false;
-                dlg.StartPosition = FormStartPosition.CenterParent;
-                dlg.ClientSize = new Size(260, 250);
                 Label label = new Label();
                 label.Text = "挿入先(&B):";
                 label.Location = new Point(10, 10);

@@ -299,7 +299,7 @@ namespace Evsavo
         {
             if (!CanDoOperation(sender))
                 return;
-            using (Form dlg = new Form())
+            using (Form dlg = ItiApp.NewDialog("印刷する書類の選択", new Size(260, 300)))
             {
                 CheckedListBox list = new CheckedListBox();
                 list.CheckOnClick = true;
@@ -317,13 +317,6 @@ namespace Evsavo
                 dlg.Controls.Add(list);
                 dlg.Controls.Add(btnOK);
                 dlg.Controls.Add(btnCancel);
-                dlg.Text = "印刷する書類の選択";
-                dlg.ClientSize = new Size(260, 300);
-                dlg.FormBorderStyle = FormBorderStyle.FixedDialog;
-                dlg.MinimizeBox = false;
-                dlg.MaximizeBox = false;
-                dlg.ShowInTaskbar = false;
-                dlg.StartPosition = FormStartPosition.CenterParent;
                 dlg.AcceptButton = btnOK;
                 dlg.CancelButton = btnCancel;
                 if (dlg.ShowDialog(this) != DialogResult.OK)

@@ -701,14 +701,8 @@ namespace Evsavo.PropSheet
         /// <summary>A small input box; returns null when cancelled.</summary>
         private string PromptText(string strTitle, string strText, bool bMultiline)
         {
-            using (Form dlg = new Form())
+            using (Form dlg = ItiApp.NewDialog(strTitle, new Size(300, bMultiline ? 170 : 70)))
             {
-                dlg.Text = strTitle;
-                dlg.FormBorderStyle = FormBorderStyle.FixedDialog;
-                dlg.StartPosition = FormStartPosition.CenterParent;
-                dlg.MinimizeBox = dlg.MaximizeBox = false;
-                dlg.ShowInTaskbar = false;
-                dlg.ClientSize = new Size(300, bMultiline ? 170 : 70);
                 TextBox txt = new TextBox();
                 txt.Multiline = bMultiline;
                 txt.AcceptsReturn = bMultiline;
