@@ -72,6 +72,16 @@ namespace Evsavo
             PlaceButtons();
         }
 
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            // Under Mono a NumericUpDown takes typed text only when it is validated: OK takes what is shown.
+            decimal d;
+            foreach (NumericUpDown number in m_listNumbers)
+                if (DialogResult == DialogResult.OK && decimal.TryParse(number.Text, out d))
+                    number.Value = Math.Max(number.Minimum, Math.Min(number.Maximum, d));
+            base.OnFormClosing(e);
+        }
+
         private void PlaceButtons()
         {
             int y = 14 + m_listNumbers.Count * ROW_HEIGHT + 8;

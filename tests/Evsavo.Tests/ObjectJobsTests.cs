@@ -139,8 +139,8 @@ namespace Evsavo.Tests
             return page.Frame.TextEditor.Parent.RectangleToClient(ws.RectangleToScreen(rect.GetScreenRectangle()));
         }
 
-        /// <summary>Answers the rows-and-columns dialog when it shows.</summary>
-        private static Timer AnswerRowColumnDialog(int nRows, int nColumns)
+        /// <summary>Answers the rows-and-columns dialog when it shows (columns typed, when given).</summary>
+        private static Timer AnswerRowColumnDialog(int nRows, int nColumns, string strTypedColumns = null)
         {
             Timer timer = new Timer();
             timer.Interval = 50;
@@ -154,6 +154,8 @@ namespace Evsavo.Tests
                     timer.Stop();
                     dlg.numRow.Value = nRows;
                     dlg.numCol.Value = nColumns;
+                    if (strTypedColumns != null)
+                        dlg.numCol.Text = strTypedColumns;
                     dlg.DialogResult = DialogResult.OK;
                     return;
                 }
@@ -328,6 +330,18 @@ namespace Evsavo.Tests
                 Assert.All(page.Doc.m_listObjects, o => Assert.IsType<ItiRect>(o));
                 Assert.Equal(new RectangleF(300, 100, 80, 50), page.Doc.m_listObjects[0].Region);
                 Assert.Equal(new RectangleF(380, 200, 120, 50), page.Doc.m_listObjects[5].Region);
+            }
+        }
+
+        [Fact]
+        public void ACountTypedIntoTheDialogIsTakenOnOKWithinItsRange()
+        {
+            using (Page page = new Page())
+            {
+                page.Menu("menuObjectNewMatrix");
+                using (AnswerRowColumnDialog(1, 1, "200"))
+                    page.Drag(300, 100, 500, 250);
+                Assert.Equal(100, page.Last<ItiRectSet>().m_nNumColumns);
             }
         }
 
