@@ -375,6 +375,9 @@ namespace Evsavo
                 if (bPreview)
                 {
                     bIsTablePreview = true;
+                    // Mono's preview leaves its own preview controller on the document, so the
+                    // next print of the table went into it instead of to the printer.
+                    PrintController controller = TablePrintDocument.PrintController;
                     using (PrintPreviewDialog dlg = new PrintPreviewDialog())
                     {
                         dlg.Document = TablePrintDocument;
@@ -383,6 +386,7 @@ namespace Evsavo
                         dlg.StartPosition = FormStartPosition.CenterParent;
                         dlg.ShowDialog(this);
                     }
+                    TablePrintDocument.PrintController = controller;
                 }
                 else
                 {

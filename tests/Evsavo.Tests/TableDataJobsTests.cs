@@ -362,6 +362,19 @@ namespace Evsavo.Tests
             Assert.Equal(0, m_frame.SpreadForPrint.Sheets.Count);
         }
 
+        [Fact]
+        public void TheTablePrintsAfterItsPreview()
+        {
+            NewTable(3, 120);
+            PreviewPrintController printer = new PreviewPrintController();
+            m_frame.TablePrintDocument.PrintController = printer;
+            using (Drive.Answer(f => f.Refresh(), false))
+                Call("PrintTable", true);
+            using (Drive.Answer(f => { }))
+                Call("PrintTable", false);
+            Assert.Equal(m_frame.m_nPrintTablePages, printer.GetPreviewPageInfo().Length);
+        }
+
         #endregion
 
         #region Rules
