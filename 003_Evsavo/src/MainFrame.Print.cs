@@ -375,7 +375,9 @@ namespace Evsavo
                 dlg.AllowPrinter = true;
                 if (dlg.ShowDialog(this) != DialogResult.OK)
                     return;
-                SetUpPrint(pd.PrinterSettings.PrinterName, pd.DefaultPageSettings.PaperSize, !pd.DefaultPageSettings.Landscape);
+                // From the dialog's settings: after Printer... Mono's dialog keeps its edits in
+                // page settings of its own instead of the document's.
+                SetUpPrint(dlg.PrinterSettings.PrinterName, dlg.PageSettings.PaperSize, !dlg.PageSettings.Landscape);
             }
         }
 

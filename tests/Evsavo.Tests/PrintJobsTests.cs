@@ -230,6 +230,39 @@ namespace Evsavo.Tests
         }
 
         [Fact]
+        public void PrinterSetupKeepsTheOrientationChosenAfterPrinter()
+        {
+            MainFrame frame = Start();
+            try
+            {
+                // Mono's printer list (opened by Printer...) is answered with OK when it shows.
+                Timer timer = new Timer();
+                timer.Interval = 50;
+                timer.Tick += delegate
+                {
+                    Form printers = Application.OpenForms["PrinterForm"];
+                    if (printers == null)
+                        return;
+                    timer.Stop();
+                    printers.DialogResult = DialogResult.OK;
+                };
+                using (timer)
+                using (Drive.Answer(f =>
+                {
+                    timer.Start();
+                    Drive.Find<Button>(f, b => b.Name == "button_printer").PerformClick();
+                    Drive.Find<RadioButton>(f, r => r.Name == "radio_landscape").Checked = true;
+                }))
+                    Click(frame, "menuFileSetUpPrint_Click");
+                Assert.False(frame.Document.m_bPrintPortrait);
+            }
+            finally
+            {
+                TestApp.Close(frame);
+            }
+        }
+
+        [Fact]
         public void PositionAdjustMovesAndScalesThePrintAndCancelPutsItBack()
         {
             MainFrame frame = Start();
