@@ -324,6 +324,26 @@ namespace Evsavo.Tests
         }
 
         [Fact]
+        public void ASettledFormulaShowsItsResultAtOnce()
+        {
+            FarPoint.Win.Spread.SheetView sheet = new FarPoint.Win.Spread.SheetView();
+            sheet.RowCount = 1;
+            sheet.ColumnCount = 3;
+            sheet.SetValue(0, 1, "山田");
+            sheet.SetValue(0, 2, "太郎");
+            f.SpreadMain.Sheets.Add(sheet);
+            f.Document.m_itiTable.Attach(f.SpreadMain);
+            ItiRect a = Text(""), b = Text("", 20, 80), c = Text("", 20, 140);
+            a.TableFieldIndex = 1;
+            b.TableFieldIndex = 2;
+            Select(c);
+            Sheet<CheckBox>("chk_edit_formula").Checked = true;
+            Sheet<TextBox>("txtFormula").Text = "\"" + a.Name + "\"&\"" + b.Name + "\"";
+            Click("btnSettle");
+            Assert.Equal("山田太郎", c.Text);
+        }
+
+        [Fact]
         public void TheDrawnTextFollowsAlignmentDirectionAndTheFixedCount()
         {
             ItiRect a = Text("ABC", 20, 20, 300, 40);

@@ -608,6 +608,8 @@ namespace Evsavo.PropSheet
                     }
                     ItiApp.MainFrame.Workspace.Invalidate(region);
                 }
+                // The formula's result is shown at once (the Enter path settles here too).
+                ItiApp.MainFrame.FormulaRefresh();
 
                 RestoreProperties();
                 ItiApp.MainFrame.UpdateToolStrip();
