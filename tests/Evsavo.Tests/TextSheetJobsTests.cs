@@ -344,6 +344,22 @@ namespace Evsavo.Tests
         }
 
         [Fact]
+        public void DecimalPlacesAndRoundingRedrawThePage()
+        {
+            ItiRect n = Text("12345.6");
+            Select(n);
+            bool bRedrawn = false;
+            f.Workspace.Invalidated += (s, e) => bRedrawn = true;
+            Sheet<ComboBox>("cmbDecimalNum").SelectedIndex = 0;
+            Assert.Equal("12346", n.Text);
+            Assert.True(bRedrawn);
+            bRedrawn = false;
+            Sheet<ComboBox>("cmbRound").SelectedIndex = 1;
+            Assert.Equal("12345", n.Text);
+            Assert.True(bRedrawn);
+        }
+
+        [Fact]
         public void TheDrawnTextFollowsAlignmentDirectionAndTheFixedCount()
         {
             ItiRect a = Text("ABC", 20, 20, 300, 40);

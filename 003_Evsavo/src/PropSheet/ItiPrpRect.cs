@@ -773,6 +773,7 @@ namespace Evsavo.PropSheet
             ItiRegistry.AutoValue.DecimalPoint = cmbDecimalNum.SelectedIndex;
 
             ItiApp.MainFrame._iti6document.IsModified = true;
+            ItiApp.MainFrame.Workspace.Invalidate();
             ItiApp.MainFrame.UpdateToolStrip();
             ItiApp.MainFrame.FormulaRefresh();
         }
@@ -801,6 +802,7 @@ namespace Evsavo.PropSheet
             ItiRegistry.AutoValue.DecimalRound = cmbRound.SelectedIndex;
 
             ItiApp.MainFrame._iti6document.IsModified = true;
+            ItiApp.MainFrame.Workspace.Invalidate();
             ItiApp.MainFrame.UpdateToolStrip();
             ItiApp.MainFrame.FormulaRefresh();
         }
