@@ -608,6 +608,8 @@ namespace Evsavo.PropSheet
                     }
                     ItiApp.MainFrame.Workspace.Invalidate(region);
                 }
+                // The formula's result is shown at once (the Enter path settles here too).
+                ItiApp.MainFrame.FormulaRefresh();
 
                 RestoreProperties();
                 ItiApp.MainFrame.UpdateToolStrip();
@@ -771,6 +773,7 @@ namespace Evsavo.PropSheet
             ItiRegistry.AutoValue.DecimalPoint = cmbDecimalNum.SelectedIndex;
 
             ItiApp.MainFrame._iti6document.IsModified = true;
+            ItiApp.MainFrame.Workspace.Invalidate();
             ItiApp.MainFrame.UpdateToolStrip();
             ItiApp.MainFrame.FormulaRefresh();
         }
@@ -799,6 +802,7 @@ namespace Evsavo.PropSheet
             ItiRegistry.AutoValue.DecimalRound = cmbRound.SelectedIndex;
 
             ItiApp.MainFrame._iti6document.IsModified = true;
+            ItiApp.MainFrame.Workspace.Invalidate();
             ItiApp.MainFrame.UpdateToolStrip();
             ItiApp.MainFrame.FormulaRefresh();
         }
