@@ -1056,9 +1056,14 @@ namespace Evsavo
             CloseUndockedTable();
             if (!ContainerAll.Panel2Collapsed && ContainerAll.SplitterDistance > ContainerAll.Panel1MinSize)
                 ItiRegistry.AutoValue.SplitterDistance = ContainerAll.SplitterDistance;
+            // Mono: a ruler or page sized to a new width and at once to none takes that width back from
+            // its late resize event while its window stays hidden, and Both does not show it again; so
+            // the page pane is laid out once, at its least size.
+            LayoutPane.SuspendLayout();
             ContainerAll.Panel1Collapsed = false;
             ContainerAll.Panel2Collapsed = false;
             ContainerAll.SplitterDistance = ContainerAll.Panel1MinSize;
+            LayoutPane.ResumeLayout();
             ResizeBackScreen(sender, e);
             UpdateToolStrip();
         }

@@ -398,5 +398,22 @@ namespace Evsavo.Tests
                 ItiRegistry.AutoValue.SplitterDistance = nSplitter;
             }
         }
+
+        [Fact]
+        public void TableOnlyAfterEditOnlyLeavesThePageNoWidthSoBothShowsItAgain()
+        {
+            MainFrame f = TestApp.Start();
+            try
+            {
+                Click(f, "menuWindowObjectView");
+                Click(f, "menuWindowTable");
+                Application.DoEvents();
+                // A width taken back from a late resize event kept the ruler's window hidden after Both.
+                Assert.Equal(0, f.HorizontalRuler.Width);
+                Click(f, "menuWindowBoth");
+                Assert.True(f.HorizontalRuler.Width > 0);
+            }
+            finally { TestApp.Close(f); }
+        }
     }
 }
