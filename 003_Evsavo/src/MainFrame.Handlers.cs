@@ -1871,6 +1871,8 @@ namespace Evsavo
             {
                 bMouseCaptured = false;
                 Workspace.Cursor = m_cursorHandUnhold;
+                if (e.Button == MouseButtons.Right)
+                    contextObjectView.Show(Workspace, e.Location);
                 return;
             }
             if (e.Button == MouseButtons.Left)

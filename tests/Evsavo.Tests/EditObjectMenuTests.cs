@@ -458,6 +458,21 @@ namespace Evsavo.Tests
         }
 
         [Fact]
+        public void TheHandToolIsTurnedOffFromTheMenuOfARightClick()
+        {
+            MainFrame f = Start();
+            try
+            {
+                Click(f, "contextHold");
+                Call(f, "pictureBoxObjectView_MouseUp", f.Workspace, new MouseEventArgs(MouseButtons.Right, 1, 50, 50, 0));
+                Assert.True(Field<ContextMenuStrip>(f, "contextObjectView").Visible);
+                Click(f, "contextHold");
+                Assert.False(f.bIsHoldView);
+            }
+            finally { End(f); }
+        }
+
+        [Fact]
         public void APendingTextMatrixStopsTheCommands()
         {
             MainFrame f = Start();
