@@ -457,12 +457,27 @@ namespace Evsavo
 
                 grpPath = ItiShape.GetItiShapeGraphicsPath(shape.m_shape, sz, shape.m_nRoundedSize, shape.m_nNumberOfBorn);
                 bChangeBack = (shape.m_shape == ItiKindShape.line);
-                // For a rubber-band test with a non-empty rectangle, a line becomes a thin
-                // band so region tests have area: the line widened to twice the pen width.
+                // For a rubber-band test with a non-empty rectangle, a line or check becomes a
+                // thin band so region tests have area: each stroke widened to twice the pen width.
                 // (Mended: a horizontal rectangle of the longer side missed slanting lines.)
-                if (bChangeBack && rtLastSelect.Width != 0 && rtLastSelect.Height != 0)
+                // (Mended: Mono's GDI+ has no GraphicsPath.Widen and makes an empty Region of an
+                // open path, so lines and checks were never boxed; each stroke is made a closed
+                // four-cornered band here instead.)
+                if ((bChangeBack || shape.m_shape == ItiKindShape.check1 || shape.m_shape == ItiKindShape.check2) && rtLastSelect.Width != 0 && rtLastSelect.Height != 0)
                 {
-                    grpPath.Widen(new Pen(Color.Black, Math.Max(1f, shape.m_fPenWidth * 2)));
+                    float fHalf = Math.Max(1f, shape.m_fPenWidth * 2) / 2;
+                    PointF[] pts = grpPath.PathPoints;
+                    byte[] types = grpPath.PathTypes;
+                    grpPath = new GraphicsPath(FillMode.Winding);
+                    for (int i = 1; i < pts.Length; i++)
+                    {
+                        if (types[i] == (byte)PathPointType.Start) continue;
+                        float dx = pts[i].X - pts[i - 1].X, dy = pts[i].Y - pts[i - 1].Y, len = (float)Math.Sqrt(dx * dx + dy * dy);
+                        float ux = len == 0 ? fHalf : dx / len * fHalf, uy = len == 0 ? 0 : dy / len * fHalf;
+                        grpPath.AddPolygon(new PointF[] {
+                            new PointF(pts[i - 1].X - ux - uy, pts[i - 1].Y - uy + ux), new PointF(pts[i].X + ux - uy, pts[i].Y + uy + ux),
+                            new PointF(pts[i].X + ux + uy, pts[i].Y + uy - ux), new PointF(pts[i - 1].X - ux + uy, pts[i - 1].Y - uy - ux) });
+                    }
                     bChangeBack = false;
                 }
             }

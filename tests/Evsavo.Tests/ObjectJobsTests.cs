@@ -435,6 +435,30 @@ namespace Evsavo.Tests
         }
 
         [Fact]
+        public void ABoxSelectsTheLineAndTheChecksItHoldsOrCrosses()
+        {
+            using (Page page = new Page())
+            {
+                string[] items = { "menuObjectShapeNewLine", "menuObjectShapeCheck1", "menuObjectShapeCheck2" };
+                for (int i = 0; i < items.Length; i++)
+                {
+                    page.Menu(items[i]);
+                    page.Drag(300, 80 + i * 60, 360, 120 + i * 60);
+                }
+                page.Menu("menuObjectSelectObject");
+                page.Drag(280, 60, 380, 270);
+                Assert.Equal(3, page.View.ObjectCount);
+
+                page.Click(500, 400);
+                page.Drag(330, 60, 380, 300);
+                Assert.Equal(3, page.View.ObjectCount);
+                page.Click(500, 400);
+                page.Drag(340, 82, 355, 90);
+                Assert.Equal(0, page.View.ObjectCount);
+            }
+        }
+
+        [Fact]
         public void ADragMovesTheSelectionAsOneUndoStepAndEscapeCancelsIt()
         {
             using (Page page = new Page())
