@@ -430,6 +430,10 @@ namespace Evsavo
             }
             if (ItiClipboard.ContainsFormat())
             {
+                // An open text editor is closed first, so it commits its text now and does not
+                // write its old font over the pasted format when it closes later.
+                if (TextEditor.State == EDITOR_STATE.EDITING)
+                    TextEditor.State = EDITOR_STATE.HIDE;
                 // The undo snapshot is taken before any target rect is changed.
                 ItiUndoRedoAction.Add(Document, 0, int.MaxValue);
                 ItiRect old = ItiClipboard.GetFormat();

@@ -223,6 +223,28 @@ namespace Evsavo.Tests
         }
 
         [Fact]
+        public void FormatPastedOnATextInTheEditorStaysWhenItCloses()
+        {
+            MainFrame f = Start();
+            try
+            {
+                ItiRect a = Text(f, "a", 0, 0);
+                ItiRect b = Text(f, "b", 0, 100);
+                a.fontSize = 20f;
+                a.fontStyle = FontStyle.Bold;
+                Select(f, a);
+                Click(f, "menuEditCopyFormat");
+                Select(f, b);
+                f.ShowItiFormatBox(b);
+                Click(f, "menuEditPasteFormat");
+                f.TextEditor.State = EDITOR_STATE.HIDE;
+                Assert.Equal(20f, b.fontSize);
+                Assert.Equal(FontStyle.Bold, b.fontStyle);
+            }
+            finally { End(f); }
+        }
+
+        [Fact]
         public void FindAndReplaceText()
         {
             MainFrame f = Start();
