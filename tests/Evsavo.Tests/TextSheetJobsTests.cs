@@ -280,6 +280,44 @@ namespace Evsavo.Tests
         }
 
         [Fact]
+        public void Text4MakesTheFirstFavouriteClassAndWord()
+        {
+            ItiRect d = Text("");
+            Select(d);
+            List<string> classes = new List<string>(ItiInputWords.ClassNames);
+            Queue<string> answers = new Queue<string>(new[] { "宛名", "御中" });
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += delegate
+            {
+                Form dlg = Application.OpenForms.Cast<Form>().FirstOrDefault(o => o.Modal && o.DialogResult == DialogResult.None);
+                if (dlg != null && answers.Count > 0)
+                {
+                    dlg.Controls.OfType<TextBox>().Single().Text = answers.Dequeue();
+                    dlg.DialogResult = DialogResult.OK;
+                }
+            };
+            try
+            {
+                ItiInputWords.SetClasses(new string[0]);
+                typeof(ItiPrpRect).GetMethod("LoadWordLists", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f.m_prpRect, null);
+                Button edit = Sheet<Button>("btn_edit_class");
+                Assert.Same(edit, edit.Parent.GetChildAtPoint(new Point(edit.Left + edit.Width / 2, edit.Top + edit.Height / 2)));
+                Assert.True(Sheet<Button>("buttonCommonAdd").Enabled);
+                timer.Start();
+                Click("buttonCommonAdd");
+                Assert.Equal(new[] { "宛名" }, ItiInputWords.ClassNames);
+                Assert.Equal(new[] { "御中" }, ItiInputWords.WordsOf(0));
+                Click("buttonCommonInput");
+                Assert.Equal("御中", d.Text);
+            }
+            finally
+            {
+                timer.Dispose();
+                ItiInputWords.SetClasses(classes);
+            }
+        }
+
+        [Fact]
         public void EditingInPlaceTakesTheSheetsSettingsAndKeepsTheTextInTheHistory()
         {
             ItiRect a = Text("abc");

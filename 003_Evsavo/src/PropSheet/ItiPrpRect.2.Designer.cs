@@ -2408,8 +2408,9 @@ namespace Evsavo.PropSheet
             // 
             // panel4
             // 
-            this.panel4.Controls.Add(this.panel7);
+            // btn_edit_class first, so that it lies above panel7, which reaches over it at the sheet's width under Mono.
             this.panel4.Controls.Add(this.btn_edit_class);
+            this.panel4.Controls.Add(this.panel7);
             this.panel4.Controls.Add(this.cmb_class);
             this.panel4.Dock = System.Windows.Forms.DockStyle.Top;
             this.panel4.Location = new System.Drawing.Point(3, 3);

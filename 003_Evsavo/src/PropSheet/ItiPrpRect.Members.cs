@@ -505,9 +505,7 @@ namespace Evsavo.PropSheet
             buttonHistoryDelete.Enabled = bHistory;
             btnClearHistory.Enabled = listbxStrHistory.Items.Count > 0;
 
-            bool bClass = cmb_class.SelectedIndex >= 0;
             int nWord = listFaboriteWords.SelectedIndex;
-            buttonCommonAdd.Enabled = bClass;
             buttonCommonEdit.Enabled = buttonCommonDelete.Enabled = nWord >= 0;
             buttonCommonInput.Enabled = nWord >= 0 && bHasTarget;
             btn_move_word_up.Enabled = nWord > 0;
