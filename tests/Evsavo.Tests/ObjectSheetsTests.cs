@@ -204,6 +204,29 @@ namespace Evsavo.Tests
         }
 
         [Fact]
+        public void TableLinkFontSizeBoxTakesTheColumnsSizeBackAfterABadEntry()
+        {
+            MainFrame frame = Start();
+            try
+            {
+                ItiTableLink link = AddLink(frame);
+                Select(frame, link);
+                ItiPrpTableLink sheet = Sheet<ItiPrpTableLink>(frame);
+                Field<ComboBox>(sheet, "comboColumn").SelectedIndex = 1;
+                ComboBox size = Field<ComboBox>(sheet, "comboBoxFontSize");
+                size.Text = "abc";
+                Call(sheet, "setComboBoxFontSize", 0f, false);
+                Assert.Equal("10.5", size.Text);
+                Call(sheet, "setComboBoxFontSize", 1f, false);
+                Assert.Equal(12f, link.m_listLinkRect[0].fontSize);
+            }
+            finally
+            {
+                Close(frame);
+            }
+        }
+
+        [Fact]
         public void CheckSheetLinksTheCheckToAFieldWithAnUndoStep()
         {
             MainFrame frame = Start();

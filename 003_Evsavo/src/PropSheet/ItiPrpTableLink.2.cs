@@ -137,12 +137,12 @@ namespace Evsavo.PropSheet
                     }
                 }
                 if (bEqual)
-                    comboBoxFontSize.Text = Convert.ToString(fFontSize);
+                    comboBoxFontSize.Text = Convert.ToString(fPrevFontSize = fFontSize);
                 else
                     comboBoxFontSize.Text = "";
             }
             else
-                comboBoxFontSize.Text = Convert.ToString(m_itiLink.m_listLinkRect[comboColumn.SelectedIndex - 1].fontSize);
+                comboBoxFontSize.Text = Convert.ToString(fPrevFontSize = m_itiLink.m_listLinkRect[comboColumn.SelectedIndex - 1].fontSize);
         }
 
         /// <summary>
