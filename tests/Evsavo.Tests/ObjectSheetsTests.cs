@@ -227,6 +227,27 @@ namespace Evsavo.Tests
         }
 
         [Fact]
+        public void TableLinkCellSizeBoxesFitTheFrameToTheCells()
+        {
+            MainFrame frame = Start();
+            try
+            {
+                ItiTableLink link = AddLink(frame);
+                Select(frame, link);
+                ItiPrpTableLink sheet = Sheet<ItiPrpTableLink>(frame);
+                Field<ComboBox>(sheet, "comboColumn").SelectedIndex = 0;
+                Field<NumericUpDown>(sheet, "numericHeight").Value = 30;
+                Field<NumericUpDown>(sheet, "numericWidth").Value = 50;
+                Assert.Equal(new RectangleF(-150, -150, 150, 60), link.Region);
+                Assert.Equal(-90f, link.m_listLinkRect.Last().Region.Bottom);
+            }
+            finally
+            {
+                Close(frame);
+            }
+        }
+
+        [Fact]
         public void CheckSheetLinksTheCheckToAFieldWithAnUndoStep()
         {
             MainFrame frame = Start();

@@ -333,7 +333,7 @@ namespace Evsavo.Objects
                 r.m_bNoBackInPrint = m_bNoBackInPrint;
         }
 
-        /// <summary>Places every cell by the column edges and row bottoms, less the cell spacing.</summary>
+        /// <summary>Places every cell by the column edges and row bottoms, less the cell spacing, and fits the table's region to them.</summary>
         public void UpdateCellRegion()
         {
             RegulateItiRectCount();
@@ -353,6 +353,9 @@ namespace Evsavo.Objects
                     m_listLinkRect[i * nCols + j].Region = cell;
                 }
             }
+            // The frame follows the cells: its size is the last column's edge and the last row's bottom.
+            if (nCols > 0 && m_nNumRows > 0)
+                base.Region = new RectangleF(rt.Left, rt.Top, nCols <= m_listWidth.Count ? m_listWidth[nCols - 1] : rt.Width, m_listHeight[m_nNumRows - 1]);
         }
 
         /// <summary>
