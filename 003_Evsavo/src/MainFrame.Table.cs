@@ -370,14 +370,16 @@ namespace Evsavo
             if (Document == null || Document.m_itiTable == null || Document.m_itiTable.m_sheet == null || SpreadMain.ActiveSheet == null)
                 return;
             SpreadMain.EditMode = false;
+            // The document's own controller comes back after each run: Mono's preview leaves its
+            // preview controller on the document and Mono's print dialog wraps the controller in
+            // its status one, so a print after a preview went into the preview, and a preview
+            // after a print went to the printer.
+            PrintController controller = TablePrintDocument.PrintController;
             try
             {
                 if (bPreview)
                 {
                     bIsTablePreview = true;
-                    // Mono's preview leaves its own preview controller on the document, so the
-                    // next print of the table went into it instead of to the printer.
-                    PrintController controller = TablePrintDocument.PrintController;
                     using (PrintPreviewDialog dlg = new PrintPreviewDialog())
                     {
                         dlg.Document = TablePrintDocument;
@@ -386,7 +388,6 @@ namespace Evsavo
                         dlg.StartPosition = FormStartPosition.CenterParent;
                         dlg.ShowDialog(this);
                     }
-                    TablePrintDocument.PrintController = controller;
                 }
                 else
                 {
@@ -416,6 +417,7 @@ namespace Evsavo
             finally
             {
                 bIsTablePreview = false;
+                TablePrintDocument.PrintController = controller;
             }
         }
 

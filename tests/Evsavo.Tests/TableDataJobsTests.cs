@@ -363,16 +363,31 @@ namespace Evsavo.Tests
         }
 
         [Fact]
-        public void TheTablePrintsAfterItsPreview()
+        public void TheTablePrintsAfterItsPreviewAndPreviewsAfterItsPrint()
         {
             NewTable(3, 120);
-            PreviewPrintController printer = new PreviewPrintController();
+            CountingPrinter printer = new CountingPrinter();
             m_frame.TablePrintDocument.PrintController = printer;
             using (Drive.Answer(f => f.Refresh(), false))
                 Call("PrintTable", true);
             using (Drive.Answer(f => { }))
                 Call("PrintTable", false);
             Assert.Equal(m_frame.m_nPrintTablePages, printer.GetPreviewPageInfo().Length);
+            using (Drive.Answer(f => f.Refresh(), false))
+                Call("PrintTable", true);
+            Assert.Equal(1, printer.Runs);
+        }
+
+        /// <summary>The printer: counts its print runs.</summary>
+        private class CountingPrinter : PreviewPrintController
+        {
+            public int Runs;
+
+            public override void OnStartPrint(PrintDocument document, PrintEventArgs e)
+            {
+                Runs++;
+                base.OnStartPrint(document, e);
+            }
         }
 
         #endregion
