@@ -342,14 +342,37 @@ namespace Evsavo
         {
             ClearForUndoRedo();
             ItiDocument doc = Document;
-            return ItiUndoRedoAction.Undo(ref doc);
+            bool bDone = ItiUndoRedoAction.Undo(ref doc);
+            UnselectRestored();
+            return bDone;
         }
 
         public bool Redo()
         {
             ClearForUndoRedo();
             ItiDocument doc = Document;
-            return ItiUndoRedoAction.Redo(ref doc);
+            bool bDone = ItiUndoRedoAction.Redo(ref doc);
+            UnselectRestored();
+            return bDone;
+        }
+
+        /// <summary>
+        /// The snapshots keep the objects' selection flags as they were: the objects put back
+        /// start unselected, as the selection list does, so that a click or a band selects them.
+        /// </summary>
+        private void UnselectRestored()
+        {
+            foreach (ItiDrawObject obj in Document.m_listObjects)
+            {
+                obj.SetSelection = false;
+                if (obj is ItiGroup)
+                {
+                    foreach (ItiDrawObject member in ((ItiGroup)obj).m_listGroupObject)
+                    {
+                        member.SetSelection = false;
+                    }
+                }
+            }
         }
 
         private void ClearForUndoRedo()

@@ -500,6 +500,28 @@ namespace Evsavo.Tests
         }
 
         [Fact]
+        public void AfterUndoABandOrAClickSelectsTheObjectsPutBack()
+        {
+            using (Page page = new Page())
+            {
+                NewShape(page.Doc, ItiKindShape.rectangle, 300, 100, 50, 50);
+                NewShape(page.Doc, ItiKindShape.rectangle, 400, 100, 50, 50);
+                page.Click(310, 110);
+                page.Drag(310, 110, 360, 190);
+                page.Menu("menuEditUndo");
+                page.Drag(290, 90, 460, 160);
+                Assert.Equal(2, page.View.ObjectCount);
+
+                // A moved group put back: a click on a member selects the group.
+                page.Menu("toolEditGroup");
+                page.Drag(310, 110, 330, 130);
+                page.Menu("menuEditUndo");
+                page.Click(310, 110);
+                Assert.Equal(2, page.View.ObjectCount);
+            }
+        }
+
+        [Fact]
         public void AHandleResizesAndTheRotateHandleTurns()
         {
             using (Page page = new Page())

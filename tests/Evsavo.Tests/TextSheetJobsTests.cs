@@ -382,6 +382,22 @@ namespace Evsavo.Tests
         }
 
         [Fact]
+        public void AValueInputFromTheHistoryReachesTheFormulas()
+        {
+            ItiRect a = Text("100"), b = Text("200", 20, 80), c = Text("", 20, 140);
+            Select(c);
+            Sheet<CheckBox>("chk_edit_formula").Checked = true;
+            Sheet<TextBox>("txtFormula").Text = "\"" + a.Name + "\"+\"" + b.Name + "\"*2";
+            Click("btnSettle");
+            Assert.Equal("500", c.Text);
+            Select(b);
+            ItiPrpRect.AddInputHistory("150");
+            Sheet<ListBox>("listbxStrHistory").SelectedIndex = 0;
+            Click("buttonHistoryInput");
+            Assert.Equal("400", c.Text);
+        }
+
+        [Fact]
         public void DecimalPlacesAndRoundingRedrawThePage()
         {
             ItiRect n = Text("12345.6");

@@ -520,6 +520,8 @@ namespace Evsavo.PropSheet
             if (IsEditing)
                 ItiApp.MainFrame.TextEditor.State = EDITOR_STATE.HIDE;
             ApplyToRects(r => r.Text = strText, true);
+            // The formulas follow the new value, as after an edit in place.
+            ItiApp.MainFrame.FormulaRefresh();
             AddInputHistory(strText);
             ItiApp.MainFrame.RefreshObjectRectList();
             RestoreProperties();
