@@ -2603,7 +2603,12 @@ namespace Evsavo
                 {
                     dlg.Document = TablePrintDocument;
                     dlg.AllowPrinter = true;
-                    dlg.ShowDialog(this);
+                    if (dlg.ShowDialog(this) != DialogResult.OK)
+                        return;
+                    // From the dialog's settings: after Printer... Mono's dialog keeps its edits in
+                    // settings of its own instead of the document's.
+                    TablePrintDocument.PrinterSettings = dlg.PrinterSettings;
+                    TablePrintDocument.DefaultPageSettings = dlg.PageSettings;
                 }
             }
             catch (Exception ex)

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.Drawing.Printing;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using FarPoint.Win.Spread;
 using Evsavo.Objects;
@@ -204,20 +205,23 @@ namespace Evsavo
         }
 
         /// <summary>
-        /// Prints the pages as one job on the printer, paper and orientation of the first page's
-        /// document.
+        /// Prints each document's pages as a job of its own, on that document's printer, paper and
+        /// orientation (Mono's printing keeps the first page's for the whole job).
         /// </summary>
         internal void PrintPages(List<Point> pages)
         {
             if (pages.Count == 0)
                 return;
-            m_listPrintPages = pages;
-            nNowPage = 0;
             try
             {
-                SetPrinter(printDocument, _iti6document.m_listDocument[pages[0].X]);
-                printDocument.DocumentName = Text;
-                printDocument.Print();
+                foreach (IGrouping<int, Point> document in pages.GroupBy(p => p.X))
+                {
+                    m_listPrintPages = document.ToList();
+                    nNowPage = 0;
+                    SetPrinter(printDocument, _iti6document.m_listDocument[document.Key]);
+                    printDocument.DocumentName = Text;
+                    printDocument.Print();
+                }
             }
             catch (Exception ex)
             {

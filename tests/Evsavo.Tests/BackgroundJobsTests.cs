@@ -68,6 +68,29 @@ namespace Evsavo.Tests
             return timer;
         }
 
+        /// <summary>
+        /// Mono's page setup dialog: Printer... (its printer list answered with OK when it shows),
+        /// then landscape.
+        /// </summary>
+        internal static void LandscapeAfterPrinter(Form setup)
+        {
+            using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer())
+            {
+                timer.Interval = 50;
+                timer.Tick += delegate
+                {
+                    Form printers = Application.OpenForms["PrinterForm"];
+                    if (printers == null)
+                        return;
+                    timer.Stop();
+                    printers.DialogResult = DialogResult.OK;
+                };
+                timer.Start();
+                Find<Button>(setup, b => b.Name == "button_printer").PerformClick();
+            }
+            Find<RadioButton>(setup, r => r.Name == "radio_landscape").Checked = true;
+        }
+
         internal static T Find<T>(Control parent, Func<T, bool> match) where T : Control
         {
             foreach (Control c in parent.Controls)

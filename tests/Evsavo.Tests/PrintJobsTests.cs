@@ -152,18 +152,41 @@ namespace Evsavo.Tests
                 Assert.Equal(new[] { new Point(0, -1), new Point(2, -1) }, frame.GetPrintPages(new[] { 0, 1, 2 }));
                 Assert.Equal(new[] { new Point(2, -1) }, frame.GetPrintPages(new[] { 1, 2 }));
 
-                PreviewPrintController controller = CatchPrint(frame);
+                // Each document prints on its own orientation.
+                frame._iti6document.m_listDocument[2].m_bPrintPortrait = false;
+                JobsPrinter controller = new JobsPrinter();
+                frame.printDocument.PrintController = controller;
                 int nCurrent = frame.CurrentPage;
                 Click(frame, "menuFilePrintAll_Click");
-                PreviewPageInfo[] printed = controller.GetPreviewPageInfo();
-                Assert.Equal(2, printed.Length);
-                Assert.True(Dark(printed[0].Image, 201, 201));
-                Assert.False(Dark(printed[1].Image, 201, 201));
+                Assert.Equal(2, controller.Pages.Count);
+                Assert.True(Dark(controller.Pages[0], 201, 201));
+                Assert.False(Dark(controller.Pages[1], 201, 201));
+                Assert.Equal(new[] { false, true }, controller.Landscape);
                 Assert.Equal(nCurrent, frame.CurrentPage);
             }
             finally
             {
                 TestApp.Close(frame);
+            }
+        }
+
+        /// <summary>The printer: keeps the pages of all its runs, and whether each was landscape.</summary>
+        private class JobsPrinter : PreviewPrintController
+        {
+            public List<Image> Pages = new List<Image>();
+            public List<bool> Landscape = new List<bool>();
+
+            public override Graphics OnStartPage(PrintDocument document, PrintPageEventArgs e)
+            {
+                Landscape.Add(e.PageSettings.Landscape);
+                return base.OnStartPage(document, e);
+            }
+
+            public override void OnEndPrint(PrintDocument document, PrintEventArgs e)
+            {
+                base.OnEndPrint(document, e);
+                // The next run disposes of this run's images.
+                Pages.AddRange(GetPreviewPageInfo().Select(p => new Bitmap(p.Image)));
             }
         }
 
@@ -235,24 +258,7 @@ namespace Evsavo.Tests
             MainFrame frame = Start();
             try
             {
-                // Mono's printer list (opened by Printer...) is answered with OK when it shows.
-                Timer timer = new Timer();
-                timer.Interval = 50;
-                timer.Tick += delegate
-                {
-                    Form printers = Application.OpenForms["PrinterForm"];
-                    if (printers == null)
-                        return;
-                    timer.Stop();
-                    printers.DialogResult = DialogResult.OK;
-                };
-                using (timer)
-                using (Drive.Answer(f =>
-                {
-                    timer.Start();
-                    Drive.Find<Button>(f, b => b.Name == "button_printer").PerformClick();
-                    Drive.Find<RadioButton>(f, r => r.Name == "radio_landscape").Checked = true;
-                }))
+                using (Drive.Answer(Drive.LandscapeAfterPrinter))
                     Click(frame, "menuFileSetUpPrint_Click");
                 Assert.False(frame.Document.m_bPrintPortrait);
             }

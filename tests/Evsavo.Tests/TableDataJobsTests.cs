@@ -378,6 +378,15 @@ namespace Evsavo.Tests
             Assert.Equal(1, printer.Runs);
         }
 
+        [Fact]
+        public void TheTablePrintSetupKeepsTheOrientationChosenAfterPrinter()
+        {
+            NewTable(3, 40);
+            using (Drive.Answer(Drive.LandscapeAfterPrinter))
+                Call("menuTableSetUpPrint_Click");
+            Assert.True(m_frame.TablePrintDocument.DefaultPageSettings.Landscape);
+        }
+
         /// <summary>The printer: counts its print runs.</summary>
         private class CountingPrinter : PreviewPrintController
         {
