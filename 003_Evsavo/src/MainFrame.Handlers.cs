@@ -476,6 +476,19 @@ namespace Evsavo
         /// </summary>
         private void EndPageEditing()
         {
+            EndInPlaceEditing();
+            if (form_property != null)
+            {
+                ClearProperty();
+            }
+        }
+
+        /// <summary>
+        /// Ends the in-place editing on the current page: the text editor, a label table and the
+        /// tab name.
+        /// </summary>
+        private void EndInPlaceEditing()
+        {
             EndRenameTab(true);
             if (TextEditor != null && TextEditor.Visible)
             {
@@ -486,10 +499,6 @@ namespace Evsavo
             {
                 ForcedEdit_LabelTable.State = ItiLabelTable.ItiLabelTableState.NORMAL;
                 ForcedEdit_LabelTable = null;
-            }
-            if (form_property != null)
-            {
-                ClearProperty();
             }
         }
 

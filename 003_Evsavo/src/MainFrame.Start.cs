@@ -866,17 +866,7 @@ namespace Evsavo
         {
             if (m_bTabInserting || View == null)
                 return;
-            EndRenameTab(true);
-            if (TextEditor != null && TextEditor.Visible)
-            {
-                TextEditor.Enabled = false;
-                TextEditor.Visible = false;
-            }
-            if (ForcedEdit_LabelTable != null)
-            {
-                ForcedEdit_LabelTable.State = ItiLabelTable.ItiLabelTableState.NORMAL;
-                ForcedEdit_LabelTable = null;
-            }
+            EndInPlaceEditing();
         }
 
         /// <summary>
