@@ -93,7 +93,8 @@ namespace Evsavo.Extension.ItiCollapsePanel
             if (index < 0)
                 return;
 
-            resizeLevel[level] = child;
+            resizeLevel.Remove(child);
+            resizeLevel.Insert(level, child);
 
         }
         #endregion
