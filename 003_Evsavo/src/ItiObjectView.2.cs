@@ -613,11 +613,11 @@ namespace Evsavo
 				{
 					// Guide positions are relative to the image centre. The half size uses integer
 					// division, so an 801-wide image shifts by 400.
-					graphics.DrawLine(red, (num + (float)(Document.BackgroundImage.Width / 2)) * sizeF.Width + ItiApp.MainFrame.WorkspaceLocation.X, (float)(Document.BackgroundImage.Height / 2) * sizeF.Height + ItiApp.MainFrame.WorkspaceLocation.Y, (num + (float)(Document.BackgroundImage.Width / 2)) * sizeF.Width + ItiApp.MainFrame.WorkspaceLocation.X, (float)(size.Height + Document.BackgroundImage.Height / 2) * sizeF.Height + ItiApp.MainFrame.WorkspaceLocation.Y);
+					graphics.DrawLine(red, (num + (float)(size.Width / 2)) * sizeF.Width + ItiApp.MainFrame.WorkspaceLocation.X, (float)(size.Height / 2) * sizeF.Height + ItiApp.MainFrame.WorkspaceLocation.Y, (num + (float)(size.Width / 2)) * sizeF.Width + ItiApp.MainFrame.WorkspaceLocation.X, (float)(size.Height + size.Height / 2) * sizeF.Height + ItiApp.MainFrame.WorkspaceLocation.Y);
 				}
 				else
 				{
-					graphics.DrawLine(blue, (num + (float)(Document.BackgroundImage.Width / 2)) * sizeF.Width + ItiApp.MainFrame.WorkspaceLocation.X, (float)(Document.BackgroundImage.Height / 2) * sizeF.Height + ItiApp.MainFrame.WorkspaceLocation.Y, (num + (float)(Document.BackgroundImage.Width / 2)) * sizeF.Width + ItiApp.MainFrame.WorkspaceLocation.X, (float)(size.Height + Document.BackgroundImage.Height / 2) * sizeF.Height + ItiApp.MainFrame.WorkspaceLocation.Y);
+					graphics.DrawLine(blue, (num + (float)(size.Width / 2)) * sizeF.Width + ItiApp.MainFrame.WorkspaceLocation.X, (float)(size.Height / 2) * sizeF.Height + ItiApp.MainFrame.WorkspaceLocation.Y, (num + (float)(size.Width / 2)) * sizeF.Width + ItiApp.MainFrame.WorkspaceLocation.X, (float)(size.Height + size.Height / 2) * sizeF.Height + ItiApp.MainFrame.WorkspaceLocation.Y);
 				}
 			}
 			foreach (float num2 in Document.m_listHGuide)
@@ -636,11 +636,11 @@ namespace Evsavo
 				}
 				if (flag2)
 				{
-					graphics.DrawLine(red, (float)(Document.BackgroundImage.Width / 2) * sizeF.Width + ItiApp.MainFrame.WorkspaceLocation.X, (num2 + (float)(Document.BackgroundImage.Height / 2)) * sizeF.Height + ItiApp.MainFrame.WorkspaceLocation.Y, (float)(size.Width + Document.BackgroundImage.Width / 2) * sizeF.Width + ItiApp.MainFrame.WorkspaceLocation.X, (num2 + (float)(Document.BackgroundImage.Height / 2)) * sizeF.Height + ItiApp.MainFrame.WorkspaceLocation.Y);
+					graphics.DrawLine(red, (float)(size.Width / 2) * sizeF.Width + ItiApp.MainFrame.WorkspaceLocation.X, (num2 + (float)(size.Height / 2)) * sizeF.Height + ItiApp.MainFrame.WorkspaceLocation.Y, (float)(size.Width + size.Width / 2) * sizeF.Width + ItiApp.MainFrame.WorkspaceLocation.X, (num2 + (float)(size.Height / 2)) * sizeF.Height + ItiApp.MainFrame.WorkspaceLocation.Y);
 				}
 				else
 				{
-					graphics.DrawLine(blue, (float)(Document.BackgroundImage.Width / 2) * sizeF.Width + ItiApp.MainFrame.WorkspaceLocation.X, (num2 + (float)(Document.BackgroundImage.Height / 2)) * sizeF.Height + ItiApp.MainFrame.WorkspaceLocation.Y, (float)(size.Width + Document.BackgroundImage.Width / 2) * sizeF.Width + ItiApp.MainFrame.WorkspaceLocation.X, (num2 + (float)(Document.BackgroundImage.Height / 2)) * sizeF.Height + ItiApp.MainFrame.WorkspaceLocation.Y);
+					graphics.DrawLine(blue, (float)(size.Width / 2) * sizeF.Width + ItiApp.MainFrame.WorkspaceLocation.X, (num2 + (float)(size.Height / 2)) * sizeF.Height + ItiApp.MainFrame.WorkspaceLocation.Y, (float)(size.Width + size.Width / 2) * sizeF.Width + ItiApp.MainFrame.WorkspaceLocation.X, (num2 + (float)(size.Height / 2)) * sizeF.Height + ItiApp.MainFrame.WorkspaceLocation.Y);
 				}
 			}
 		}
