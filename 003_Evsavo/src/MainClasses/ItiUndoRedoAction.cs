@@ -339,8 +339,6 @@ namespace Evsavo.MainClasses
 
             if (nDocID < 0)
             {
-                itidoc.m_listObjects.Clear();
-                itidoc.m_listObjects = null;
                 return true;
             }
 
@@ -378,6 +376,7 @@ namespace Evsavo.MainClasses
                     }
                     else
                     {
+                        items._redo_objects.Add(null);
                         Console.WriteLine("UndoRedo : Incorrect Object!");
                     }
                 }
@@ -445,6 +444,7 @@ namespace Evsavo.MainClasses
                 // The current objects are cloned into _redo_objects before the saved set replaces
                 // the whole list.
                 ItiDrawObject obj = null;
+                items._redo_objects.Clear();
                 foreach (ItiDrawObject drawobj in itidoc.m_listObjects)
                 {
                     obj = drawobj.Clone() as ItiDrawObject;
@@ -484,8 +484,6 @@ namespace Evsavo.MainClasses
 
             if (nDocID < 0)
             {
-                itidoc.m_listObjects.Clear();
-                itidoc.m_listObjects = null;
                 return true;
             }
 
