@@ -19,11 +19,13 @@ namespace Evsavo
             if (this.Document == null)
                 return;
             // Re-entry guard: setting Text, Value or Checked below can raise events whose handlers
-            // call back into this method. The flag is only cleared on the last line, so an
-            // exception anywhere in between leaves it set and every later call returns at once.
+            // call back into this method. The flag is cleared in the finally block, so an
+            // exception anywhere in between does not leave it set.
             if (this._UpdateToolStripIsRunning)
                 return;
             this._UpdateToolStripIsRunning = true;
+            try
+            {
             // Nearly every group below is disabled when no background image is loaded, because
             // objects are placed over that image.
             bool noBackground = this.Document.BackgroundImage == null;
@@ -1219,12 +1221,11 @@ namespace Evsavo
                 this.menuTableZoomIn.Enabled = hasSheet && ItiTableView.m_nIdxZoomTable > 0;
                 this.menuTableInit.Enabled = hasSheet;
                 this.menuTableMovingDirection.Enabled = hasSheet;
-                // These read m_itiTable without a null check, so this branch needs the document to
-                // have a table.
-                this.menuTableMovingDirectionLeft.Checked = this.Document.m_itiTable.m_enterAction == ItiTableEnterAction.left;
-                this.menuTableMovingDirectionDown.Checked = this.Document.m_itiTable.m_enterAction == ItiTableEnterAction.down;
-                this.menuTableMovingDirectionRight.Checked = this.Document.m_itiTable.m_enterAction == ItiTableEnterAction.right;
-                this.menuTableMovingDirectionUp.Checked = this.Document.m_itiTable.m_enterAction == ItiTableEnterAction.up;
+                // These read m_itiTable only when the document has a table.
+                this.menuTableMovingDirectionLeft.Checked = this.Document.m_itiTable != null && this.Document.m_itiTable.m_enterAction == ItiTableEnterAction.left;
+                this.menuTableMovingDirectionDown.Checked = this.Document.m_itiTable != null && this.Document.m_itiTable.m_enterAction == ItiTableEnterAction.down;
+                this.menuTableMovingDirectionRight.Checked = this.Document.m_itiTable != null && this.Document.m_itiTable.m_enterAction == ItiTableEnterAction.right;
+                this.menuTableMovingDirectionUp.Checked = this.Document.m_itiTable != null && this.Document.m_itiTable.m_enterAction == ItiTableEnterAction.up;
                 this.menuTablePrint.Enabled = hasSheet;
                 this.menuTablePrintPreview.Enabled = hasSheet;
                 this.menuTableSetUpPrint.Enabled = hasSheet;
@@ -1287,7 +1288,11 @@ namespace Evsavo
                 this.menuFilePrintAll.Enabled = false;
             }
             this.menuWindowAtTop.Checked = ItiRegistry.AutoValue.ShowAtTop;
-            this._UpdateToolStripIsRunning = false;
+            }
+            finally
+            {
+                this._UpdateToolStripIsRunning = false;
+            }
         }
     }
 }
