@@ -416,6 +416,7 @@ namespace Evsavo
                 // A release above or left of the workspace leaves the origin unchanged.
                 if (point.X < 0 || point.Y < 0)
                 {
+                    m_bDblClk = false;
                     return;
                 }
 

@@ -503,7 +503,10 @@ namespace Evsavo.Tests
                     Assert.Equal(Color.White.ToArgb(), bmp.GetPixel(x0 + 40, ruler.Height * 2 / 5 + 1).ToArgb());
                 }
 
-                // The origin dropped from the corner lands where it was dropped, scrolled or not.
+                // The origin dropped from the corner lands where it was dropped, scrolled or not,
+                // also after a double-click on the corner (whose last release is over the corner).
+                Drive.Call(frame, "panelOriginRuler_MouseDoubleClick", frame.OriginRuler, new MouseEventArgs(MouseButtons.Left, 2, 2, 2, 0));
+                Drive.Call(frame, "panelOriginRuler_MouseUp", frame.OriginRuler, new MouseEventArgs(MouseButtons.Left, 1, 2, 2, 0));
                 Point ptDrop = frame.OriginRuler.PointToClient(frame.Workspace.PointToScreen(new Point(100, 80)));
                 Drive.Call(frame, "panelOriginRuler_MouseUp", frame.OriginRuler, new MouseEventArgs(MouseButtons.Left, 1, ptDrop.X, ptDrop.Y, 0));
                 Assert.Equal(100 - frame.WorkspaceLocation.X, frame.Document.m_ptViewOffset.X, 1);
