@@ -467,15 +467,15 @@ namespace Evsavo
 
                     if (cr.Column == 0 && cr.ColumnCount == 1 && cr.RowCount == 1)
                     {
-                        bool newCheckState = (bool)SpreadMain.Sheets[0].GetValue(cr.Row, 0);
+                        bool newCheckState = SpreadMain.Sheets[0].GetValue(cr.Row, 0) == null ? false : (bool)SpreadMain.Sheets[0].GetValue(cr.Row, 0);
 
                         // The undo action is added before the value changes, as the other undo
                         // captures in this file are.
                         Document.m_itiTable.AddAction(cr.Row, cr.Column);
 
                         // newCheckState holds the value before the flip, and the cell receives its
-                        // negation. The (bool) cast throws on a null or non-bool value, and the
-                        // catch at the end only logs it.
+                        // negation. A null counts as unchecked. The (bool) cast throws on a
+                        // non-bool value, and the catch at the end only logs it.
                         SpreadMain.Sheets[0].SetValue(cr.Row, 0, !newCheckState);
 
                         if (!(SpreadMain.Sheets[0].Cells[cr.Row, 0].CellType is CustomCheckCellType))
