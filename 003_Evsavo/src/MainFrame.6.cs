@@ -224,7 +224,7 @@ namespace Evsavo
 			}
 			else if (sr.Row == -1 || sr.RowCount == -1)	// 行ヘッダー全選択(-1:全て選択)
 			{
-				rowCount = SpreadMain.ActiveSheet.ColumnCount;	// 総列数
+				rowCount = SpreadMain.ActiveSheet.RowCount;	// 総行数
 			}
 			else
 			{
@@ -279,7 +279,7 @@ namespace Evsavo
 				else if (sr.Row == -1 || sr.RowCount == -1)	// 行ヘッダー全選択(-1:全て選択)
 				{
 					rowIndex = 0;				
-					rowCount = SpreadMain.ActiveSheet.ColumnCount;	// 総列数
+					rowCount = SpreadMain.ActiveSheet.RowCount;	// 総行数
 				}
 				else
 				{

@@ -298,6 +298,10 @@ namespace Evsavo.Tests
             Call("menuTableViewField_Click");
             Assert.Equal("price", Sheet.Columns.Get(1).Label);
             Assert.Equal(2, Sheet.RowCount);
+            // With every row selected (through the header), as many rows again.
+            Sheet.AddSelection(-1, 0, -1, 1);
+            Call("contextRowAdd_Click");
+            Assert.Equal(4, Sheet.RowCount);
 
             Assert.True((bool)Call("InitTable"));
             Assert.Null(Table.m_sheet);
