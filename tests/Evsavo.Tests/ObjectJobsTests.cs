@@ -391,6 +391,26 @@ namespace Evsavo.Tests
                 page.Click(600, 400);
                 Assert.Equal(ItiLabelTable.ItiLabelTableState.NORMAL, table.State);
                 Assert.Single(table.m_listRects);
+
+                // Left at another zoom with a gap between the cells, a shape is put in each cell
+                // as a text at the same place is.
+                ItiLabelTable two = new ItiLabelTable(page.Doc);
+                two.Region = new RectangleF(0, 0, 220, 100);
+                two.m_nNumColumns = 2;
+                two.m_hMargin = 20;
+                foreach (float x in new[] { 10f, 130f })
+                {
+                    two.m_listRects.Add(new ItiRect(page.Doc) { Region = new RectangleF(x, 10, 50, 20) });
+                    two.m_listShapes.Add(new ItiShape(page.Doc) { Region = new RectangleF(x, 10, 50, 20) });
+                }
+                page.Doc.m_listObjects.Add(two);
+                two.ForcedColIdx = 0;
+                two.ForcedRowIdx = 0;
+                two.State = ItiLabelTable.ItiLabelTableState.EDITING;
+                page.Doc.m_fZoom = 2f;
+                two.State = ItiLabelTable.ItiLabelTableState.NORMAL;
+                Assert.Equal(130f, two.m_listRects[1].Region.X);
+                Assert.Equal(130f, two.m_listShapes[1].Region.X);
             }
         }
 

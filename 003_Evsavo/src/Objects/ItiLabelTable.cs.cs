@@ -120,8 +120,8 @@ namespace Evsavo.Objects
                 else if (value != ItiLabelTableState.EDITING)
                 {
                     // Any value other than EDITING, CREATING included, ends as NORMAL. Setting
-                    // NORMAL again also runs the rebuild below while a focus cell and
-                    // ForcedEdit_LabelTable are still set.
+                    // NORMAL again also runs the rebuild below while a focus cell is still set
+                    // and ForcedEdit_LabelTable is still this table.
                     _state = ItiLabelTableState.NORMAL;
                     this.SelState = ItiLabelSel.NONE;
 
@@ -131,7 +131,7 @@ namespace Evsavo.Objects
                     {
                         return;
                     }
-                    if (ItiApp.MainFrame.ForcedEdit_LabelTable == null || this.ForcedColIdx < 0 || this.ForcedRowIdx < 0)
+                    if (ItiApp.MainFrame.ForcedEdit_LabelTable != this || this.ForcedColIdx < 0 || this.ForcedRowIdx < 0)
                     {
                         return;
                     }
@@ -245,8 +245,8 @@ namespace Evsavo.Objects
                             foreach (ItiShape r in NewCellShapes)
                             {
                                 r3 = (ItiShape)r.Clone();
-                                r3.Region = new RectangleF((this._Position.X + col * (cellSize.Width + (ItiApp.IsProcessCommandLine ? m_hMargin : m_hMargin * ItiApp.MainFrame.Document.m_fZoom))) + r.Region.Left,
-                                    (this._Position.Y + row * (cellSize.Height + (ItiApp.IsProcessCommandLine ? m_vMargin : m_vMargin * ItiApp.MainFrame.Document.m_fZoom))) + r.Region.Top,
+                                r3.Region = new RectangleF((this._Position.X + col * (cellSize.Width + m_hMargin)) + r.Region.Left,
+                                    (this._Position.Y + row * (cellSize.Height + m_vMargin)) + r.Region.Top,
                                     r.Region.Width, r.Region.Height);
                                 this.m_listShapes.Add(r3);
                             }
@@ -425,7 +425,7 @@ namespace Evsavo.Objects
                                 else
                                 {
                                     sheet1.SetFormula(this.m_listRects[i].Index - 1, (this.m_listRects[i].IsInLabelTable ? 499 : 500), "0");
-                                    sheet1.SetValue(this.m_listRects[i].Index - 1, (this.m_listRects[i].IsInLabelTable ? 499 : 500), this.m_listRects[col].Text);
+                                    sheet1.SetValue(this.m_listRects[i].Index - 1, (this.m_listRects[i].IsInLabelTable ? 499 : 500), this.m_listRects[i].Text);
                                 }
                             }
                             row++;
