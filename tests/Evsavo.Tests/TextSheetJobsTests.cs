@@ -547,6 +547,17 @@ namespace Evsavo.Tests
             r.DefaultFontSizeMax = 40;
             Assert.Equal(30f, r.GetDrawFontSize());
             Assert.True(r.GetRangeState);
+
+            // Turned on in the sheet for a text with no upper limit, the limit starts at the
+            // text's size, a half point size included.
+            ItiRect half = Text("abc");
+            half.fontSize = 10.5f;
+            half.FontAutoSize = true;
+            half.DefaultFontSizeMax = 0;
+            Select(half);
+            Sheet<CheckBox>("checkBoxFontSizeAutoLimit").Checked = true;
+            Assert.True(half.DefaultFontSizeAutoLimit);
+            Assert.Equal(10, half.DefaultFontSizeMax);
         }
 
         [Fact]

@@ -391,7 +391,7 @@ namespace Evsavo.PropSheet
                     if (checkBoxFontSizeAutoLimit.CheckState == CheckState.Checked)
                     {
                         if (itiRect.DefaultFontSizeMax == 0)
-                            itiRect.DefaultFontSizeMax = System.Convert.ToInt32(comboBoxFontSize.Text);
+                            itiRect.DefaultFontSizeMax = System.Convert.ToInt32(System.Convert.ToSingle(comboBoxFontSize.Text));
                         numericUpDownLimitMin.Value = itiRect.DefaultFontSizeMin;
                         numericUpDownLimitMax.Value = itiRect.DefaultFontSizeMax;
                     }
