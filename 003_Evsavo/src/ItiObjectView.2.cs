@@ -532,8 +532,8 @@ namespace Evsavo
 			SizeF sizeF2 = new SizeF(sizeF);
 			GraphicsContainer gs = graphics.BeginContainer();
 			graphics.ResetTransform();
-			// Mended: prepended, as Mono keeps Paint's zoom and scroll in the container's transform;
-			// appended there, the frame was seen shifted by the scroll at any zoom but 100%.
+			// Prepended, as Mono keeps Paint's zoom and scroll in the container's transform;
+			// appended there, the frame is shifted by the scroll at any zoom but 100%.
 			graphics.ScaleTransform(1f / Document.m_fZoom, 1f / Document.m_fZoom);
 			Bitmap backgroundImage = Document.BackgroundImage;
 			SizeF sizeF3;

@@ -442,16 +442,15 @@ namespace Evsavo
                 SizeF sz;
                 if (shape.m_shape != ItiKindShape.line)
                 {
-                    // (Mended: a shape drawn leftwards or upwards has a negative size, which gave
-                    // a path 1 unit wide; the path takes the size's length.)
+                    // A shape drawn leftwards or upwards has a negative size; the path takes the
+                    // size's length.
                     sz = new SizeF(Math.Abs(shape.Size.Width) < 1 ? 1 : Math.Abs(shape.Size.Width),
                         Math.Abs(shape.Size.Height) < 1 ? 1 : Math.Abs(shape.Size.Height));
                 }
                 else
                 {
-                    // (Mended: the path was a horizontal one twice the longer side, which hit a
-                    // slanting line only near its middle; it is the line itself, corner to corner
-                    // of its region as ItiShape draws it.)
+                    // The path is the line itself, corner to corner of its region as ItiShape
+                    // draws it.
                     sz = shape.Size;
                 }
 
@@ -459,10 +458,8 @@ namespace Evsavo
                 bChangeBack = (shape.m_shape == ItiKindShape.line);
                 // For a rubber-band test with a non-empty rectangle, a line or check becomes a
                 // thin band so region tests have area: each stroke widened to twice the pen width.
-                // (Mended: a horizontal rectangle of the longer side missed slanting lines.)
-                // (Mended: Mono's GDI+ has no GraphicsPath.Widen and makes an empty Region of an
-                // open path, so lines and checks were never boxed; each stroke is made a closed
-                // four-cornered band here instead.)
+                // Mono's GDI+ has no GraphicsPath.Widen and makes an empty Region of an open
+                // path, so each stroke is made a closed four-cornered band here.
                 if ((bChangeBack || shape.m_shape == ItiKindShape.check1 || shape.m_shape == ItiKindShape.check2) && rtLastSelect.Width != 0 && rtLastSelect.Height != 0)
                 {
                     float fHalf = Math.Max(1f, shape.m_fPenWidth * 2) / 2;
@@ -503,8 +500,7 @@ namespace Evsavo
 
         /// <summary>
         /// Page to world points of the graphics, as Graphics.TransformPoints(World, Page) gives
-        /// them (mended in: Mono's GDI+ has no TransformPoints, which left the points as they were,
-        /// so a turnable object was never hit).
+        /// them (Mono's GDI+ has no TransformPoints, which leaves the points as they are).
         /// </summary>
         private static void PageToWorld(Graphics graphics, PointF[] pts)
         {

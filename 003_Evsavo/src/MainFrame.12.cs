@@ -209,8 +209,8 @@ namespace Evsavo
             // Panel1 holds the whole workspace grid (toolbar, rulers, scrollbars, workspace);
             // Panel2 holds the table toolbar and the spreadsheets.
             ContainerAll.Panel1.Controls.Add(LayoutPane);
-            // Mended from 16: "table only" puts the splitter at 18 (MainFrame.8.cs, UpdateToolStrip) and
-            // is shown checked only while the splitter is at or below this size.
+            // "table only" puts the splitter at 18 (UpdateToolStrip) and is shown checked only
+            // while the splitter is at or below this size.
             ContainerAll.Panel1MinSize = 18;
 
             // panel2

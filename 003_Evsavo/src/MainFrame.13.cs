@@ -1032,7 +1032,7 @@ namespace Evsavo
                     // rect that is not a preview rect, and also holds at least one unlocked object
                     // and at least one object outside a group. These three can be satisfied by
                     // different objects.
-                    // (Mended: an image, which the rotate-image items turn, is offered too.)
+                    // An image, which the rotate-image items turn, is offered too.
                     if (itiDrawObject is ItiShape || itiDrawObject is ItiRect && !(itiDrawObject as ItiRect).m_bIsPreviewRect || itiDrawObject is ItiCheck || itiDrawObject is ItiImage)
                     {
                         rotatable = true;

@@ -430,8 +430,7 @@ namespace Evsavo
                 }
 
                 // The origin is stored unzoomed: a release at (300, 150) at zoom 1.5 gives (200,
-                // 100). Mended: the scroll offset is taken off first, as for the guides above
-                // (without it the origin missed the release point by the scroll).
+                // 100). The scroll offset is taken off first, as for the guides above.
                 Document.m_ptViewOffset = new PointF((point.X - WorkspaceLocation.X) / Document.m_fZoom,
                                              (point.Y - WorkspaceLocation.Y) / Document.m_fZoom);
             }

@@ -74,7 +74,7 @@ namespace Evsavo
                     ItiApp.MainFrame.Workspace.Invalidate(clipregion);
 					clipregion = null;
 					ItiApp.MainFrame._iti6document.IsModified = true;
-					// Mended: the text, undo and find items follow the pasted text.
+					// The text, undo and find items follow the pasted text.
 					UpdateToolStrip();
 				}
 				doo = null;
@@ -702,7 +702,7 @@ namespace Evsavo
 							}
 						}
 						//여기에 ..그룹객체...그룹 멤버아님....전수조사...ㅎㅎ2006.1.13.
-						// Mended: a group dropped above (it holds a table) stays off the page.
+						// A group dropped above (it holds a table) stays off the page.
 						if(objlist.Contains(objcopy))
 						Document.m_listObjects.Add(objcopy);
 					}
@@ -713,8 +713,8 @@ namespace Evsavo
 							objlist.Remove(objcopy);
 							oi--;
 						}
-						// Mended: on a page with no table the pasted one goes onto the page, not
-						// only into the selection.
+						// On a page with no table the pasted one goes onto the page, not only
+						// into the selection.
 						else
 							Document.m_listObjects.Add(objcopy);
 					}

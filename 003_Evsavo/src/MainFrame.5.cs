@@ -344,7 +344,7 @@ namespace Evsavo
 					}
 				}
 			}
-			// Mended: the texts' formulas follow the values just refreshed.
+			// The texts' formulas follow the values just refreshed.
 			FormulaRefresh();
 			// The property panel can be suppressed, but the workspace is always repainted.
 			if (!NotRefreshProperty)
@@ -694,12 +694,12 @@ namespace Evsavo
 			CustomCellType cusCellType;
 
 			cusCellType = new CustomCellType();
-			cusCellType.FormatString = Document.m_itiTable.m_bSetSeperator ? "N" : "";	// mended: follows the separator setting
+			cusCellType.FormatString = Document.m_itiTable.m_bSetSeperator ? "N" : "";	// follows the separator setting
 			for (int i = 0; i < this.SpreadMain.ActiveSheet.Rows.Count; i++)
 			{
 				for (int j = 0; j < nColCount; j++)
 				{
-					// mended: the appended columns, not those after the selection, get the type
+					// the appended columns, not those after the selection, get the type
 					this.SpreadMain.ActiveSheet.Cells[i, this.SpreadMain.ActiveSheet.ColumnCount - nColCount + j].CellType = cusCellType;
 				}
 			}
@@ -732,7 +732,7 @@ namespace Evsavo
 			}
 			CellRange pRangeNow = this.SpreadMain.ActiveSheet.GetSelection(0);
 			DataObject cliData = (DataObject)Clipboard.GetDataObject();
-			bool bCanPast = cliData != null && cliData.GetDataPresent(typeof(FarPoint.Win.Spread.CellInfoRange));	// mended: an empty clipboard gives null
+			bool bCanPast = cliData != null && cliData.GetDataPresent(typeof(FarPoint.Win.Spread.CellInfoRange));	// an empty clipboard gives null
 
 			contextColumnUndo.Enabled = Document.m_itiTable.CanUndo();
 			contextColumnRedo.Enabled = Document.m_itiTable.CanRedo();
@@ -801,7 +801,7 @@ namespace Evsavo
 				Document.m_itiTable.SetHeader(false);
 				this.SpreadMain.ActiveSheet.Columns.Add(nColBegin, nColCount);
 				cusCellType = new CustomCellType();
-				cusCellType.FormatString = Document.m_itiTable.m_bSetSeperator ? "N" : "";	// mended: follows the separator setting
+				cusCellType.FormatString = Document.m_itiTable.m_bSetSeperator ? "N" : "";	// follows the separator setting
 				for (int i = nColBegin; i < nColBegin + nColCount; i++)
 				{
 					for (int j = 0; j < this.SpreadMain.ActiveSheet.Rows.Count; j++)
@@ -815,7 +815,7 @@ namespace Evsavo
 			{
 				this.SpreadMain.ActiveSheet.Columns.Add(nColBegin, nColCount);
 				cusCellType = new CustomCellType();
-				cusCellType.FormatString = Document.m_itiTable.m_bSetSeperator ? "N" : "";	// mended: follows the separator setting
+				cusCellType.FormatString = Document.m_itiTable.m_bSetSeperator ? "N" : "";	// follows the separator setting
 				for (int i = nColBegin; i < nColBegin + nColCount; i++)
 				{
 					for (int j = 0; j < this.SpreadMain.ActiveSheet.Rows.Count; j++)
@@ -825,7 +825,7 @@ namespace Evsavo
 				}
 			}
 			cusCellType = new CustomCellType();
-			cusCellType.FormatString = Document.m_itiTable.m_bSetSeperator ? "N" : "";	// mended: follows the separator setting
+			cusCellType.FormatString = Document.m_itiTable.m_bSetSeperator ? "N" : "";	// follows the separator setting
 			for (int i = 0; i < this.SpreadMain.ActiveSheet.Rows.Count; i++)
 			{
 				for (int j = 0; j < nColCount; j++)

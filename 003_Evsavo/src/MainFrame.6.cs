@@ -194,7 +194,7 @@ namespace Evsavo
 		{
 			CellRange sr = SpreadMain.ActiveSheet.GetSelection(0);
 			DataObject data = (DataObject)Clipboard.GetDataObject();
-			bool isPaste = data != null && data.GetDataPresent(typeof(RowClipInfoRange));	// mended: an empty clipboard gives null
+			bool isPaste = data != null && data.GetDataPresent(typeof(RowClipInfoRange));	// an empty clipboard gives null
 			contextRowUndo.Enabled = Document.m_itiTable.CanUndo();
 			contextRowRedo.Enabled = Document.m_itiTable.CanRedo();
 			// When enabled, the menu text carries the name of the action that will be undone or
@@ -235,7 +235,7 @@ namespace Evsavo
 			SpreadMain.ActiveSheet.RowCount += rowCount;
 			int intLast = SpreadMain.ActiveSheet.RowCount;
 			var number_aggregatable = new CustomCellType();
-			number_aggregatable.FormatString = Document.m_itiTable.m_bSetSeperator ? "N" : "";	// mended: follows the separator setting
+			number_aggregatable.FormatString = Document.m_itiTable.m_bSetSeperator ? "N" : "";	// follows the separator setting
 			// The new rows are the last rowCount rows. For example, 10 rows plus 3 gives intLast
 			// 13 and fills rows 12 down to 10.
 			for (int i = intLast - 1; i >= intLast - rowCount; i--)
@@ -291,7 +291,7 @@ namespace Evsavo
 				SpreadMain.ActiveSheet.Rows.Add(rowIndex, rowCount);
 
 				var number_aggregatable = new CustomCellType();
-				number_aggregatable.FormatString = Document.m_itiTable.m_bSetSeperator ? "N" : "";	// mended: follows the separator setting
+				number_aggregatable.FormatString = Document.m_itiTable.m_bSetSeperator ? "N" : "";	// follows the separator setting
 				for (int i = 0; i < rowCount; i++)
 				{
 					for (int j = 1; j < SpreadMain.ActiveSheet.Columns.Count; j++)
@@ -438,7 +438,7 @@ namespace Evsavo
 
 			// クリップボードにコピーしてあるかをチェック
 			DataObject data = (DataObject)Clipboard.GetDataObject();
-			bool isPaste = data != null && data.GetDataPresent(typeof(CellInfoRange));	// mended: an empty clipboard gives null
+			bool isPaste = data != null && data.GetDataPresent(typeof(CellInfoRange));	// an empty clipboard gives null
 
 			contextCellUndo.Enabled = Document.m_itiTable.CanUndo();
 			contextCellRedo.Enabled = Document.m_itiTable.CanRedo();
@@ -512,7 +512,7 @@ namespace Evsavo
 				range.RowCount,
 				range.ColumnCount);
 
-			// Mended: with nothing selected (Ctrl+V after a context menu cleared it) the active cell is the target.
+			// With nothing selected (Ctrl+V after a context menu cleared it) the active cell is the target.
 			CellRange cr = SpreadMain.ActiveSheet.GetSelection(0) ?? new CellRange(SpreadMain.ActiveSheet.ActiveRowIndex, SpreadMain.ActiveSheet.ActiveColumnIndex, 1, 1);
 			if (cr.Column == 0)
 				return;

@@ -609,8 +609,8 @@ namespace Evsavo
 
             // Only a bare Shift matches, because KeyData must equal Keys.Shift exactly. Like
             // Space, it saves the cursor and parks the create mode.
-            // (Mended: a Shift press comes as ShiftKey with the Shift modifier, so KeyData is
-            // never Keys.Shift alone and the rotater was never held.)
+            // A Shift press comes as ShiftKey with the Shift modifier, so KeyData is never
+            // Keys.Shift alone.
             if (e.KeyData == (Keys.ShiftKey | Keys.Shift) && !bHoldRotater && enumPreCreateState == ItiEnumCreateOption.select
                 && Workspace.Focused)
             {

@@ -213,7 +213,7 @@ namespace Evsavo
         }
 
         /// <summary>
-        /// The object list panel (the objects issue writes its window): shown with content when
+        /// The object list panel: shown with content when
         /// bUndock is false.
         /// </summary>
         public void ShowObjectListDialog(bool bUndock)
@@ -337,7 +337,7 @@ namespace Evsavo
 
         #endregion
 
-        #region File (documents issue)
+        #region File
 
         private void menuFileOpen_Click(object sender, EventArgs e)
         {
@@ -587,7 +587,7 @@ namespace Evsavo
 
         #endregion
 
-        #region Tabs (documents issue)
+        #region Tabs
 
         /// <summary>
         /// The tab whose name txtRenameTab edits, or null.
@@ -1111,7 +1111,7 @@ namespace Evsavo
 
         #endregion
 
-        #region Background (background issue)
+        #region Background
 
         /// <summary>
         /// Loads an image file as the page's background, keeping its resolution; angle and zoom
@@ -1538,7 +1538,7 @@ namespace Evsavo
 
         #endregion
 
-        #region Zoom and scrolling (background issue)
+        #region Zoom and scrolling
 
         private void toolStripBackgroundZoomIn_Click(object sender, EventArgs e)
         {
@@ -1834,7 +1834,7 @@ namespace Evsavo
 
         #endregion
 
-        #region Page mouse (objects issue)
+        #region Page mouse
 
         private void pictureBoxObjectView_MouseDown(object sender, MouseEventArgs e)
         {
@@ -2135,7 +2135,7 @@ namespace Evsavo
 
         #endregion
 
-        #region Edit and Object menus (edit issue)
+        #region Edit and Object menus
 
         /// <summary>
         /// Copies the first selected text object's text to the clipboard.
@@ -2494,7 +2494,7 @@ namespace Evsavo
 
         #endregion
 
-        #region Table (table issue)
+        #region Table
 
         private void menuTableMovingDirectionDown_Click(object sender, EventArgs e)
         {
@@ -2687,7 +2687,7 @@ namespace Evsavo
 
         #endregion
 
-        #region Settings (view issue)
+        #region Settings
 
         /// <summary>
         /// Settings > 環境設定 (not while the hand tool is held): the program's settings and the

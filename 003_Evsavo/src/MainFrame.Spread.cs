@@ -54,7 +54,7 @@ namespace Evsavo
 
         #endregion
 
-        #region Table pane (table issue)
+        #region Table pane
 
         /// <summary>
         /// A new row or cell chosen in the table: the linked objects show that row (RefreshObjects
@@ -237,7 +237,7 @@ namespace Evsavo
         }
 
         /// <summary>
-        /// A double click on a tab renames it (documents issue).
+        /// A double click on a tab renames it.
         /// </summary>
         private void tabControl_DoubleClickTab(Crownwood.Magic.Controls.TabControl sender, Crownwood.Magic.Controls.TabPage page)
         {

@@ -12,7 +12,7 @@ using Xunit;
 namespace Evsavo.Tests
 {
     /// <summary>
-    /// Documents (issue 4): new, open, save, recent files, exit, tabs, start-up dialog, Window menu.
+    /// Documents: new, open, save, recent files, exit, tabs, start-up dialog, Window menu.
     /// </summary>
     public class DocumentJobsTests
     {

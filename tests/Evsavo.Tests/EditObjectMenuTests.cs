@@ -11,7 +11,7 @@ using Xunit;
 namespace Evsavo.Tests
 {
     /// <summary>
-    /// The Edit and Object menus (issue 7): each job from its menu item, then the rules they rest on.
+    /// The Edit and Object menus: each job from its menu item, then the rules they rest on.
     /// </summary>
     public class EditObjectMenuTests
     {

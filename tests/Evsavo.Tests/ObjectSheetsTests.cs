@@ -13,7 +13,7 @@ using Xunit;
 namespace Evsavo.Tests
 {
     /// <summary>
-    /// Issue 9: the sheets of table links, checks, images, shapes and label tables, the object
+    /// The sheets of table links, checks, images, shapes and label tables, the object
     /// list, the rotation window and the text data list, driven through the main window.
     /// </summary>
     public class ObjectSheetsTests

@@ -14,7 +14,7 @@ using Xunit;
 namespace Evsavo.Tests
 {
     /// <summary>
-    /// Issue 11: printing and export. The printer is CUPS's cups-pdf (.ci/run sets it up); the
+    /// Printing and export. The printer is CUPS's cups-pdf (.ci/run sets it up); the
     /// print jobs are caught with a PreviewPrintController.
     /// </summary>
     public class PrintJobsTests

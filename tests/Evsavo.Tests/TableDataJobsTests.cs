@@ -14,7 +14,7 @@ using Xunit;
 namespace Evsavo.Tests
 {
     /// <summary>
-    /// The table pane's jobs (issue 10), driven through the window's handlers, and the rules they
+    /// The table pane's jobs, driven through the window's handlers, and the rules they
     /// rest on.
     /// </summary>
     public class TableDataJobsTests : IDisposable

@@ -12,7 +12,7 @@ using Xunit;
 namespace Evsavo.Tests
 {
     /// <summary>
-    /// Issue 8: the property panel, the text sheet's pages, the text tool bar and how a text
+    /// The property panel, the text sheet's pages, the text tool bar and how a text
     /// object draws its settings; then the formatting rules they rest on.
     /// </summary>
     public class TextSheetJobsTests : IDisposable

@@ -544,7 +544,7 @@ namespace Evsavo.PropSheet
             {
                 // Only the checked state enables trimming, and indeterminate counts as off.
                 current.Trim = (chk_trim.CheckState == CheckState.Checked);
-                // Mended: the linked value is taken again, or the text kept its old form.
+                // The linked value is taken again, or the text keeps its old form.
                 current.Refresh();
             }
             ItiApp.MainFrame.Workspace.Invalidate();
@@ -562,8 +562,8 @@ namespace Evsavo.PropSheet
             float num = Convert.ToSingle(numericUpDownLineSpace.Value);
             if (ItiApp.MainFrame.TextEditor.State == EDITOR_STATE.EDITING)
             {
-                // Mended: written with the horizontal conversion but read with the vertical one,
-                // a background of unequal resolutions changed the value typed.
+                // Written and read with the vertical conversion, so a background of unequal
+                // resolutions keeps the value typed.
                 ItiApp.MainFrame.TextEditor.LineSpace = convertVResolution(num, false);
                 IsLoading = true;
                 // The entered value is written back under IsLoading, so this handler does not run

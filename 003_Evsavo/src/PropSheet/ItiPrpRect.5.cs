@@ -43,7 +43,7 @@ namespace Evsavo.PropSheet
             foreach (ItiRect r in m_itiListRect)
             {
                 RectangleF rectMargin = r.GetMargin();
-                // Mended: the bottom margin is vertical (the editor path and the load use V).
+                // The bottom margin is vertical (the editor path and the load use V).
                 rectMargin.Height = convertVResolution(Convert.ToSingle(numBottom.Value), false);
                 r.SetMargin(rectMargin);
 
@@ -724,7 +724,7 @@ namespace Evsavo.PropSheet
             foreach (ItiRect r in m_itiListRect)
             {
                 r.NumericConvertState = chfState;
-                // Mended: the text is formatted anew, or it kept its old digits.
+                // The text is formatted anew, or it keeps its old digits.
                 r.Refresh();
             }
 

@@ -362,8 +362,8 @@ namespace Evsavo.PropSheet
                             }
                         }
                         if (bEqual)
-                            // Mended: set through CheckState as the other styles are; Checked = true
-                            // left a box that showed mixed columns Indeterminate.
+                            // Set through CheckState as the other styles are; Checked = true would
+                            // leave a box that showed mixed columns Indeterminate.
                             checkBoxFontItalic.CheckState = (m_itiLink.m_listLinkRect[0].fontStyle & FontStyle.Italic) == FontStyle.Italic ? CheckState.Checked : CheckState.Unchecked;
                         else
                             checkBoxFontItalic.CheckState = CheckState.Indeterminate;

@@ -52,8 +52,8 @@ namespace Evsavo.PropSheet
 			this.m_itiLink.UpdateCellRegion();
 		
 			int nComboboxIndex = this.checkedListTableField.SelectedIndex;
-			// Mended: the column combo's entry is loaded (the checked list's index counts the fields
-			// not shown too, so it loaded another column than the combo shows).
+			// The column combo's entry is loaded (the checked list's index counts the fields not
+			// shown too, so it names another column than the combo shows).
 			this.LoadTableLinkColumnInfo(Math.Max(0, this.comboColumn.SelectedIndex));
 		
 			// bOnlyContents is forced on just for this refresh and then restored to its previous
