@@ -1,7 +1,7 @@
 namespace Evsavo.PropSheet
 {
     /// <summary>
-    /// The controls that InitializeComponent (ItiPrpRect.2.Designer.cs) creates, declared with the
+    /// The controls that InitializeComponent (ItiPrpRect.Designer.cs) creates, declared with the
     /// types it creates them with.
     /// </summary>
     partial class ItiPrpRect

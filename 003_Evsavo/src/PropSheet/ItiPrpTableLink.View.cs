@@ -10,7 +10,7 @@ namespace Evsavo.PropSheet
     /// <summary>
     /// The view of the table-link sheet in its plainest form: every declared control made and
     /// laid out in flow panels on the four pages (the headings and their art are made but not
-    /// shown), with the handlers of ItiPrpTableLink.2.cs, .3.cs and .Handlers.cs wired.
+    /// shown), with the handlers of ItiPrpTableLink.Constructor.cs, .ApplyAndSizes.cs and .Handlers.cs wired.
     /// </summary>
     partial class ItiPrpTableLink : System.Windows.Forms.Form, InterfaceObjectProperty
     {
