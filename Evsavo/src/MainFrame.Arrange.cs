@@ -192,8 +192,7 @@ namespace Evsavo
             {
                 for (int j = i + 1; j < arrayObject.Length; j++)
                 {
-                    RectangleF rectItem = arrayObject[i].Region;
-                    if (rectItem.Top + arrayObject[i].Region.Height / 2.0f > arrayObject[j].Region.Top + arrayObject[j].Region.Height / 2.0f)
+                    if (arrayObject[i].Region.Top + arrayObject[i].Region.Height / 2.0f > arrayObject[j].Region.Top + arrayObject[j].Region.Height / 2.0f)
                     {
                         tmpItiDrawObject = arrayObject[i];
                         arrayObject[i] = arrayObject[j];
@@ -202,11 +201,9 @@ namespace Evsavo
                 }
             }
 
-            RectangleF rectFirsChild = arrayObject[0].Region;
-            float fFirstPos = rectFirsChild.Top + arrayObject[0].Region.Height / 2.0f;
+            float fFirstPos = arrayObject[0].Region.Top + arrayObject[0].Region.Height / 2.0f;
 
-            RectangleF rectLastChild = arrayObject[arrayObject.Length - 1].Region;
-            float fLastPos = rectLastChild.Top + arrayObject[arrayObject.Length - 1].Region.Height / 2.0f;
+            float fLastPos = arrayObject[arrayObject.Length - 1].Region.Top + arrayObject[arrayObject.Length - 1].Region.Height / 2.0f;
             // Gap between successive centres: centres 10 and 70 with four objects give (70-10)/3 =
             // 20, so the inner centres land at 30 and 50.
             float ftPos = (fLastPos - fFirstPos) / (arrayObject.Length - 1);
@@ -606,14 +603,14 @@ namespace Evsavo
                             break;
 
                         // The result of this comparison is used only by cases 1 and 2.
-                        int num = String.Compare(arrayObject[i].Name.GetAlphaNumericOrderToken(), arrayObject[j].Name.GetAlphaNumericOrderToken());
+                        int nNameOrder = String.Compare(arrayObject[i].Name.GetAlphaNumericOrderToken(), arrayObject[j].Name.GetAlphaNumericOrderToken());
 
                         switch (orderType)
                         {
                             case 1:
                                 // Swapping when i sorts before j leaves the array in descending
                                 // token order; case 2 gives ascending order.
-                                if (num < 0)
+                                if (nNameOrder < 0)
                                 {
                                     tmp = arrayObject[i];
                                     arrayObject[i] = arrayObject[j];
@@ -621,7 +618,7 @@ namespace Evsavo
                                 }
                                 break;
                             case 2:
-                                if (num > 0)
+                                if (nNameOrder > 0)
                                 {
                                     tmp = arrayObject[i];
                                     arrayObject[i] = arrayObject[j];
@@ -693,25 +690,25 @@ namespace Evsavo
 
                 // Integer division: 100 objects give a count of 10, so the bar gains 5 every 11
                 // objects. Under 10 objects the count is 0 and the bar steps on every object.
-                int count = System.Convert.ToInt32(arrayObject.Length / 10);
+                int count = arrayObject.Length / 10;
 
-                int per = 50;
-                int st = 0;
+                int nPercent = 50;
+                int nSinceStep = 0;
                 // Each object is removed and reinserted at its sorted index. The last array
                 // element is not visited and ends wherever the earlier moves leave it.
                 for (int i = 0; i < arrayObject.Length - 1; i++)
                 {
-                    st++;
+                    nSinceStep++;
 
                     if (getCancelDialgoResult())
                         break;
 
-                    if (st > count)
+                    if (nSinceStep > count)
                     {
-                        st = 0;
-                        per += 5;
+                        nSinceStep = 0;
+                        nPercent += 5;
                         
-                        UpdateSizingProgress(per);
+                        UpdateSizingProgress(nPercent);
                     }
 
                     if (arrayObject[i].m_bIsGroupMember && arrayObject[i].m_itiGroupParent != null)

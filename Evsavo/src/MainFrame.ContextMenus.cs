@@ -33,19 +33,19 @@ namespace Evsavo
 				range.RowCount,
 				range.ColumnCount);
 
-			CellRange cr1 = SpreadMain.ActiveSheet.GetSelection(0);
+			CellRange selection = SpreadMain.ActiveSheet.GetSelection(0);
 			// Column 0 holds the aggregatable checkbox, so a selection that starts at or before
 			// column 0 and still reaches it is not pasted into. A whole-row selection has Column
 			// -1 and ColumnCount -1, whose sum is -2, so it does not match here.
-			if (cr1.Column <= 0 && 0 <= cr1.ColumnCount + cr1.Column)
+			if (selection.Column <= 0 && 0 <= selection.ColumnCount + selection.Column)
 				return;
 
 			Document.m_itiTable.AddAction(cr);
 			var view = Document.m_itiTable.m_sheet;
-			int rowIndex = cr1.Row;
-			int columnIndex = cr1.Column;
-			int rowCount = cr1.RowCount;
-			int columnCount = cr1.ColumnCount;
+			int rowIndex = selection.Row;
+			int columnIndex = selection.Column;
+			int rowCount = selection.RowCount;
+			int columnCount = selection.ColumnCount;
 			// A count of -1 means the whole row or column is selected. It is expanded to start at
 			// index 0 and cover the full count, so ClipboardPaste receives a real range.
 			if (rowCount == -1)
@@ -128,17 +128,17 @@ namespace Evsavo
 		private void contextColumnCut_Click(object sender, EventArgs e)
 		{
 			// 0列目が選択されているかをチェック
-			bool isQ = false;
+			bool bCheckColumnSelected = false;
 			CellRange[] selection = SpreadMain.ActiveSheet.GetSelections();
 			foreach (var crs in selection)
 			{
 				if (crs.Column <= 0 && 0 <= crs.Column + crs.ColumnCount)
 				{
-					isQ = true;
+					bCheckColumnSelected = true;
 					break;
 				}
 			}
-			if (isQ)
+			if (bCheckColumnSelected)
 				return;
 
 			CellRange sr = SpreadMain.ActiveSheet.GetSelection(0);
@@ -465,17 +465,17 @@ namespace Evsavo
 		private void contextCellCopy_Click(object sender, EventArgs e)
 		{
 			// 0列目が選択されているかをチェック
-			bool isQ = false;
+			bool bCheckColumnSelected = false;
 			CellRange[] selection = SpreadMain.ActiveSheet.GetSelections();
 			foreach (var crs in selection)
 			{
 				if (crs.Column <= 0 && 0 <= crs.Column + crs.ColumnCount)
 				{
-					isQ = true;
+					bCheckColumnSelected = true;
 					break;
 				}
 			}
-			if (isQ)
+			if (bCheckColumnSelected)
 				return;
 
 			// This guards the selection[0] reads below.
@@ -506,7 +506,7 @@ namespace Evsavo
 				return;
 			// The undo range is sized from the clipboard and anchored at the active cell, not at
 			// the selection that is pasted into below.
-			var cr_undo1 = new CellRange(
+			var undoRange = new CellRange(
 				SpreadMain.ActiveSheet.ActiveRowIndex,
 				SpreadMain.ActiveSheet.ActiveColumnIndex,
 				range.RowCount,
@@ -528,7 +528,7 @@ namespace Evsavo
 			if (cr.Column < 0 && SpreadMain.ActiveSheet.Columns.Count > range.ColumnCount)
 				return;
 
-			Document.m_itiTable.AddAction(cr_undo1);
+			Document.m_itiTable.AddAction(undoRange);
 			var view = Document.m_itiTable.m_sheet;
 			int rowIndex = cr.Row;
 			int columnIndex = cr.Column;
@@ -556,17 +556,17 @@ namespace Evsavo
 		private void contextCellCut_Click(object sender, EventArgs e)
 		{
 			// 0列目が選択されているかをチェック
-			bool isQ = false;
+			bool bCheckColumnSelected = false;
 			CellRange[] selection = SpreadMain.ActiveSheet.GetSelections();
 			foreach (var crs in selection)
 			{
 				if (crs.Column <= 0 && 0 <= crs.Column + crs.ColumnCount)
 				{
-					isQ = true;
+					bCheckColumnSelected = true;
 					break;
 				}
 			}
-			if (isQ)
+			if (bCheckColumnSelected)
 				return;
 
 			try
@@ -812,7 +812,7 @@ namespace Evsavo
 
 			bool bChkObjectPrint = true;
 			bool bChkObjectLock = true;
-			bool bFlg = false;
+			bool bHasPrintable = false;
 			foreach (var obj in main.View.SelctedObjectAll)
 			{
 				// The types are compared exactly with GetType, so subclasses of these three types
@@ -824,7 +824,7 @@ namespace Evsavo
 					if (!obj.IsPrinted)
 						bChkObjectPrint = false;
 
-					bFlg = true;
+					bHasPrintable = true;
 				}
 				if (!bChkObjectPrint)
 					break;
@@ -834,9 +834,9 @@ namespace Evsavo
 				if (obj.GetType() == typeof(ItiGroup))
 				{
 					var objgroup = (ItiGroup)obj;
-					foreach (var obj1 in objgroup.m_listGroupObject)
+					foreach (var member in objgroup.m_listGroupObject)
 					{
-						if (!obj1.SetLockRegion)
+						if (!member.SetLockRegion)
 						{
 							bChkObjectLock = false;
 							break;
@@ -848,9 +848,9 @@ namespace Evsavo
 					var objlabeltable = (ItiLabelTable)obj;
 					// For a label table, each rect in m_listRects must be locked, along with the
 					// table itself.
-					foreach (var obj1 in objlabeltable.m_listRects)
+					foreach (var rect in objlabeltable.m_listRects)
 					{
-						if (!obj1.SetLockRegion)
+						if (!rect.SetLockRegion)
 						{
 							bChkObjectLock = false;
 							break;
@@ -862,7 +862,7 @@ namespace Evsavo
 				if (!bChkObjectLock)
 					break;
 			}
-			contextChkObjectPrint.Enabled = bFlg;
+			contextChkObjectPrint.Enabled = bHasPrintable;
 			// Lock is always enabled once something is selected. It is checked only when every
 			// object and every nested member is locked.
 			contextChkObjectLock.Enabled = true;

@@ -40,12 +40,12 @@ namespace Evsavo
 			}
 			else
 			{
-				System.Windows.Forms.DataObject doo = (System.Windows.Forms.DataObject)System.Windows.Forms.Clipboard.GetDataObject();	
-				if(doo.ContainsText(System.Windows.Forms.TextDataFormat.UnicodeText)  || doo.ContainsText(System.Windows.Forms.TextDataFormat.Text) )
+				System.Windows.Forms.DataObject clipboardData = (System.Windows.Forms.DataObject)System.Windows.Forms.Clipboard.GetDataObject();	
+				if(clipboardData.ContainsText(System.Windows.Forms.TextDataFormat.UnicodeText)  || clipboardData.ContainsText(System.Windows.Forms.TextDataFormat.Text) )
 				{                        
                     // A single undo step covers every field changed by this paste.
                     ItiUndoRedoAction.Add(Document, 0, int.MaxValue);
-                    string text = doo.GetText();
+                    string text = clipboardData.GetText();
 					Region clipregion = new Region();
 					foreach(ItiDrawObject io in View.SelctedObjectAll)
 					{
@@ -77,7 +77,7 @@ namespace Evsavo
 					// The text, undo and find items follow the pasted text.
 					UpdateToolStrip();
 				}
-				doo = null;
+				clipboardData = null;
 			}
 		}
 

@@ -181,15 +181,15 @@ namespace Evsavo
             {
                 if (si is ItiRect)
                 {
-                    ItiRect dd = (ItiRect)si as ItiRect;
+                    ItiRect rect = (ItiRect)si;
                     try
                     {
                         // The sheet row is the rect's Index minus one (Index 3 gives row 2).
                         // Label-table cells use column 499 and other rects column 500. The formula
                         // is cleared first and the value reset to "0". A failure is only logged,
                         // so the delete goes on.
-                        sheet.SetFormula(dd.Index - 1, dd.IsInLabelTable ? 499 : 500, "");
-                        sheet.SetValue(dd.Index - 1, dd.IsInLabelTable ? 499 : 500, "0");
+                        sheet.SetFormula(rect.Index - 1, rect.IsInLabelTable ? 499 : 500, "");
+                        sheet.SetValue(rect.Index - 1, rect.IsInLabelTable ? 499 : 500, "0");
                     }
                     catch (Exception ex)
                     {
@@ -201,23 +201,23 @@ namespace Evsavo
                     // applies to checks, shapes and images below.
                     if (ForcedEdit_LabelTable != null && ForcedEdit_LabelTable.State == ItiLabelTable.ItiLabelTableState.EDITING)
                     {
-                        ForcedEdit_LabelTable.NewCellRects.Remove(dd);
+                        ForcedEdit_LabelTable.NewCellRects.Remove(rect);
                     }
                 }
                 else if (si is ItiTableLink)
                 {
-                    ItiTableLink it = (ItiTableLink)si as ItiTableLink;
+                    ItiTableLink tableLink = (ItiTableLink)si;
                     // A table link owns one column per entry of m_listSelectOrder (1-based) across
                     // m_nNumRows rows. Entries {2, 5} with 3 rows clear rows 0 to 2 of columns 1
                     // and 4.
-                    for (int i = 0; i < it.m_nNumRows; i++)
+                    for (int i = 0; i < tableLink.m_nNumRows; i++)
                     {
-                        for (int j = 0; j < it.m_listSelectOrder.Count; j++)
+                        for (int j = 0; j < tableLink.m_listSelectOrder.Count; j++)
                         {
                             try
                             {
-                                sheet.SetFormula(i, it.m_listSelectOrder[j] - 1, "");
-                                sheet.SetValue(i, it.m_listSelectOrder[j] - 1, "0");
+                                sheet.SetFormula(i, tableLink.m_listSelectOrder[j] - 1, "");
+                                sheet.SetValue(i, tableLink.m_listSelectOrder[j] - 1, "0");
                             }
                             catch (Exception ex)
                             {
@@ -228,31 +228,31 @@ namespace Evsavo
                 }
                 else if (si is ItiCheck)
                 {
-                    ItiCheck dc = (ItiCheck)si as ItiCheck;
+                    ItiCheck check = (ItiCheck)si;
 
                     if (ForcedEdit_LabelTable != null && ForcedEdit_LabelTable.State == ItiLabelTable.ItiLabelTableState.EDITING)
                     {
-                        ForcedEdit_LabelTable.NewCellChecks.Remove(dc);
+                        ForcedEdit_LabelTable.NewCellChecks.Remove(check);
                     }
                 }
 
                 else if (si is ItiShape)
                 {
-                    ItiShape dc = (ItiShape)si as ItiShape;
+                    ItiShape shape = (ItiShape)si;
 
                     if (ForcedEdit_LabelTable != null && ForcedEdit_LabelTable.State == ItiLabelTable.ItiLabelTableState.EDITING)
                     {
-                        ForcedEdit_LabelTable.NewCellShapes.Remove(dc);
+                        ForcedEdit_LabelTable.NewCellShapes.Remove(shape);
                     }
                 }
 
                 else if (si is ItiImage)
                 {
-                    ItiImage dc = (ItiImage)si as ItiImage;
+                    ItiImage image = (ItiImage)si;
 
                     if (ForcedEdit_LabelTable != null && ForcedEdit_LabelTable.State == ItiLabelTable.ItiLabelTableState.EDITING)
                     {
-                        ForcedEdit_LabelTable.NewCellImages.Remove(dc);
+                        ForcedEdit_LabelTable.NewCellImages.Remove(image);
                     }
                 }
 
@@ -260,7 +260,7 @@ namespace Evsavo
                 if (si.m_bIsGroupMember && si.m_itiGroupParent != null)
                 {
                     //remove group member (child) exclusive label table from group
-                    ItiGroup temp = (ItiGroup) si.m_itiGroupParent as ItiGroup;
+                    ItiGroup parentGroup = (ItiGroup)si.m_itiGroupParent;
 
                     /// in case it's label table
                     if (si is ItiLabelTable)
@@ -269,12 +269,12 @@ namespace Evsavo
                         /// to invalid lines
                         ladel.State = ItiLabelTable.ItiLabelTableState.NORMAL;
 
-                        temp.m_listGroupObject.Remove(si);
+                        parentGroup.m_listGroupObject.Remove(si);
                         si.Dispose();
                     }
                     else
                     {
-                        temp.m_listGroupObject.Remove(si);
+                        parentGroup.m_listGroupObject.Remove(si);
 
                         //dispose that
                         si.Dispose();
@@ -283,29 +283,29 @@ namespace Evsavo
                     // m_bChildResize is true only while the group region is reassigned and is
                     // reset straight after. Region changes made outside this pair do not take this
                     // path.
-                    temp.m_bChildResize = true;
-                    temp.SetSelection = false;
-                    temp.Region = View.CalcGroupRegion(temp.m_listGroupObject);
+                    parentGroup.m_bChildResize = true;
+                    parentGroup.SetSelection = false;
+                    parentGroup.Region = View.CalcGroupRegion(parentGroup.m_listGroupObject);
 
-                    temp.m_bChildResize = false;
+                    parentGroup.m_bChildResize = false;
 
                     //if after removing, count is zero (0)s
-                    if (temp.m_listGroupObject.Count == 0)
+                    if (parentGroup.m_listGroupObject.Count == 0)
                     {
-                        Document.m_listObjects.Remove(temp);
+                        Document.m_listObjects.Remove(parentGroup);
                     }
 
                     /// if after removing, count == 1
                     /// remove group and move the group member inside of group to document again
-                    else if (temp.m_listGroupObject.Count == 1)
+                    else if (parentGroup.m_listGroupObject.Count == 1)
                     {
-                        Document.m_listObjects.Remove(temp);
-                        Document.m_listObjects.Add(temp.m_listGroupObject[0]);
+                        Document.m_listObjects.Remove(parentGroup);
+                        Document.m_listObjects.Add(parentGroup.m_listGroupObject[0]);
 
-                        temp.m_listGroupObject[0].m_itiGroupParent = null;
-                        temp.m_listGroupObject[0].m_bIsGroupMember = false;
+                        parentGroup.m_listGroupObject[0].m_itiGroupParent = null;
+                        parentGroup.m_listGroupObject[0].m_bIsGroupMember = false;
 
-                        temp.m_listGroupObject.Clear();
+                        parentGroup.m_listGroupObject.Clear();
                     }
                 }
 
@@ -335,14 +335,12 @@ namespace Evsavo
             {
                 foreach (float g in View.m_listSelectedHGuide)
                 {
-                    float guidey = (float)g;
-                    Document.m_listHGuide.Remove(guidey);
+                    Document.m_listHGuide.Remove(g);
                 }
 
                 foreach (float g in View.m_listSelectedVGuide)
                 {
-                    float guidex = (float)g;
-                    Document.m_listVGuide.Remove(guidex);
+                    Document.m_listVGuide.Remove(g);
                 }
 
                 if (Document.m_listHGuide.Count == 0 && Document.m_listVGuide.Count == 0)
@@ -570,18 +568,18 @@ namespace Evsavo
                 // (m_listRects) gets the same lock state, and then the container itself.
                 if (o is ItiGroup)
                 {
-                    ItiGroup iti = (ItiGroup)o;
-                    foreach (ItiDrawObject e1 in iti.m_listGroupObject)
+                    ItiGroup group = (ItiGroup)o;
+                    foreach (ItiDrawObject member in group.m_listGroupObject)
                     {
-                        e1.SetLockRegion = contextChkObjectLock.Checked;
+                        member.SetLockRegion = contextChkObjectLock.Checked;
                     }
                 }
                 else if (o is ItiLabelTable)
                 {
-                    ItiLabelTable iti = (ItiLabelTable)o;
-                    foreach (ItiRect e1 in iti.m_listRects)
+                    ItiLabelTable labelTable = (ItiLabelTable)o;
+                    foreach (ItiRect rect in labelTable.m_listRects)
                     {
-                        e1.SetLockRegion = contextChkObjectLock.Checked;
+                        rect.SetLockRegion = contextChkObjectLock.Checked;
                     }
                 }
 
@@ -683,10 +681,10 @@ namespace Evsavo
         {
             if (CanDoOperation(sender) == false) return;
             
-            List<ItiDrawObject> temp = new List<ItiDrawObject>();
+            List<ItiDrawObject> previousSelection = new List<ItiDrawObject>();
                 // The current selection is copied first, because ClearSelectObjectList empties
                 // View.SelctedObjectAll.
-                temp.AddRange(View.SelctedObjectAll);    //현재 선택된 객체로 임시 저장
+                previousSelection.AddRange(View.SelctedObjectAll);    //현재 선택된 객체로 임시 저장
             
             View.ClearSelectObjectList(Workspace, true);
             
@@ -698,7 +696,7 @@ namespace Evsavo
                 {
                     foreach (ItiDrawObject g in (d as ItiGroup).m_listGroupObject)
                     {
-                        if (temp.IndexOf(g) == -1)
+                        if (previousSelection.IndexOf(g) == -1)
                         {
                             View.SelctedObjectAll.Add(g);
                             g.SetSelection = true;
@@ -707,7 +705,7 @@ namespace Evsavo
                 }
                 else
                 {
-                    if (temp.IndexOf(d) == -1)
+                    if (previousSelection.IndexOf(d) == -1)
                     {
                         View.SelctedObjectAll.Add(d);
                         d.SetSelection = true;
@@ -719,8 +717,8 @@ namespace Evsavo
             Workspace.Invalidate();
             UpdateToolStrip();
 
-            temp.Clear();
-            temp = null;
+            previousSelection.Clear();
+            previousSelection = null;
         }
         #endregion
         #region "Docking event handler"

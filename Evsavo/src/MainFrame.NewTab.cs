@@ -157,14 +157,14 @@ namespace Evsavo
             // leaves that control without layout.
             ContainerAll.Panel1.SuspendLayout();
             ContainerAll.Panel2.SuspendLayout();
-            ((System.Windows.Forms.Control)ContainerAll).SuspendLayout();
-            ((System.Windows.Forms.Control)ToolBackground).SuspendLayout();
+            ContainerAll.SuspendLayout();
+            ToolBackground.SuspendLayout();
             this.LayoutPane.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)SpreadMain).BeginInit();
-            ((System.Windows.Forms.Control)ToolTable).SuspendLayout();
+            ToolTable.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)SpreadTemp).BeginInit();
             ((System.ComponentModel.ISupportInitialize)SpreadFormula).BeginInit();
-            ((System.Windows.Forms.Control)WorkspacePanelObject).SuspendLayout();
+            WorkspacePanelObject.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)SpreadForPrint).BeginInit();
             ((System.ComponentModel.ISupportInitialize)Workspace).BeginInit();
             ((System.ComponentModel.ISupportInitialize)HorizontalRuler).BeginInit();
@@ -912,7 +912,7 @@ namespace Evsavo
             // changes is laid out in the single pass that follows.
             procInitTab();
 
-            ((System.Windows.Forms.Control)WorkspacePanelObject).ResumeLayout(false);
+            WorkspacePanelObject.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)SpreadForPrint).EndInit();
             ((System.ComponentModel.ISupportInitialize)Workspace).EndInit();
             ((System.ComponentModel.ISupportInitialize)SheetForFormula).EndInit();
@@ -925,21 +925,21 @@ namespace Evsavo
             ContainerAll.Panel2.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)ContainerAll).EndInit();
 
-            ((System.Windows.Forms.Control)ContainerAll).ResumeLayout(false);
+            ContainerAll.ResumeLayout(false);
 
-            ((System.Windows.Forms.Control)ToolBackground).ResumeLayout(false);
-            ((System.Windows.Forms.Control)ToolBackground).PerformLayout();
+            ToolBackground.ResumeLayout(false);
+            ToolBackground.PerformLayout();
             this.LayoutPane.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)HorizontalRuler).EndInit();
             ((System.ComponentModel.ISupportInitialize)VerticalRuler).EndInit();
             ((System.ComponentModel.ISupportInitialize)OriginRuler).EndInit();
             ((System.ComponentModel.ISupportInitialize)SpreadMain).EndInit();
-            ((System.Windows.Forms.Control)ToolTable).ResumeLayout(false);
-            ((System.Windows.Forms.Control)ToolTable).PerformLayout();
+            ToolTable.ResumeLayout(false);
+            ToolTable.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)SpreadTemp).EndInit();
             ((System.ComponentModel.ISupportInitialize)SpreadFormula).EndInit();
 
-            ((System.Windows.Forms.SplitContainer)ContainerAll).SplitterDistance = 600;
+            ContainerAll.SplitterDistance = 600;
 
             // The tab is inserted at CurrentPage. Tabs at that index and after it shift right by
             // one, which is the shift iOffset allows for.

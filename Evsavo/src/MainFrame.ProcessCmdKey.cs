@@ -18,7 +18,7 @@ namespace Evsavo
             
             // Nudging and the clipboard keys apply while the workspace has focus, while the text
             // editor is composing input, or while the object list has focus.
-            if(((Control)Workspace).Focused 
+            if(Workspace.Focused 
                 || TextEditor.State == EDITOR_STATE.CANDIDATING
                 || Document.m_bObjListFocused)
             {                
@@ -435,7 +435,7 @@ namespace Evsavo
             // Tab and Shift+Tab in select mode are routed to ProcessTabKey only when a background
             // image is loaded.
             if(Document != null && Document.BackgroundImage != null 
-                &&((Control)Workspace).Focused && View.m_itiCreateOption == ItiEnumCreateOption.select 
+                &&Workspace.Focused && View.m_itiCreateOption == ItiEnumCreateOption.select 
                 &&(keyData & ~Keys.Shift) == Keys.Tab)
             {
                 return ProcessTabKey(keyData);
@@ -450,27 +450,27 @@ namespace Evsavo
                 // reports as column -1 with a column count of -1. Any other selection keeps the
                 // sheet's own arrow handling.
                 CellRange selCell = this.SpreadMain.Sheets[0].GetSelection(0);
-                int n = this.SpreadMain.Sheets[0].ActiveRowIndex;
+                int nActiveRow = this.SpreadMain.Sheets[0].ActiveRowIndex;
                 if (selCell != null && selCell.ColumnCount == -1 && selCell.Column == -1)
                 {                    
                     if (keyData == Keys.Up)
                     {
-                        n--;
+                        nActiveRow--;
                         // Up is clamped at row 0, so pressing it on the first row keeps that row
                         // selected and centred.
-                        n = Math.Max(0, n);
-                        this.SpreadMain.Sheets[0].ActiveRowIndex = n;
-                        this.SpreadMain.Sheets[0].AddSelection(n, -1, 1, -1);
+                        nActiveRow = Math.Max(0, nActiveRow);
+                        this.SpreadMain.Sheets[0].ActiveRowIndex = nActiveRow;
+                        this.SpreadMain.Sheets[0].AddSelection(nActiveRow, -1, 1, -1);
                         this.SpreadMain.ShowActiveCell(VerticalPosition.Center, HorizontalPosition.Center);
                         return true;
                     }
                     if (keyData == Keys.Down)
                     {
-                        n++;
+                        nActiveRow++;
                         // Down is clamped at the last row, RowCount - 1.
-                        n = Math.Min(this.SpreadMain.Sheets[0].RowCount - 1, n);
-                        this.SpreadMain.Sheets[0].ActiveRowIndex = n;
-                        this.SpreadMain.Sheets[0].AddSelection(n, -1, 1, -1);
+                        nActiveRow = Math.Min(this.SpreadMain.Sheets[0].RowCount - 1, nActiveRow);
+                        this.SpreadMain.Sheets[0].ActiveRowIndex = nActiveRow;
+                        this.SpreadMain.Sheets[0].AddSelection(nActiveRow, -1, 1, -1);
                         this.SpreadMain.ShowActiveCell(VerticalPosition.Center, HorizontalPosition.Center);
                         return true;
                     }
@@ -496,7 +496,7 @@ namespace Evsavo
 
 			// These format shortcuts act only when the workspace has focus. Otherwise the same
 			// keys continue to the panel handling below.
-			if (((Control)Workspace).Focused)
+			if (Workspace.Focused)
             {
                 // 굵게
                 if(keyData == (Keys.B | Keys.Control))

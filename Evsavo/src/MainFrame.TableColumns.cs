@@ -900,7 +900,7 @@ namespace Evsavo
 
 		private void contextColumnCopy_Click(Object sender, EventArgs e)
 		{
-			bool bContinue = false;
+			bool bCheckColumnSelected = false;
 			CellRange[] pRange = this.SpreadMain.ActiveSheet.GetSelections();
 			foreach (CellRange crange in pRange)
 			{
@@ -908,11 +908,11 @@ namespace Evsavo
 				// copy.
 				if (crange.Column <= 0 && 0 <= (crange.Column + crange.ColumnCount))
 				{
-					bContinue = true;
+					bCheckColumnSelected = true;
 					break;
 				}
 			}
-			if (bContinue) return;
+			if (bCheckColumnSelected) return;
 
 			SheetView sv = Document.m_itiTable.m_sheet;
 			if (pRange.Length < 1)

@@ -50,7 +50,7 @@ namespace Evsavo
                 SpreadForPrint.Sheets.Clear();
 
                 if(SpreadMain.Sheets.Count > 0)
-                    SpreadForPrint.Sheets.Add((SpreadMain.ActiveSheet as SheetView).Clone());
+                    SpreadForPrint.Sheets.Add(SpreadMain.ActiveSheet.Clone());
 
                 if (Document.m_itiTable.NewTable(newTableCol, newTableRow) == false)
                 {
@@ -130,8 +130,7 @@ namespace Evsavo
                 openTableFileDlg.InitialDirectory = strPreviousTablePath.Substring(0, strPreviousTablePath.LastIndexOf("\\") + 1);
                 openTableFileDlg.Title = "表データの読み込み";
 
-                string name2 = Evsavo.Properties.Resources.FilterTableFile; 
-                openTableFileDlg.Filter = name2;
+                openTableFileDlg.Filter = Evsavo.Properties.Resources.FilterTableFile;
                 // FilterIndex is 1-based, so this picks the fifth pair in the filter resource.
                 openTableFileDlg.FilterIndex = 5;
 
@@ -180,7 +179,7 @@ namespace Evsavo
                 SpreadForPrint.Sheets.Clear();
 
                 if (SpreadMain.Sheets.Count > 0)
-                    SpreadForPrint.Sheets.Add((SpreadMain.ActiveSheet as SheetView).Clone());
+                    SpreadForPrint.Sheets.Add(SpreadMain.ActiveSheet.Clone());
 
                 string openTableFileName = openTableFileDlg.FileName;
                 // On failure the table is pointed back at the sheet still shown.
@@ -253,24 +252,24 @@ namespace Evsavo
             {
                 if (Document.m_itiTable.m_sheet != null)
                 {
-                    ItiUnRedoInstance uri = new ItiUnRedoInstance();
-                    uri.ActionName = Evsavo.Properties.Resources.ContextMenuChangeCellSizes;
-                    uri.Action = ItiUnRedoAction.ChangeCellSizes;
+                    ItiUnRedoInstance undoInstance = new ItiUnRedoInstance();
+                    undoInstance.ActionName = Evsavo.Properties.Resources.ContextMenuChangeCellSizes;
+                    undoInstance.Action = ItiUnRedoAction.ChangeCellSizes;
                     // The undo snapshot covers the whole sheet. Changes lists all row heights
                     // first, then all column widths; for example, 3 rows and 2 columns give 5
                     // entries, the first 3 of them heights. It must be taken before AutoSize
                     // changes the sizes.
-                    uri.Range = new CellRange(0, 0, SpreadMain.ActiveSheet.RowCount, SpreadMain.ActiveSheet.ColumnCount);
-                    uri.Changes = new List<int>();
+                    undoInstance.Range = new CellRange(0, 0, SpreadMain.ActiveSheet.RowCount, SpreadMain.ActiveSheet.ColumnCount);
+                    undoInstance.Changes = new List<int>();
                     for (int i = 0; i < SpreadMain.ActiveSheet.RowCount; i++)
                     {
-                        uri.Changes.Add(SpreadMain.ActiveSheet.GetRowHeight(i));
+                        undoInstance.Changes.Add(SpreadMain.ActiveSheet.GetRowHeight(i));
                     }
                     for (int i = 0; i < SpreadMain.ActiveSheet.ColumnCount; i++)
                     {
-                        uri.Changes.Add(SpreadMain.ActiveSheet.GetColumnWidth(i));
+                        undoInstance.Changes.Add(SpreadMain.ActiveSheet.GetColumnWidth(i));
                     }
-                    Document.m_itiTable.AddAction(uri);
+                    Document.m_itiTable.AddAction(undoInstance);
 
                     Document.m_itiTable.AutoSize(false);
                 }
@@ -417,21 +416,21 @@ namespace Evsavo
                 }
             }
 
-            Rectangle r1 = SpreadMain.GetColumnHeaderRectangle(0);
+            Rectangle rcColumnHeader = SpreadMain.GetColumnHeaderRectangle(0);
 
 
-            if (e.Button == MouseButtons.Right && r1.Contains(e.Location))
+            if (e.Button == MouseButtons.Right && rcColumnHeader.Contains(e.Location))
             {
                 // The point is shifted down by the header height so the click maps to the cell
                 // below, giving its column. The checkbox column gets no hand cursor.
-                CellRange crr = SpreadMain.GetCellFromPixel(0, 0, e.X, e.Y + r1.Height);
-                if (crr != null)
+                CellRange headerCell = SpreadMain.GetCellFromPixel(0, 0, e.X, e.Y + rcColumnHeader.Height);
+                if (headerCell != null)
                 {
-                    if (crr.Column == 0)
+                    if (headerCell.Column == 0)
                     {
                         return;
                     }
-                    m_nRDownCol = crr.Column;
+                    m_nRDownCol = headerCell.Column;
                 }
                 else
                     m_nRDownCol = -1;
@@ -480,8 +479,7 @@ namespace Evsavo
 
                         if (!(SpreadMain.Sheets[0].Cells[cr.Row, 0].CellType is CustomCheckCellType))
                         {
-                            CustomCheckCellType checkCellType = new CustomCheckCellType();
-                            SpreadMain.Sheets[0].Cells[cr.Row, 0].CellType = checkCellType;
+                            SpreadMain.Sheets[0].Cells[cr.Row, 0].CellType = new CustomCheckCellType();
                         }
 
                         // The ItiTableLink/ItiLabelTable break ends the whole scan after the first
@@ -565,8 +563,7 @@ namespace Evsavo
                         // Every row takes the negation of row 0, so mixed states all end up the
                         // same. A null in row 0 counts as unchecked, so every row becomes checked.
                         bool bHitChecked = SpreadMain.ActiveSheet.GetValue(0, 0) == null ? false : (bool)SpreadMain.ActiveSheet.GetValue(0, 0);
-                        CellRange crrr = new CellRange(0, 0, SpreadMain.ActiveSheet.RowCount, 1);
-                        Document.m_itiTable.AddAction(crrr);
+                        Document.m_itiTable.AddAction(new CellRange(0, 0, SpreadMain.ActiveSheet.RowCount, 1));
 
                         for (int i = 0; i < SpreadMain.ActiveSheet.RowCount; ++i)
                         {
@@ -597,10 +594,10 @@ namespace Evsavo
                 {
                     // X is shifted by the row header width so the click maps to a cell in that
                     // row.
-                    CellRange crr = SpreadMain.GetCellFromPixel(0, 0, e.X + bounds.Width, e.Y);
-                    if (crr != null)
+                    CellRange rowCell = SpreadMain.GetCellFromPixel(0, 0, e.X + bounds.Width, e.Y);
+                    if (rowCell != null)
                     {
-                        nRowIdx = crr.Row;
+                        nRowIdx = rowCell.Row;
                     }
                     else
                     {
@@ -614,7 +611,7 @@ namespace Evsavo
                         {
                             SpreadMain.ActiveSheet.ClearSelection();
                             // Column 1 is the first data column after the checkbox column.
-                            SpreadMain.ActiveSheet.SetActiveCell(crr.Row, 1);
+                            SpreadMain.ActiveSheet.SetActiveCell(rowCell.Row, 1);
                             SpreadMain.ActiveSheet.AddSelection(nRowIdx, -1, 1, -1);
                         }
                     }
@@ -628,13 +625,13 @@ namespace Evsavo
 
                 if (bounds.Contains(e.Location))
                 {
-                    CellRange crr = SpreadMain.GetCellFromPixel(0, 0, e.X, e.Y + bounds.Height);
+                    CellRange columnCell = SpreadMain.GetCellFromPixel(0, 0, e.X, e.Y + bounds.Height);
 
-                    if (crr != null)
+                    if (columnCell != null)
                     {
                         // A right-click on the column-0 header shows no menu unless whole columns
                         // other than only column 0 are selected.
-                        if (crr.Column == 0 && crr.ColumnCount == 1)
+                        if (columnCell.Column == 0 && columnCell.ColumnCount == 1)
                         {
                             CellRange selRange2 = SpreadMain.ActiveSheet.GetSelection(0);
                             if (selRange2 == null || selRange2.Row != -1 || selRange2.RowCount != -1 || (selRange2.Column == 0 && selRange2.ColumnCount == 1))
@@ -642,7 +639,7 @@ namespace Evsavo
                                 return;
                             }                            
                         }
-                        nColumnIdx = crr.Column;
+                        nColumnIdx = columnCell.Column;
                     }
                     else
                     {
@@ -658,7 +655,7 @@ namespace Evsavo
                         )
                     {
                         SpreadMain.ActiveSheet.ClearSelection();
-                        SpreadMain.ActiveSheet.SetActiveCell(0, crr.Column);
+                        SpreadMain.ActiveSheet.SetActiveCell(0, columnCell.Column);
                         SpreadMain.ActiveSheet.AddSelection(-1, nColumnIdx, -1, 1);
                     }
 
@@ -728,8 +725,7 @@ namespace Evsavo
                 // Double-clicking a checkbox cell makes sure it has the check cell type.
                 if(!(SpreadMain.Sheets[0].Cells[e.Row, 0].CellType is CustomCheckCellType))
                 {
-                    CustomCheckCellType checkType = new CustomCheckCellType();
-                    SpreadMain.Sheets[0].Cells[e.Row, 0].CellType = checkType;
+                    SpreadMain.Sheets[0].Cells[e.Row, 0].CellType = new CustomCheckCellType();
                 }
             }
 		}

@@ -76,7 +76,7 @@ namespace Evsavo
                 this.menuObjectManager.Enabled = true;
                 // The object manager reads as checked only while the stored ObjectListDialogShowed
                 // count is below 2.
-                this.menuObjectManager.Checked = ItiRegistry.AutoValue.ObjectListDialogShowed < 2;
+                this.menuObjectManager.Checked = ItiRegistry.AutoValue.ObjectListDialogShowed < OBJECT_WINDOW_CLOSED;
                 this.menuRectObjectManager.Enabled = true;
                 this.ToolBackgroundAdjustOffset.Enabled = true;
                 this.ToolBackgroundAdjustAngle.Enabled = true;

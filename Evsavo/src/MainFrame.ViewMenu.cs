@@ -117,10 +117,10 @@ namespace Evsavo
 
             if (Document != null && Document.BackgroundImage != null)
             {
-                ItiRegistry.AutoValue.ObjectListDialogShowed = 1;
+                ItiRegistry.AutoValue.ObjectListDialogShowed = OBJECT_WINDOW_DOCKED;
                 ShowObjectListDialog(false);
 
-                ItiRegistry.AutoValue.FixSubDialogShowed = 1;
+                ItiRegistry.AutoValue.FixSubDialogShowed = OBJECT_WINDOW_DOCKED;
                 ShowFixSubDialog(false);
             }
 

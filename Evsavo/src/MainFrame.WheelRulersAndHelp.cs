@@ -136,13 +136,13 @@ namespace Evsavo
             ToolComboBoxZoom.Text = Convert.ToString(Convert.ToInt32(ItiApp.MainFrame.Document.m_fZoom * 100)) + "%";
 
             this.IsLoading = true;
-            // color holds the trackbar's value before the update. The view is redrawn only when
-            // the whole-percent zoom actually changed.
-            int color = ToolBackgroundTrackerBar.BarControl.Value;
+            // nPreviousZoom holds the trackbar's value before the update. The view is redrawn only
+            // when the whole-percent zoom actually changed.
+            int nPreviousZoom = ToolBackgroundTrackerBar.BarControl.Value;
             ToolBackgroundTrackerBar.BarControl.Value = Convert.ToInt32(ItiApp.MainFrame.Document.m_fZoom * 100);
             this.IsLoading = false;
                        
-            if (ToolBackgroundTrackerBar.BarControl.Value != color)
+            if (ToolBackgroundTrackerBar.BarControl.Value != nPreviousZoom)
             {              
                 Document.m_bIsAllView = false;
                 ResizeBackScreen(sender, e);
@@ -498,7 +498,7 @@ namespace Evsavo
             }
             // Double-clicking puts the origin back at the page's top-left corner, the same Width/2
             // and Height/2 offset used for guides.
-            Document.m_ptViewOffset = (PointF)new Point(Document.BackgroundImage.Width / 2,
+            Document.m_ptViewOffset = new Point(Document.BackgroundImage.Width / 2,
                         Document.BackgroundImage.Height / 2);
             m_bDblClk = true;
             HorizontalRuler.Invalidate();
