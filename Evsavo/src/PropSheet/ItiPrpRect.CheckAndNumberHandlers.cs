@@ -42,13 +42,13 @@ namespace Evsavo.PropSheet
 				}
 				// Each box's clip region is combined so only the affected area is repainted.
 				Region region = new Region();
-				foreach (ItiRect iti2Rect in m_itiListRect)
+				foreach (ItiRect itiRect in m_itiListRect)
 				{
-					iti2Rect.FontAutoSize = checkBoxFontSizeAuto.Checked;
+					itiRect.FontAutoSize = checkBoxFontSizeAuto.Checked;
 					// This is assigned on every pass, so the default font size ends up as the last
 					// selected box's size.
-					ItiRegistry.AutoValue.FontSize = iti2Rect.fontSize;
-					region.Union(iti2Rect.ClipRegion());
+					ItiRegistry.AutoValue.FontSize = itiRect.fontSize;
+					region.Union(itiRect.ClipRegion());
 				}
 				ItiApp.MainFrame.Workspace.Invalidate(region);
 
@@ -377,22 +377,22 @@ namespace Evsavo.PropSheet
                 }
                 if (ItiApp.MainFrame.GetSpread().ActiveSheet != null)
                 {
-                    Region region2 = new Region();
-                    foreach (ItiRect current2 in m_itiListRect)
+                    Region region = new Region();
+                    foreach (ItiRect current in m_itiListRect)
                     {
                         // ActiveRowIndex is negative when the sheet has no active row, so the row
                         // is clamped to 0 below.
-                        current2.TableRowIndex = ItiApp.MainFrame.GetSpread().ActiveSheet.ActiveRowIndex;
-                        if (current2.TableRowIndex < 0)
+                        current.TableRowIndex = ItiApp.MainFrame.GetSpread().ActiveSheet.ActiveRowIndex;
+                        if (current.TableRowIndex < 0)
                         {
-                            current2.TableRowIndex = 0;
+                            current.TableRowIndex = 0;
                         }
                         // The field index is the combo index plus one, because -1 marks an
                         // unlinked box. For example, combo index 2 is stored as field 3.
-                        current2.TableFieldIndex = comboBoxField.SelectedIndex + 1;
-                        region2.Union(current2.ClipRegion());
+                        current.TableFieldIndex = comboBoxField.SelectedIndex + 1;
+                        region.Union(current.ClipRegion());
                     }
-                    ItiApp.MainFrame.Workspace.Invalidate(region2);
+                    ItiApp.MainFrame.Workspace.Invalidate(region);
                 }
             }
             // The count check protects the access to the first box. With no selection the combo is
@@ -429,24 +429,24 @@ namespace Evsavo.PropSheet
             }
             else if (comboBoxUseDateFormat.SelectedIndex >= 0)
             {
-                foreach (ItiRect current2 in m_itiListRect)
+                foreach (ItiRect current in m_itiListRect)
                 {
                     // The combo's item order must match ItiRect.ListDateTimeFormat, because the
                     // selected index is used directly as the list index.
-                    current2.DateTimeFormat = ItiRect.ListDateTimeFormat[comboBoxUseDateFormat.SelectedIndex];
-                    current2.DefaultDateFormatState = (checkBoxUseDateFormatStyle.CheckState == CheckState.Checked);                    
+                    current.DateTimeFormat = ItiRect.ListDateTimeFormat[comboBoxUseDateFormat.SelectedIndex];
+                    current.DefaultDateFormatState = (checkBoxUseDateFormatStyle.CheckState == CheckState.Checked);                    
                     // The text box is overwritten for every box in the loop, so after the loop it
                     // shows the last selected box's default format.
-                    txtUseDateFormatStyle.Text = current2.DefaultDateFormat;
-                    current2.DefaultShiftDateTimeState = checkBoxShiftDate.CheckState == CheckState.Checked;
-                    numericUpDownShiftDate.Value = (decimal)current2.DefaultShiftDateTime;
+                    txtUseDateFormatStyle.Text = current.DefaultDateFormat;
+                    current.DefaultShiftDateTimeState = checkBoxShiftDate.CheckState == CheckState.Checked;
+                    numericUpDownShiftDate.Value = current.DefaultShiftDateTime;
                     // The custom style is copied only when the style box is checked. Otherwise the
                     // box keeps its previous DateTimeFormatStyle.
                     if (checkBoxUseDateFormatStyle.CheckState == CheckState.Checked)
                     {
-                        current2.DateTimeFormatStyle = txtUseDateFormatStyle.Text;
+                        current.DateTimeFormatStyle = txtUseDateFormatStyle.Text;
                     }
-                    region.Union(current2.ClipRegion());
+                    region.Union(current.ClipRegion());
                 }
             }
             else
@@ -559,23 +559,23 @@ namespace Evsavo.PropSheet
             }
             // The spinner holds display units. convertHResolution with false converts to the box's
             // internal units, and with true converts back.
-            float num = Convert.ToSingle(numericUpDownLineSpace.Value);
+            float fLineSpace = Convert.ToSingle(numericUpDownLineSpace.Value);
             if (ItiApp.MainFrame.TextEditor.State == EDITOR_STATE.EDITING)
             {
                 // Written and read with the vertical conversion, so a background of unequal
                 // resolutions keeps the value typed.
-                ItiApp.MainFrame.TextEditor.LineSpace = convertVResolution(num, false);
+                ItiApp.MainFrame.TextEditor.LineSpace = convertVResolution(fLineSpace, false);
                 IsLoading = true;
                 // The entered value is written back under IsLoading, so this handler does not run
                 // again.
-                numericUpDownLineSpace.Value = Convert.ToDecimal(num);
+                numericUpDownLineSpace.Value = Convert.ToDecimal(fLineSpace);
                 IsLoading = false;
                 return;
             }
             Region region = new Region();
             foreach (ItiRect current in m_itiListRect)
             {
-                current.LineSpace = convertVResolution(num, false);
+                current.LineSpace = convertVResolution(fLineSpace, false);
                 region.Union(current.ClipRegion());
             }
             IsLoading = true;
@@ -585,7 +585,7 @@ namespace Evsavo.PropSheet
             IsLoading = false;
             ItiApp.MainFrame.Workspace.Invalidate(region);
             // The default stores the display-unit value, not the converted one.
-            ItiRegistry.AutoValue.LineSpace = num;
+            ItiRegistry.AutoValue.LineSpace = fLineSpace;
             ItiApp.MainFrame._iti6document.IsModified = true;
             ItiApp.MainFrame.UpdateToolStrip();
         }
@@ -595,26 +595,26 @@ namespace Evsavo.PropSheet
             {
                 return;
             }
-            float num = Convert.ToSingle(numericUpDownLetterDistance.Value);
+            float fLetterDistance = Convert.ToSingle(numericUpDownLetterDistance.Value);
             if (ItiApp.MainFrame.TextEditor.State == EDITOR_STATE.EDITING)
             {
-                ItiApp.MainFrame.TextEditor.CharDistance = convertHResolution(num, false);
+                ItiApp.MainFrame.TextEditor.CharDistance = convertHResolution(fLetterDistance, false);
                 IsLoading = true;
-                numericUpDownLetterDistance.Value = Convert.ToDecimal(num);
+                numericUpDownLetterDistance.Value = Convert.ToDecimal(fLetterDistance);
                 IsLoading = false;
                 return;
             }
             Region region = new Region();
             foreach (ItiRect current in m_itiListRect)
             {
-                current.CharDistance = convertHResolution(num, false);
+                current.CharDistance = convertHResolution(fLetterDistance, false);
                 region.Union(current.ClipRegion());
             }
             IsLoading = true;
             numericUpDownLetterDistance.Value = Convert.ToDecimal(convertHResolution(m_itiListRect[0].CharDistance, true));
             IsLoading = false;
             ItiApp.MainFrame.Workspace.Invalidate(region);
-            ItiRegistry.AutoValue.CharDistance = num;
+            ItiRegistry.AutoValue.CharDistance = fLetterDistance;
             ItiApp.MainFrame._iti6document.IsModified = true;
             ItiApp.MainFrame.UpdateToolStrip();
         }

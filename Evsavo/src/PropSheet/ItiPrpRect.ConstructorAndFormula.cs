@@ -17,7 +17,7 @@ namespace Evsavo.PropSheet
 {
     internal partial class ItiPrpRect : Form, InterfaceObjectProperty
     {
-        private string strD8Express = "(（*＊）)";
+        private string strHalfFullSymbols = "(（*＊）)";
         private Keys[] nonShiftKeys = new Keys[] { Keys.Oemcomma, Keys.OemQuotes, Keys.Oemtilde, Keys.OemPipe };
         private Keys[] ShiftKeys = new Keys[] { Keys.OemMinus, Keys.OemPeriod, Keys.OemQuestion };
 
@@ -113,7 +113,7 @@ namespace Evsavo.PropSheet
                                             // For a name already listed, a stored charset of 0 or
                                             // 1 is overwritten by the later entry's value. Larger
                                             // stored values are kept.
-                                            if (ItiApp.m_listCharset[pos] <= (byte)1)
+                                            if (ItiApp.m_listCharset[pos] <= 1)
                                             {
                                                 ItiApp.m_listCharset[pos] = Convert.ToByte(font_charset);
                                             }
@@ -162,7 +162,7 @@ namespace Evsavo.PropSheet
             // casts SelectedIndex straight to it.
             for (int i = 0; i < "¥$£€".Length; i++)
             {
-                cmbCurrency.Items.Add(Convert.ToString("¥$£€"[i] + "1234"));
+                cmbCurrency.Items.Add("¥$£€"[i] + "1234");
 
             }
 
@@ -245,13 +245,12 @@ namespace Evsavo.PropSheet
             ItiUndoRedoAction.Add(ItiApp.MainFrame.Document, 0, Int32.MaxValue);
 
 
-            foreach (ItiRect i in m_itiListRect)
+            foreach (ItiRect itiRect in m_itiListRect)
             {
                 // -1 when the checkbox is off.
-                int iChangeIndex = chkCurrency.Checked ? cmbCurrency.SelectedIndex : -1;
-                i.m_enumCurrencyIdx = (ItiCurrencySign)iChangeIndex;
-                i.MakeFormatNumber();
-                i.Refresh();
+                itiRect.m_enumCurrencyIdx = (ItiCurrencySign)(chkCurrency.Checked ? cmbCurrency.SelectedIndex : -1);
+                itiRect.MakeFormatNumber();
+                itiRect.Refresh();
             }
 
             // Stored even when the checkbox is off.
@@ -310,8 +309,7 @@ namespace Evsavo.PropSheet
         /// </summary>
         string getCellName(System.Text.RegularExpressions.Match m)
         {
-            string cellName = m.Groups["cell"].Value;
-            return cellName;
+            return m.Groups["cell"].Value;
         }
         /// <summary>
         /// Turns the user formula into stored form. Splitting on quotes yields the quoted names. A
@@ -374,7 +372,7 @@ namespace Evsavo.PropSheet
             {
                 char[] sep = { '\"' };
                 String[] strSplitList = strInput.Split(sep);
-                bool b = false;
+                bool bUsedName = false;
                 int n = -1;
                 SheetView sheetView = ItiApp.MainFrame.SheetForFormula;
                 Cell cell = null;
@@ -389,8 +387,8 @@ namespace Evsavo.PropSheet
                     cell = sheetView.Cells[sInput];
                     if (cell == null)
                     {
-                        b = ItiApp.MainFrame.Document.IsUsedName(str, ref n, 0);
-                        if (!b)
+                        bUsedName = ItiApp.MainFrame.Document.IsUsedName(str, ref n, 0);
+                        if (!bUsedName)
                         {
                             sInput = str.Replace("\n", "");
                             sInput = sInput.Replace("\r", "");
@@ -487,7 +485,7 @@ namespace Evsavo.PropSheet
         /// </summary>
         private void InsertItemsToList(ItiRect itiRect)
         {
-            string t = "";
+            string strValue = "";
             bool bTable = (itiRect.m_TableCellLabel != null && itiRect.m_TableCellLabel != "");
 
             SheetView sheetView;
@@ -505,61 +503,61 @@ namespace Evsavo.PropSheet
                 {
                     // Commas and currency signs are stripped, then zeros are trimmed. For example,
                     // "¥1,200" gives "1200", "007.50" gives "7.5" and "0.000" gives "0.0".
-                    t = itiRect.Text.Replace(",", "");
+                    strValue = itiRect.Text.Replace(",", "");
                     for (int i = 0; i < "¥$£€".Length; i++)
                     {
-                        t = t.Replace(Convert.ToString("¥$£€"[i]), "");
+                        strValue = strValue.Replace(Convert.ToString("¥$£€"[i]), "");
                     }
                 }
                 else
                 {
-                    t = "0.0";
+                    strValue = "0.0";
                 }
                 int j = 0;
                 // Stops one short of the end so a lone "0" survives.
-                while (j < t.Length - 1 && t[j] == '0')
+                while (j < strValue.Length - 1 && strValue[j] == '0')
                 {
                     ++j;
                 }
-                t = t.Substring(j);
-                if (t.Contains('.'))
+                strValue = strValue.Substring(j);
+                if (strValue.Contains('.'))
                 {
                     // Trailing zeros are trimmed only when there is a decimal point, so "1200"
                     // keeps its zeros.
-                    j = t.Length - 1;
-                    while (j >= 1 && t[j] == '0')
+                    j = strValue.Length - 1;
+                    while (j >= 1 && strValue[j] == '0')
                     {
                         --j;
                     }
-                    t = t.Substring(0, j + 1);
+                    strValue = strValue.Substring(0, j + 1);
                 }
-                // Guards the t[0] access below. This is reached when the box text is empty.
-                if (t == "")
+                // Guards the strValue[0] access below. This is reached when the box text is empty.
+                if (strValue == "")
                 {
-                    t = "0.0";
+                    strValue = "0.0";
                 }
-                if (t[0] == '.')
+                if (strValue[0] == '.')
                 {
-                    t = "0" + t;
+                    strValue = "0" + strValue;
                 }
-                if (t[t.Length - 1] == '.')
+                if (strValue[strValue.Length - 1] == '.')
                 {
-                    t = t.Substring(0, t.Length - 1);
+                    strValue = strValue.Substring(0, strValue.Length - 1);
                 }
-                if (t == "0")
+                if (strValue == "0")
                 {
-                    t = "0.0";
+                    strValue = "0.0";
                 }
             }
             else
             {
                 // Other boxes read their value from the formula sheet at row Index - 1: column 499
                 // for label tables, column 500 otherwise.
-                t = Convert.ToString(sheetView.GetValue(itiRect.Index - 1, itiRect.IsInLabelTable ? 499 : 500));
+                strValue = Convert.ToString(sheetView.GetValue(itiRect.Index - 1, itiRect.IsInLabelTable ? 499 : 500));
                 // The stored quote marker is shown as a plain quote.
-                t = t.Replace("^ú^","\"");
+                strValue = strValue.Replace("^ú^","\"");
             }
-            if (m_itiListRect.IndexOf(itiRect) < 0) lstRectObject.Items.Add((bTable?itiRect.m_TableCellLabel : itiRect.Name)+ " = " + t);
+            if (m_itiListRect.IndexOf(itiRect) < 0) lstRectObject.Items.Add((bTable?itiRect.m_TableCellLabel : itiRect.Name)+ " = " + strValue);
         }     
 
         /// <summary>
@@ -651,13 +649,13 @@ namespace Evsavo.PropSheet
                 {
                     strErrorMessage = Resources.InvalidFormula;
                 }
-                foreach (ItiRect i in m_itiListRect)
+                foreach (ItiRect itiRect in m_itiListRect)
                 {
                     // Boxes without a stored formula lose their raw text too, so none keeps text
                     // that never converted.
-                    if (i.Formula == "")
+                    if (itiRect.Formula == "")
                     {
-                        i.FormulaText = "";
+                        itiRect.FormulaText = "";
                     }
                 }
 
@@ -695,22 +693,22 @@ namespace Evsavo.PropSheet
         /// Classifies one token. The operator and bracket checks are substring searches, so an
         /// empty token counts as an operator.
         /// </summary>
-        private InputSign IsOperator(string p)
+        private InputSign IsOperator(string strToken)
         {
-            if (strOperator.IndexOf(p) != -1)
+            if (strOperator.IndexOf(strToken) != -1)
             {
                 return InputSign.Operator;
             }
-            if (strBracketOpen.IndexOf(p) != -1)
+            if (strBracketOpen.IndexOf(strToken) != -1)
             {
                 return InputSign.OpenBracket;
             }
-            if (strBracketClose.IndexOf(p) != -1)
+            if (strBracketClose.IndexOf(strToken) != -1)
             {
                 return InputSign.CloseBracket;
             }
             float fl_temp = 0;
-            string str_temp = p;
+            string str_temp = strToken;
 
             str_temp = str_temp.ToLower().Replace("n", "1"); // 记录间'nXX'的引用如 n1、n12、n123等
 
@@ -719,7 +717,7 @@ namespace Evsavo.PropSheet
                 return InputSign.Number;
             }
 
-            str_temp = p ;
+            str_temp = strToken ;
             SheetView sheetView = ItiApp.MainFrame.SheetForFormula;
             Cell cell = null;
             try
@@ -747,11 +745,11 @@ namespace Evsavo.PropSheet
         /// more opening than closing brackets so far. Numbers and cell references append after an
         /// operator and otherwise replace the trailing operand.
         /// </summary>
-        private ActionAdd CanInput(string strParsing, string p)
+        private ActionAdd CanInput(string strParsing, string strToken)
         {
             if (strParsing.Length < 1)
             {
-                if (IsOperator(p) != InputSign.Operator)
+                if (IsOperator(strToken) != InputSign.Operator)
                 {
                     return ActionAdd.Add;
                 }
@@ -760,7 +758,7 @@ namespace Evsavo.PropSheet
                     return ActionAdd.Not;
                 }
             }
-            if (p.Length < 1)
+            if (strToken.Length < 1)
             {
                 return ActionAdd.Not;
             }
@@ -769,7 +767,7 @@ namespace Evsavo.PropSheet
             {
                 bool lastOperator = IsLastOperator(strParsing);
 
-                switch (IsOperator(p))
+                switch (IsOperator(strToken))
                 {
                     case InputSign.Operator:
                         if (lastOperator)

@@ -1089,13 +1089,13 @@ namespace Evsavo.PropSheet
                     RectangleF rect = m_itiListRect[0].GetMargin();
                     // Left and right use the horizontal conversion; top and bottom use the
                     // vertical one.
-                    numLeft.Value = Convert.ToDecimal(convertHResolution((Single)rect.Left, true));
+                    numLeft.Value = Convert.ToDecimal(convertHResolution(rect.Left, true));
                     this.IsLoading = true;
-                    numRight.Value = Convert.ToDecimal(convertHResolution((Single)rect.Width, true));
+                    numRight.Value = Convert.ToDecimal(convertHResolution(rect.Width, true));
                     this.IsLoading = true;
-                    numTop.Value = Convert.ToDecimal(convertVResolution((Single)rect.Top, true));
+                    numTop.Value = Convert.ToDecimal(convertVResolution(rect.Top, true));
                     this.IsLoading = true;
-                    numBottom.Value = Convert.ToDecimal(convertVResolution((Single)rect.Height, true));
+                    numBottom.Value = Convert.ToDecimal(convertVResolution(rect.Height, true));
                     this.IsLoading = true;
                 }
                 else if (m_itiListRect.Count > 1)

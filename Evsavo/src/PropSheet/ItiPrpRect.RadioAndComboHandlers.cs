@@ -483,10 +483,10 @@ namespace Evsavo.PropSheet
                     ItiApp.MainFrame.TextEditor.SetSelectionFontColor(dlgColor.Color);
                     if(ItiApp.MainFrame.TextEditor.m_itiRect != null)
                     {
-                        ItiEditBox inst = ItiApp.MainFrame.TextEditor as ItiEditBox;
+                        ItiEditBox editor = ItiApp.MainFrame.TextEditor;
                         // After recolouring the selection, the shape's stored text is rebuilt from
                         // the editor's first font run.
-                        inst.m_itiRect.UpdateUserText(inst.GetFirstFontSize(), inst.GetFirstFontStyle(), inst.GetFirstFontName(), inst.GetFirstFontColor());
+                        editor.m_itiRect.UpdateUserText(editor.GetFirstFontSize(), editor.GetFirstFontStyle(), editor.GetFirstFontName(), editor.GetFirstFontColor());
                     }
                     labelFontColor.BackColor = dlgColor.Color;
 
@@ -554,8 +554,7 @@ namespace Evsavo.PropSheet
 
             // If the document rejects the new name for the first selected shape, the name from
             // GotFocus is restored.
-            bool result = ItiApp.MainFrame.Document.IsNameChangable(m_itiListRect[0], ItiApp.MainFrame.form_property.txt_name.Text);
-            if (!result)
+            if (!ItiApp.MainFrame.Document.IsNameChangable(m_itiListRect[0], ItiApp.MainFrame.form_property.txt_name.Text))
             {
                 ItiApp.MainFrame.form_property.txt_name.Text = strTxtName;
             }
@@ -659,8 +658,7 @@ namespace Evsavo.PropSheet
                 return null;
 
             List<ItiRect> selectedList = new List<ItiRect>();
-			ItiDrawObject[] objArr = frame.View.SelctedObjectAll.ToArray();
-			foreach (ItiDrawObject d in objArr)
+			foreach (ItiDrawObject d in frame.View.SelctedObjectAll.ToArray())
             {
                 if (d is ItiRect)
                     selectedList.Add(d as ItiRect);

@@ -292,8 +292,8 @@ namespace Evsavo.PropSheet
                         if (iStart_Prev < 0) iStart_Prev = 0;
                         for (; iStart < txtFormula.Text.Length; iStart++)
                         {
-                            string str1 = txtFormula.Text.Substring(iStart, 1);
-                            if (strOperator.IndexOf(str1) != -1 || strBracketOpen.IndexOf(str1) != -1 || strBracketClose.IndexOf(str1) != -1)
+                            string strChar = txtFormula.Text.Substring(iStart, 1);
+                            if (strOperator.IndexOf(strChar) != -1 || strBracketOpen.IndexOf(strChar) != -1 || strBracketClose.IndexOf(strChar) != -1)
                                 break;
                         }
                         strPreText = txtFormula.Text.Substring(iStart);
@@ -402,8 +402,7 @@ namespace Evsavo.PropSheet
                             ItiApp.MainFrame.TextEditor.SetSelectionFontSizeForLimit(System.Convert.ToSingle(comboBoxFontSize.Text));
                             if (ItiApp.MainFrame.TextEditor.m_itiRect != null)
                             {
-                                Evsavo.Objects.ItiEditBox editBox = ItiApp.MainFrame.TextEditor;
-                                editBox.m_itiRect.TextFormat = itiRect.TextFormat;
+                                ItiApp.MainFrame.TextEditor.m_itiRect.TextFormat = itiRect.TextFormat;
                             }
                             ItiApp.MainFrame.TextEditor.Focus();
                             ItiApp.MainFrame.TextEditor.Invalidate();

@@ -252,8 +252,8 @@ namespace Evsavo.PropSheet
                 try
                 {
                     var insertChar = this.txtFormula.Text.Substring(selectionStart, 1);
-                    int hankakuIndex = strD8Express.IndexOf(insertChar);
-                    // A character found at index 0–1 of strD8Express becomes '(', one at 2–3
+                    int hankakuIndex = strHalfFullSymbols.IndexOf(insertChar);
+                    // A character found at index 0–1 of strHalfFullSymbols becomes '(', one at 2–3
                     // becomes '*', and one at 4–5 becomes ')'. A character found at a higher index
                     // is left as typed.
                     if (hankakuIndex >= 0 && hankakuIndex <= 1)
@@ -404,8 +404,7 @@ namespace Evsavo.PropSheet
             {
                 if (ItiApp.MainFrame.TextEditor.State == Evsavo.Objects.EDITOR_STATE.EDITING)
                 {
-                    Evsavo.Objects.ItiEditBox edBox = ItiApp.MainFrame.TextEditor;
-                    edBox.Visible = false;
+                    ItiApp.MainFrame.TextEditor.Visible = false;
                 }
                 // Cleared so that the normalised text assigned next is not treated as a typed
                 // character.
@@ -576,8 +575,7 @@ namespace Evsavo.PropSheet
         {
             if (ItiApp.MainFrame.TextEditor.State == Evsavo.Objects.EDITOR_STATE.EDITING)
             {
-                Evsavo.Objects.ItiEditBox edBox = ItiApp.MainFrame.TextEditor;
-                edBox.Visible = false;
+                ItiApp.MainFrame.TextEditor.Visible = false;
             }
             string formula = this.txtFormula.Text;
             this.txtFormula.Text = formula;
@@ -591,8 +589,7 @@ namespace Evsavo.PropSheet
             // Recorded before SetFormula changes the rects, so undo returns to the state before
             // this commit.
             Evsavo.MainClasses.ItiUndoRedoAction.Add(ItiApp.MainFrame.Document, 0, int.MaxValue);
-            bool bRet = SetFormula(true);
-            if (bRet)
+            if (SetFormula(true))
             {
                 // An empty formula clears Formula and FormulaText on every rect and redraws the
                 // area they cover.

@@ -26,7 +26,7 @@ namespace Evsavo.PropSheet
 				for (i = 0; i < this.m_itiLink.m_listFieldOrder.Count; i++) {
 					// The list items are in m_listFieldOrder order, so item i is checked when that
 					// field is in the stored selection.
-					this.checkedListTableField.SetItemChecked(i, (int)this.m_itiLink.m_listSelectOrder.IndexOf(this.m_itiLink.m_listFieldOrder[i]) != -1);
+					this.checkedListTableField.SetItemChecked(i, this.m_itiLink.m_listSelectOrder.IndexOf(this.m_itiLink.m_listFieldOrder[i]) != -1);
 				}
 				return;
 			}
@@ -169,7 +169,7 @@ namespace Evsavo.PropSheet
 				this.m_itiLink.m_listWidth.Clear();
 
 				int oldModelIndex = -1;
-				float rv = 0; //計算
+				float fRightEdge = 0; //計算
 				float p;
 				ItiRect ri;
 
@@ -236,13 +236,13 @@ namespace Evsavo.PropSheet
 					
 					// Per-column widths are turned back into cumulative right edges here, so
 					// m_listWidth[j] is the right edge of column j.
-					rv += this.m_itiLink.m_listWidth[j];
-					this.m_itiLink.m_listWidth[j] = rv;
+					fRightEdge += this.m_itiLink.m_listWidth[j];
+					this.m_itiLink.m_listWidth[j] = fRightEdge;
 				}
 				// Scales the edges so the last one equals Region.Width, rounded to whole units;
 				// edges [40, 100, 150] in a region 120 wide become [32, 80, 120].
 				for (j = 0; j < this.m_itiLink.m_listSelectOrder.Count; j++) {
-					this.m_itiLink.m_listWidth[j] = Convert.ToInt32((float)this.m_itiLink.m_listWidth[j] * (float)this.m_itiLink.Region.Width / rv);
+					this.m_itiLink.m_listWidth[j] = Convert.ToInt32(this.m_itiLink.m_listWidth[j] * this.m_itiLink.Region.Width / fRightEdge);
 				}
 			}
 			catch (Exception ex)
@@ -263,12 +263,12 @@ namespace Evsavo.PropSheet
 					for ( int i = 0; i < this.m_itiLink.m_nNumRows; i++ )
 					{
 						// Bottoms are cumulative: row i ends at (i + 1) times the cell height.
-						this.m_itiLink.m_listHeight[i] = Convert.ToInt32((decimal)(i + 1) * this.numericHeight.Value);
+						this.m_itiLink.m_listHeight[i] = Convert.ToInt32((i + 1) * this.numericHeight.Value);
 					}
 
 					for ( int i = 0; i < this.m_itiLink.m_listSelectOrder.Count; i++ )
 					{
-						this.m_itiLink.m_listWidth[i] = Convert.ToInt32((decimal)(i + 1) * this.numericWidth.Value);
+						this.m_itiLink.m_listWidth[i] = Convert.ToInt32((i + 1) * this.numericWidth.Value);
 					}
 			}
 			else
@@ -276,12 +276,12 @@ namespace Evsavo.PropSheet
 				//セルテキスト幅サイズ指定
 				FarPoint.Win.Spread.SheetView sheet = this.m_itiLink.m_pDocument.m_itiTable.m_sheet;
 				
-				float tmp = 0;
+				float fRightEdge = 0;
 				for ( int i = 0; i < this.m_itiLink.m_listSelectOrder.Count; i++ )
 				{
 					// Preferred widths are added up into cumulative right edges.
-					this.m_itiLink.m_listWidth[i] = Convert.ToInt32(sheet.GetPreferredColumnWidth(this.m_itiLink.m_listSelectOrder[i], false, false)) + tmp;
-					tmp = this.m_itiLink.m_listWidth[i];
+					this.m_itiLink.m_listWidth[i] = Convert.ToInt32(sheet.GetPreferredColumnWidth(this.m_itiLink.m_listSelectOrder[i], false, false)) + fRightEdge;
+					fRightEdge = this.m_itiLink.m_listWidth[i];
 				}
 				
 			}
@@ -571,10 +571,10 @@ namespace Evsavo.PropSheet
 			try
 			{
 				int newValue = Convert.ToInt32(this.numericHeight.Value);
-				for (int i2 = 0; i2 < this.m_itiLink.m_nNumRows; i2++) {
+				for (int i = 0; i < this.m_itiLink.m_nNumRows; i++) {
 					// Every row gets the same height, stored as cumulative bottoms; 20 gives [20,
 					// 40, 60, ...].
-					this.m_itiLink.m_listHeight[i2] = (i2 == 0) ? newValue : this.m_itiLink.m_listHeight[i2 - 1] + newValue;
+					this.m_itiLink.m_listHeight[i] = (i == 0) ? newValue : this.m_itiLink.m_listHeight[i - 1] + newValue;
 				}
 
 				this.m_itiLink.UpdateCellRegion();
@@ -606,13 +606,13 @@ namespace Evsavo.PropSheet
 				return;
 			}
 			try {
-				int selID_y = this.comboColumn.SelectedIndex - 1;
+				int nColumn = this.comboColumn.SelectedIndex - 1;
 				ItiRect ri;
 				int col_count = this.m_itiLink.m_listSelectOrder.Count;
 				int newValue = Convert.ToInt32(this.numericLineSpaceACell.Value);
 				// Only the union of the changed cells' areas is repainted.
 				Region unionRg = new Region();
-				if (selID_y < 0) {
+				if (nColumn < 0) {
 					for (int i = 0; i < this.m_itiLink.m_listLinkRect.Count; i++) {
 						ri = this.m_itiLink.m_listLinkRect[i];
 						ri.LineSpace = newValue;
@@ -622,7 +622,7 @@ namespace Evsavo.PropSheet
 					for (int i = 0; i < this.m_itiLink.m_nNumRows; i++) {
 						// Cells are stored row by row, so row i of column c sits at i * col_count
 						// + c.
-						ri = this.m_itiLink.m_listLinkRect[i * col_count + selID_y];
+						ri = this.m_itiLink.m_listLinkRect[i * col_count + nColumn];
 						ri.LineSpace = newValue;
 						unionRg.Union(ri.ClipRegion());
 					}
@@ -690,7 +690,7 @@ namespace Evsavo.PropSheet
 				if (this.m_itiLink.m_listLinkRect[i].Region.Width / 2f - 3 < Convert.ToInt32(this.numericCharDistance.Value)) {
 					try {
 						this.bLoadingPage2 = true;
-						this.numericCharDistance.Value = (decimal)this.m_itiLink.m_nTextureHorizoDistance;
+						this.numericCharDistance.Value = this.m_itiLink.m_nTextureHorizoDistance;
 						this.bLoadingPage2 = false;
 					} catch (Exception err) {
 						MessageBox.Show(err.Message);
@@ -720,12 +720,12 @@ namespace Evsavo.PropSheet
 			}
 			try
 			{
-				int selID_x = this.comboColumn.SelectedIndex - 1;
+				int nColumn = this.comboColumn.SelectedIndex - 1;
 				ItiRect ri;
 				int col_count = this.m_itiLink.m_listSelectOrder.Count;
 				int newValue = Convert.ToInt32(this.numericDistanceALetter.Value);
 				Region unionRg = new Region();
-				if (selID_x < 0) {
+				if (nColumn < 0) {
 					for (int i = 0; i < this.m_itiLink.m_listLinkRect.Count; i++) {
 						ri = this.m_itiLink.m_listLinkRect[i];
 						ri.CharDistance = newValue;
@@ -733,7 +733,7 @@ namespace Evsavo.PropSheet
 					}
 				} else {
 					for (int i = 0; i < this.m_itiLink.m_nNumRows; i++) {
-						ri = this.m_itiLink.m_listLinkRect[i * col_count + selID_x];
+						ri = this.m_itiLink.m_listLinkRect[i * col_count + nColumn];
 						ri.CharDistance = newValue;
 						unionRg.Union(ri.ClipRegion());
 					}
@@ -773,7 +773,7 @@ namespace Evsavo.PropSheet
 			int newValue = Convert.ToInt32(this.numericRowNumPerPage.Value);
 			// Values over the spinner's Maximum are clamped and written back with IsLoading set so
 			// this handler is not run again.
-			if ((decimal)newValue > this.numericRowNumPerPage.Maximum) {
+			if (newValue > this.numericRowNumPerPage.Maximum) {
 				newValue = Convert.ToInt32(this.numericRowNumPerPage.Maximum);
 				this.IsLoading = true;
 				this.numericRowNumPerPage.setValue(newValue);
@@ -876,7 +876,7 @@ namespace Evsavo.PropSheet
 			if (this.bLoadingPage2) {
 				return;
 			}
-			RectangleF db;
+			RectangleF rectMargin;
 			Region rtheWhole = new Region();
 			int nColId = this.comboColumn.SelectedIndex; //0:全体, 1～
 			int nModelId; //[row, column]
@@ -884,37 +884,37 @@ namespace Evsavo.PropSheet
 			// For the whole table the first cell's margins, with the one changed side, are copied
 			// to every cell, so the other three sides of all cells become the first cell's.
 			if (nColId == 0) {
-				db = this.m_itiLink.m_listLinkRect[0].GetMargin();
+				rectMargin = this.m_itiLink.m_listLinkRect[0].GetMargin();
 				if (sender == this.numLeft) {
-					db.X = Convert.ToSingle(this.numLeft.Value);
+					rectMargin.X = Convert.ToSingle(this.numLeft.Value);
 				} else if (sender == this.numRight) {
-					db.Width = Convert.ToSingle(this.numRight.Value);
+					rectMargin.Width = Convert.ToSingle(this.numRight.Value);
 				} else if (sender == this.numTop) {
-					db.Y = Convert.ToSingle(this.numTop.Value);
+					rectMargin.Y = Convert.ToSingle(this.numTop.Value);
 				} else {
-					db.Height = Convert.ToSingle(this.numBottom.Value);
+					rectMargin.Height = Convert.ToSingle(this.numBottom.Value);
 				}
 				foreach (ItiRect r in this.m_itiLink.m_listLinkRect) {
-					r.SetMargin(db);
+					r.SetMargin(rectMargin);
 				}
 				rtheWhole.Union(this.m_itiLink.Region);
 			} else {
 				// For one column the margins start from that column's first-row cell and are set
 				// on the same column in every row. The values here are rounded to whole units.
-				db = this.m_itiLink.m_listLinkRect[nColId - 1].GetMargin();
+				rectMargin = this.m_itiLink.m_listLinkRect[nColId - 1].GetMargin();
 				if (sender == this.numLeft) {
-					db.X = Convert.ToInt32(this.numLeft.Value);
+					rectMargin.X = Convert.ToInt32(this.numLeft.Value);
 				} else if (sender == this.numRight) {
-					db.Width = Convert.ToInt32(this.numRight.Value);
+					rectMargin.Width = Convert.ToInt32(this.numRight.Value);
 				} else if (sender == this.numTop) {
-					db.Y = Convert.ToInt32(this.numTop.Value);
+					rectMargin.Y = Convert.ToInt32(this.numTop.Value);
 				} else {
-					db.Height = Convert.ToInt32(this.numBottom.Value);
+					rectMargin.Height = Convert.ToInt32(this.numBottom.Value);
 				}
 				for (int row = 0; row < this.m_itiLink.m_nNumRows; row++) {
 					nModelId = row * this.m_itiLink.m_listSelectOrder.Count + nColId - 1;
 					ri = this.m_itiLink.m_listLinkRect[nModelId];
-					ri.SetMargin(db);
+					ri.SetMargin(rectMargin);
 					rtheWhole.Union(ri.Region);
 				}
 			}

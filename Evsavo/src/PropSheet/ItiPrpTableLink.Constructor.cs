@@ -107,7 +107,7 @@ namespace Evsavo.PropSheet
             // One sample item is added per sign, in string order. Their positions must line up
             // with the ItiCurrencySign values that are cast to SelectedIndex elsewhere.
             for (int i = 0; i < "¥$£€".Length; i++)
-                this.cmbCurrency.Items.Add(Convert.ToString("¥$£€"[i] + "1234"));
+                this.cmbCurrency.Items.Add("¥$£€"[i] + "1234");
         }
 
         int nPreviousIdx = -1;
@@ -129,8 +129,7 @@ namespace Evsavo.PropSheet
                 // compared. With 12 cells in 3 rows, cells 0 to 3 are checked.
                 for (int i = 1; i < m_itiLink.m_listLinkRect.Count / m_itiLink.m_nNumRows; i++)
                 {
-                    ItiRect link = m_itiLink.m_listLinkRect[i];
-                    if (fFontSize != link.fontSize)
+                    if (fFontSize != m_itiLink.m_listLinkRect[i].fontSize)
                     {
                         bEqual = false;
                         break;
@@ -532,7 +531,7 @@ namespace Evsavo.PropSheet
                             }
                         }
                         if (bEqual)
-                            chkHalfFullNum.CheckState = m_itiLink.m_listLinkRect[0].NumericConvertState == 0 ? CheckState.Unchecked : CheckState.Checked;
+                            chkHalfFullNum.CheckState = m_itiLink.m_listLinkRect[0].NumericConvertState == CONVERT_HALF2FULL.NONE ? CheckState.Unchecked : CheckState.Checked;
                         else
                             chkHalfFullNum.CheckState = CheckState.Indeterminate;
                         bLoadingPage2 = true;        
@@ -572,7 +571,7 @@ namespace Evsavo.PropSheet
 
                         if (bEqual)
                         {
-                            numericUpDownLimitMin.Value = (decimal)m_itiLink.DefaultFontSizeMin;
+                            numericUpDownLimitMin.Value = m_itiLink.DefaultFontSizeMin;
                         }
                         else
                         {
@@ -582,7 +581,7 @@ namespace Evsavo.PropSheet
                         bEqual = true;
                         if (bEqual)
                         {
-                            numericUpDownLimitMax.Value = (decimal)m_itiLink.DefaultFontSizeMax;
+                            numericUpDownLimitMax.Value = m_itiLink.DefaultFontSizeMax;
                         }
                         else
                         {
@@ -722,7 +721,7 @@ namespace Evsavo.PropSheet
                         bLoadingPage2 = true;
                         cmbCurrency.SelectedIndex = (int)m_itiLink.m_listLinkRect[nTableLinkColumnIdx].m_enumCurrencyIdx;
                         bLoadingPage2 = true;
-                        chkHalfFullNum.CheckState = m_itiLink.m_listLinkRect[nTableLinkColumnIdx].NumericConvertState == 0 ? CheckState.Unchecked : CheckState.Checked;
+                        chkHalfFullNum.CheckState = m_itiLink.m_listLinkRect[nTableLinkColumnIdx].NumericConvertState == CONVERT_HALF2FULL.NONE ? CheckState.Unchecked : CheckState.Checked;
                         bLoadingPage2 = true;
                         rdFullNum.Enabled = rdHaldecNum.Enabled = chkHalfFullNum.CheckState == CheckState.Unchecked ? false : true;
                         bLoadingPage2 = true;

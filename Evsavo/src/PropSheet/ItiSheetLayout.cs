@@ -87,8 +87,7 @@ namespace Evsavo.PropSheet
         /// <summary>The value clamped into the box's range.</summary>
         public static decimal Clamp(NumericUpDown num, double value)
         {
-            decimal d = Convert.ToDecimal(value);
-            return Math.Max(num.Minimum, Math.Min(num.Maximum, d));
+            return Math.Max(num.Minimum, Math.Min(num.Maximum, Convert.ToDecimal(value)));
         }
 
         /// <summary>

@@ -153,12 +153,11 @@ namespace Evsavo.PropSheet.Commons
         {
             switch (nUnit)
             {
-                case 0: return 72f / 25.4f;
-                case 1: return 72f;
-                case 3: return 72f / 2.54f;
-                case 4:
-                    float fDpi = DisplaySystemPixelUnit ? m_document.BackgroundImage.HorizontalResolution : ScreenResolution.X;
-                    return 72f / fDpi;
+                case (int)ItiEnumUnit.mm: return 72f / 25.4f;
+                case (int)ItiEnumUnit.inch: return 72f;
+                case (int)ItiEnumUnit.cm: return 72f / 2.54f;
+                case (int)ItiEnumUnit.px:
+                    return 72f / (DisplaySystemPixelUnit ? m_document.BackgroundImage.HorizontalResolution : ScreenResolution.X);
                 default: return 1f;
             }
         }
