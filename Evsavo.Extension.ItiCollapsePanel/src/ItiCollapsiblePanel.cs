@@ -230,16 +230,16 @@ namespace Evsavo.Extension.ItiCollapsePanel
             using (Pen pen = new Pen(m_titleFontColour, 2f))
             {
                 // Show-dialog button: a small window with its caption line.
-                Rectangle d = DialogButtonRectangle;
-                Rectangle win = new Rectangle(d.Left + d.Width / 4, d.Top + d.Height / 4, d.Width / 2, d.Height / 2);
+                Rectangle rcDialog = DialogButtonRectangle;
+                Rectangle win = new Rectangle(rcDialog.Left + rcDialog.Width / 4, rcDialog.Top + rcDialog.Height / 4, rcDialog.Width / 2, rcDialog.Height / 2);
                 g.DrawRectangle(pen, win);
                 g.DrawLine(pen, win.Left, win.Top + 3, win.Right, win.Top + 3);
 
                 // Arrow: points up while expanded (click to collapse), down while collapsed.
-                Rectangle a = ExpandButtonRectangle;
-                int cx = a.Left + a.Width / 2;
-                int cy = a.Top + a.Height / 2;
-                int r = a.Width / 5;
+                Rectangle rcArrow = ExpandButtonRectangle;
+                int cx = rcArrow.Left + rcArrow.Width / 2;
+                int cy = rcArrow.Top + rcArrow.Height / 2;
+                int r = rcArrow.Width / 5;
                 int dir = (m_panelState == PanelState.Collapsed) ? 1 : -1;
                 g.DrawLines(pen, new Point[] {
                     new Point(cx - r, cy - dir * r / 2),

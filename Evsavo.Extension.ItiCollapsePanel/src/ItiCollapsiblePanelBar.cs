@@ -89,8 +89,7 @@ namespace Evsavo.Extension.ItiCollapsePanel
             if (level < 0 || level >= Controls.Count)
                 return;
 
-            int index = Controls.IndexOf(child);
-            if (index < 0)
+            if (Controls.IndexOf(child) < 0)
                 return;
 
             resizeLevel.Remove(child);

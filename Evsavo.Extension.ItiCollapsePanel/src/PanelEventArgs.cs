@@ -9,9 +9,9 @@ namespace Evsavo.Extension.ItiCollapsePanel
     {
         private ItiCollapsiblePanel m_collapsiblePanel;
 
-        public PanelEventArgs(ItiCollapsiblePanel sender)
+        public PanelEventArgs(ItiCollapsiblePanel panel)
         {
-            m_collapsiblePanel = sender;
+            m_collapsiblePanel = panel;
         }
 
         public ItiCollapsiblePanel CollapsiblePanel

@@ -310,11 +310,11 @@ namespace Evsavo
             this.lbl_No = new System.Windows.Forms.Label[this.m_strRecentFiles.Count];
 
             // ツールチップ Add Labels in Tabretable.
-            System.Windows.Forms.ToolTip toolTip1 = new System.Windows.Forms.ToolTip();
-            toolTip1.AutoPopDelay = 5000;
-            toolTip1.InitialDelay = 100;
-            toolTip1.ReshowDelay = 500;
-            toolTip1.ShowAlways = true;
+            System.Windows.Forms.ToolTip historyToolTip = new System.Windows.Forms.ToolTip();
+            historyToolTip.AutoPopDelay = 5000;
+            historyToolTip.InitialDelay = 100;
+            historyToolTip.ReshowDelay = 500;
+            historyToolTip.ShowAlways = true;
             // ラベル生成
             for (nLblIndex = 0; nLblIndex <this.m_strRecentFiles.Count; nLblIndex++)
             {
@@ -334,7 +334,7 @@ namespace Evsavo
                 this.lbl_No[nLblIndex].Visible = true;
                 this.lbl_No[nLblIndex].Click += new System.EventHandler(this.lblRecentFile_Click);
                 this.tblHistory.Controls.Add(this.lbl_No[nLblIndex], 0, nLblIndex);
-                toolTip1.SetToolTip(this.lbl_No[nLblIndex], this.m_strRecentFiles[this.m_strRecentFiles.Count - 1 - nLblIndex]);
+                historyToolTip.SetToolTip(this.lbl_No[nLblIndex], this.m_strRecentFiles[this.m_strRecentFiles.Count - 1 - nLblIndex]);
             }
 
             this.chkShowNext.Checked = !ItiRegistry.AutoValue.ShowStartUpDialog;
@@ -369,8 +369,7 @@ namespace Evsavo
         private void lblItiproOpen_Click(object sender, System.EventArgs e)
         {
             // Passes an empty path, whereas the history labels pass the full path of a file.
-            string strLoadFile = "";
-            ItiApp.MainFrame.ProcessReqireOfStartUpDlg(ItiStartUpReqire.FileOpen,strLoadFile,this.bFirstShown); 
+            ItiApp.MainFrame.ProcessReqireOfStartUpDlg(ItiStartUpReqire.FileOpen,"",this.bFirstShown); 
         }
         private void lblImageFromFile_Click(object sender, System.EventArgs e)
         {
@@ -414,11 +413,9 @@ namespace Evsavo
             {
                 if (ItiDocument.SelectTwain(Handle))
                 {
-                    int tstate = ItiDocument.GetTwainState();
-
                     // Any state other than 3 is reported as a read failure, but the device label
                     // is still refreshed below.
-                    if (tstate != 3)
+                    if (ItiDocument.GetTwainState() != 3)
                     {
                         MessageBox.Show("スキャナからの読み取りができませんでした。スキャナの接続を確認してください。", Application.ProductName);
                     }

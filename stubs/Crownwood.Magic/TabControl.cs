@@ -364,10 +364,10 @@ namespace Crownwood.Magic.Controls
             }
             if (ShowAdd)
             {
-                Rectangle a = AddRect(tabs);
+                Rectangle rcAdd = AddRect(tabs);
                 using (Pen p = new Pen(ButtonActiveColor, 2))
                 {
-                    int cx = a.X + a.Width / 2, cy = a.Y + a.Height / 2, h = a.Width / 3;
+                    int cx = rcAdd.X + rcAdd.Width / 2, cy = rcAdd.Y + rcAdd.Height / 2, h = rcAdd.Width / 3;
                     g.DrawLine(p, cx - h, cy, cx + h, cy);
                     g.DrawLine(p, cx, cy - h, cx, cy + h);
                 }

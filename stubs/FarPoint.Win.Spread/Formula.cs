@@ -329,8 +329,7 @@ namespace FarPoint.Win.Spread
 						}
 				}
 			}
-			object result = stack.Pop();
-			return result ?? (object)0.0;
+			return stack.Pop() ?? 0.0;
 		}
 
 		private static object Apply(char op, object a, object b)

@@ -75,10 +75,10 @@ namespace Evsavo.MainClasses
         {
             for (int i = 0; i < m_Count; i++)
             {
-                string strFileName2 = ItiApp.WorkPath + "Undo" + ItiApp.AppKey.ToString() + "_" + Convert.ToString(i);
+                string strSlotFile = ItiApp.WorkPath + "Undo" + ItiApp.AppKey + "_" + Convert.ToString(i);
                 try
                 {
-                    System.IO.File.Delete(strFileName2);
+                    System.IO.File.Delete(strSlotFile);
                 }
                 catch (Exception ex)
                 {
@@ -106,30 +106,29 @@ namespace Evsavo.MainClasses
             {
                 // The slot file name joins WorkPath, AppKey and the slot number, so slot 2 ends in
                 // _2. Undo, Redo, UndoForce and ClearHistory build the same name.
-                string strFileName = ItiApp.WorkPath + "Undo" + ItiApp.AppKey.ToString() + "_" + Convert.ToString(m_currentIndex);
+                string strFileName = ItiApp.WorkPath + "Undo" + ItiApp.AppKey + "_" + Convert.ToString(m_currentIndex);
 
                 // FileMode.Create overwrites any earlier file for this slot.
-                System.IO.FileStream fs1 = System.IO.File.Open(strFileName, System.IO.FileMode.Create, System.IO.FileAccess.Write);
+                System.IO.FileStream fs = System.IO.File.Open(strFileName, System.IO.FileMode.Create, System.IO.FileAccess.Write);
 
-                BinaryFormatter bf1 = new BinaryFormatter();
-                bf1.Serialize(fs1, doctosave.ID);
+                BinaryFormatter formatter = new BinaryFormatter();
+                formatter.Serialize(fs, doctosave.ID);
                 // A start past the end gives a negative count. GetRange then throws, the catch
                 // logs it, and the index stays unchanged.
                 int nAvailable = doctosave.m_listObjects.Count - nListStart;
-                List<ItiDrawObject> _saveObjs = doctosave.m_listObjects.GetRange(nListStart, nListCount > nAvailable ? nAvailable : nListCount);
-                bf1.Serialize(fs1, _saveObjs);
+                formatter.Serialize(fs, doctosave.m_listObjects.GetRange(nListStart, nListCount > nAvailable ? nAvailable : nListCount));
 
-                fs1.Close();
+                fs.Close();
                 // The index moves only after the file is written. The files above it belong to the
                 // dropped redo branch and are deleted.
                 m_currentIndex++;
                 for (int i = m_currentIndex; i < m_Count; i++)
                 {
-                    string strFileName2 = ItiApp.WorkPath + "Undo" + ItiApp.AppKey.ToString() + "_" + Convert.ToString(i);
+                    string strStaleFile = ItiApp.WorkPath + "Undo" + ItiApp.AppKey + "_" + Convert.ToString(i);
 
                     try
                     {
-                        System.IO.File.Delete(strFileName2);
+                        System.IO.File.Delete(strStaleFile);
                     }
                     catch (Exception ex)
                     {
@@ -151,30 +150,27 @@ namespace Evsavo.MainClasses
         /// </summary>
         public static void AddByObject(ItiDocument itidoc, ref List<ItiDrawObject> _oldList, ref List<ItiDrawObject> _newList, UndoRedoState state)
         {
-            ItiUndoRedoObject newU = new ItiUndoRedoObject();
-            int nDocID = ItiApp.MainFrame._iti6document.GetIndexOfDocument(itidoc);
-            newU.DocID = nDocID;
-            newU.Action = state;
-            newU._newIndexList.Clear();
-            newU._newObjList.Clear();
+            ItiUndoRedoObject entry = new ItiUndoRedoObject();
+            entry.DocID = ItiApp.MainFrame._iti6document.GetIndexOfDocument(itidoc);
+            entry.Action = state;
+            entry._newIndexList.Clear();
+            entry._newObjList.Clear();
             foreach (ItiDrawObject drawobj in _newList)
             {
                 if (drawobj.m_bIsGroupMember)
                 {
-                    int nIndex = itidoc.m_listObjects.IndexOf(drawobj.m_itiGroupParent);
-                    newU._newIndexList.Add(nIndex);
+                    entry._newIndexList.Add(itidoc.m_listObjects.IndexOf(drawobj.m_itiGroupParent));
                 }
                 else
                 {
-                    int nIndex = itidoc.m_listObjects.IndexOf(drawobj);
-                    newU._newIndexList.Add(nIndex);
+                    entry._newIndexList.Add(itidoc.m_listObjects.IndexOf(drawobj));
                 }
             }
-            newU._newObjList.AddRange(_oldList);
+            entry._newObjList.AddRange(_oldList);
             // Inserting at the current index and trimming what follows drops the redo branch.
             // m_Count then marks the end of the history, and CanRedo and RedoTemp never read past
             // it.
-            m_objets.Insert(m_currentIndex, newU);
+            m_objets.Insert(m_currentIndex, entry);
             if (m_currentIndex < m_Count)
             {
                 for (int i = m_currentIndex + 1; i < m_Count; i++)
@@ -188,15 +184,14 @@ namespace Evsavo.MainClasses
 
         public static void AddDeleteObject(ItiDocument itidoc, ref List<int> _indexList, ref List<ItiDrawObject> _newList)
         {
-            ItiUndoRedoObject newU = new ItiUndoRedoObject();
-            newU.Action = UndoRedoState.Delete;
-            int nDocID = ItiApp.MainFrame._iti6document.GetIndexOfDocument(itidoc);
-            newU.DocID = nDocID;
-            newU._newIndexList.Clear();
-            newU._newObjList.Clear();
-            newU._newIndexList.AddRange(_indexList);
-            newU._newObjList.AddRange(_newList);
-            m_objets.Insert(m_currentIndex, newU);
+            ItiUndoRedoObject entry = new ItiUndoRedoObject();
+            entry.Action = UndoRedoState.Delete;
+            entry.DocID = ItiApp.MainFrame._iti6document.GetIndexOfDocument(itidoc);
+            entry._newIndexList.Clear();
+            entry._newObjList.Clear();
+            entry._newIndexList.AddRange(_indexList);
+            entry._newObjList.AddRange(_newList);
+            m_objets.Insert(m_currentIndex, entry);
             if (m_currentIndex < m_Count)
             {
                 for (int i = m_currentIndex + 1; i < m_Count; i++)
@@ -218,11 +213,9 @@ namespace Evsavo.MainClasses
             {
                 List<ItiDrawObject> oldList = new List<ItiDrawObject>();
                 List<ItiDrawObject> newList = new List<ItiDrawObject>();
-                ItiDrawObject obj = null;
                 foreach (ItiDrawObject drawobj in ItiApp.MainFrame.Document.m_listObjects)
                 {
-                    obj = drawobj.Clone() as ItiDrawObject;
-                    oldList.Add(obj);
+                    oldList.Add(drawobj.Clone() as ItiDrawObject);
                     newList.Add(drawobj);
                 }
                 AddByObject(ItiApp.MainFrame.Document, ref oldList, ref newList, state);
@@ -234,21 +227,18 @@ namespace Evsavo.MainClasses
         /// </summary>
         public static void AddAllObject(ItiDocument itidoc, UndoRedoState state)
         {
-            ItiUndoRedoObject newU = new ItiUndoRedoObject();
-            int nDocID = ItiApp.MainFrame._iti6document.GetIndexOfDocument(itidoc);
-            newU.DocID = nDocID;
-            newU.Action = state;
-            newU._newIndexList.Clear();
-            newU._newObjList.Clear();
+            ItiUndoRedoObject entry = new ItiUndoRedoObject();
+            entry.DocID = ItiApp.MainFrame._iti6document.GetIndexOfDocument(itidoc);
+            entry.Action = state;
+            entry._newIndexList.Clear();
+            entry._newObjList.Clear();
             foreach (ItiDrawObject drawobj in itidoc.m_listObjects)
             {
-                int nIndex = itidoc.m_listObjects.IndexOf(drawobj);
-                newU._newIndexList.Add(nIndex);
-                ItiDrawObject obj = drawobj.Clone() as ItiDrawObject;
-                newU._newObjList.Add(obj);
+                entry._newIndexList.Add(itidoc.m_listObjects.IndexOf(drawobj));
+                entry._newObjList.Add(drawobj.Clone() as ItiDrawObject);
             }
             // This is the same insert and trim as in AddByObject.
-            m_objets.Insert(m_currentIndex, newU);
+            m_objets.Insert(m_currentIndex, entry);
             if (m_currentIndex < m_Count)
             {
                 for (int i = m_currentIndex + 1; i < m_Count; i++)
@@ -265,17 +255,15 @@ namespace Evsavo.MainClasses
         /// </summary>
         public static void AddDocState(ItiDocument itidoc)
         {
-            ItiUndoRedoObject newU = new ItiUndoRedoObject();
-            int nDocID = ItiApp.MainFrame._iti6document.GetIndexOfDocument(itidoc);
-            newU.DocID = nDocID;
-            newU.Action = UndoRedoState.AllState;
-            newU._newObjList.Clear();
+            ItiUndoRedoObject entry = new ItiUndoRedoObject();
+            entry.DocID = ItiApp.MainFrame._iti6document.GetIndexOfDocument(itidoc);
+            entry.Action = UndoRedoState.AllState;
+            entry._newObjList.Clear();
             foreach (ItiDrawObject drawobj in itidoc.m_listObjects)
             {
-                ItiDrawObject obj = drawobj.Clone() as ItiDrawObject;
-                newU._newObjList.Add(obj);
+                entry._newObjList.Add(drawobj.Clone() as ItiDrawObject);
             }
-            m_objets.Insert(m_currentIndex, newU);
+            m_objets.Insert(m_currentIndex, entry);
             if (m_currentIndex < m_Count)
             {
                 for (int i = m_currentIndex + 1; i < m_Count; i++)
@@ -293,19 +281,18 @@ namespace Evsavo.MainClasses
         public static void AddGroupObject(ItiDocument itidoc, ref List<int> _deleteIndexList, ref List<ItiDrawObject> _deleteObjList,
             ref List<int> _addIndexList, ref List<ItiDrawObject> _addObjList)
         {
-            ItiUndoRedoObject newU = new ItiUndoRedoObject();
-            int nDocID = ItiApp.MainFrame._iti6document.GetIndexOfDocument(itidoc);
-            newU.DocID = nDocID;
-            newU.Action = UndoRedoState.Group;
-            newU._newIndexList.Clear();
-            newU._newObjList.Clear();
-            newU._assistIndexList.Clear();
-            newU._assistObjList.Clear();
-            newU._newObjList.AddRange(_deleteObjList);
-            newU._newIndexList.AddRange(_deleteIndexList);
-            newU._assistObjList.AddRange(_addObjList);
-            newU._assistIndexList.AddRange(_addIndexList);
-            m_objets.Insert(m_currentIndex, newU);
+            ItiUndoRedoObject entry = new ItiUndoRedoObject();
+            entry.DocID = ItiApp.MainFrame._iti6document.GetIndexOfDocument(itidoc);
+            entry.Action = UndoRedoState.Group;
+            entry._newIndexList.Clear();
+            entry._newObjList.Clear();
+            entry._assistIndexList.Clear();
+            entry._assistObjList.Clear();
+            entry._newObjList.AddRange(_deleteObjList);
+            entry._newIndexList.AddRange(_deleteIndexList);
+            entry._assistObjList.AddRange(_addObjList);
+            entry._assistIndexList.AddRange(_addIndexList);
+            m_objets.Insert(m_currentIndex, entry);
             if (m_currentIndex < m_Count)
             {
                 for (int i = m_currentIndex + 1; i < m_Count; i++)
@@ -334,8 +321,8 @@ namespace Evsavo.MainClasses
 
             // This is read after the decrement, so it is the entry recorded by the most recent
             // step still applied.
-            ItiUndoRedoObject items = m_objets.ElementAt(m_currentIndex);
-            int nDocID = items.DocID;
+            ItiUndoRedoObject entry = m_objets.ElementAt(m_currentIndex);
+            int nDocID = entry.DocID;
 
             if (nDocID < 0)
             {
@@ -357,40 +344,39 @@ namespace Evsavo.MainClasses
             // Before each saved object is swapped in, a clone of the object now at that position
             // goes into _redo_objects, which RedoTemp puts back. The list is cleared first, so
             // only the latest undo of this entry is kept.
-            if (items.Action == UndoRedoState.Change)
+            if (entry.Action == UndoRedoState.Change)
             {
-                items._redo_objects.Clear();
-                for (int i = 0; i < items._newIndexList.Count; i++)
+                entry._redo_objects.Clear();
+                for (int i = 0; i < entry._newIndexList.Count; i++)
                 {
-                    int nIndex = items._newIndexList[i];
+                    int nIndex = entry._newIndexList[i];
 
                     // A negative position means the object was not in the document when the entry
                     // was recorded. It is reported on the console and skipped.
                     if (nIndex >= 0)
                     {
-                        ItiDrawObject obj = itidoc.m_listObjects[nIndex].Clone() as ItiDrawObject;
-                        items._redo_objects.Add(obj);
+                        entry._redo_objects.Add(itidoc.m_listObjects[nIndex].Clone() as ItiDrawObject);
 
                         itidoc.m_listObjects.RemoveAt(nIndex);
-                        itidoc.m_listObjects.Insert(nIndex, items._newObjList[i]);
+                        itidoc.m_listObjects.Insert(nIndex, entry._newObjList[i]);
                     }
                     else
                     {
-                        items._redo_objects.Add(null);
+                        entry._redo_objects.Add(null);
                         Console.WriteLine("UndoRedo : Incorrect Object!");
                     }
                 }
             }
-            else if (items.Action == UndoRedoState.Create)
+            else if (entry.Action == UndoRedoState.Create)
             {
                 int nRemoveIndex = 0;
                 // Positions must be in ascending order. Each removal shifts later objects down by
                 // one, so the i-th position is reduced by i. Positions 3 and 5 remove at 3 and
                 // then at 4. The shift counts every entry, including entries skipped for a
                 // negative position.
-                for (int i = 0; i < items._newIndexList.Count; i++)
+                for (int i = 0; i < entry._newIndexList.Count; i++)
                 {
-                    int nIndex = items._newIndexList[i];
+                    int nIndex = entry._newIndexList[i];
 
                     if (nIndex >= 0)
                     {
@@ -403,55 +389,52 @@ namespace Evsavo.MainClasses
                     nRemoveIndex++;
                 }
             }
-            else if (items.Action == UndoRedoState.Delete)
+            else if (entry.Action == UndoRedoState.Delete)
             {
                 // Objects go back from the last entry to the first, and RedoTemp removes them from
                 // the first to the last. Both line up when each position is the one the object had
                 // when it was removed, listed in removal order. For [4, 2], redo removes at 4 then
                 // 2, and undo inserts at 2 then 4.
-                for (int i = items._newIndexList.Count - 1; i >= 0; i--)
+                for (int i = entry._newIndexList.Count - 1; i >= 0; i--)
                 {
-                    int nIndex = items._newIndexList[i];
+                    int nIndex = entry._newIndexList[i];
 
                     if (nIndex > -1)
                     {
-                        itidoc.m_listObjects.Insert(nIndex, items._newObjList[i]);
+                        itidoc.m_listObjects.Insert(nIndex, entry._newObjList[i]);
                     }
                 }
             }
-            else if (items.Action == UndoRedoState.Group)
+            else if (entry.Action == UndoRedoState.Group)
             {
                 // The objects added by the grouping are taken out first, from the last entry back,
                 // so the positions of the removed members refer to the list without them. The
                 // members then go back under the same order rule as Delete.
-                for (int i = items._assistIndexList.Count - 1; i >= 0; i--)
+                for (int i = entry._assistIndexList.Count - 1; i >= 0; i--)
                 {
-                    int nIndex = items._assistIndexList[i];
-                    itidoc.m_listObjects.RemoveAt(nIndex);
+                    itidoc.m_listObjects.RemoveAt(entry._assistIndexList[i]);
                 }
-                for (int i = items._newIndexList.Count - 1; i >= 0; i--)
+                for (int i = entry._newIndexList.Count - 1; i >= 0; i--)
                 {
-                    int nIndex = items._newIndexList[i];
+                    int nIndex = entry._newIndexList[i];
 
                     if (nIndex > -1)
                     {
-                        itidoc.m_listObjects.Insert(nIndex, items._newObjList[i]);
+                        itidoc.m_listObjects.Insert(nIndex, entry._newObjList[i]);
                     }
                 }
             }
-            else if (items.Action == UndoRedoState.AllState)
+            else if (entry.Action == UndoRedoState.AllState)
             {
                 // The current objects are cloned into _redo_objects before the saved set replaces
                 // the whole list.
-                ItiDrawObject obj = null;
-                items._redo_objects.Clear();
+                entry._redo_objects.Clear();
                 foreach (ItiDrawObject drawobj in itidoc.m_listObjects)
                 {
-                    obj = drawobj.Clone() as ItiDrawObject;
-                    items._redo_objects.Add(obj);
+                    entry._redo_objects.Add(drawobj.Clone() as ItiDrawObject);
                 }
                 itidoc.m_listObjects.Clear();
-                itidoc.m_listObjects.AddRange(items._newObjList);
+                itidoc.m_listObjects.AddRange(entry._newObjList);
             }
             else
             {
@@ -472,7 +455,7 @@ namespace Evsavo.MainClasses
 
             // The entry is read before the index moves, while UndoTemp reads after decrementing.
             // One undo followed by one redo therefore lands on the same entry.
-            ItiUndoRedoObject items = m_objets.ElementAt(m_currentIndex);
+            ItiUndoRedoObject entry = m_objets.ElementAt(m_currentIndex);
 
 
             if (m_currentIndex < m_Count)
@@ -480,7 +463,7 @@ namespace Evsavo.MainClasses
                 m_currentIndex++;
             }
 
-            int nDocID = items.DocID;
+            int nDocID = entry.DocID;
 
             if (nDocID < 0)
             {
@@ -495,16 +478,16 @@ namespace Evsavo.MainClasses
                 return true;
             }
 
-            if (items.Action == UndoRedoState.Change)
+            if (entry.Action == UndoRedoState.Change)
             {
-                for (int i = 0; i < items._newIndexList.Count; i++)
+                for (int i = 0; i < entry._newIndexList.Count; i++)
                 {
-                    int nIndex = items._newIndexList[i];
+                    int nIndex = entry._newIndexList[i];
 
                     if (nIndex >= 0)
                     {
                         itidoc.m_listObjects.RemoveAt(nIndex);
-                        itidoc.m_listObjects.Insert(nIndex, items._redo_objects[i]);
+                        itidoc.m_listObjects.Insert(nIndex, entry._redo_objects[i]);
                     }
                     else
                     {
@@ -512,16 +495,16 @@ namespace Evsavo.MainClasses
                     }
                 }
             }
-            else if (items.Action == UndoRedoState.Create)
+            else if (entry.Action == UndoRedoState.Create)
             {
                 int nRemoveIndex = 0;               
-                for (int i = 0; i < items._newIndexList.Count; i++)
+                for (int i = 0; i < entry._newIndexList.Count; i++)
                 {
-                    int nIndex = items._newIndexList[i];
+                    int nIndex = entry._newIndexList[i];
 
                     if (nIndex >= 0)
                     {
-                        itidoc.m_listObjects.Insert(nIndex, items._newObjList[i]);
+                        itidoc.m_listObjects.Insert(nIndex, entry._newObjList[i]);
                     }
                     else
                     {
@@ -530,37 +513,35 @@ namespace Evsavo.MainClasses
                     nRemoveIndex++;
                 }               
             }
-            else if (items.Action == UndoRedoState.Delete)
+            else if (entry.Action == UndoRedoState.Delete)
             {               
-                for (int i = 0; i < items._newIndexList.Count; i++)
+                for (int i = 0; i < entry._newIndexList.Count; i++)
                 {
-                    int nIndex = items._newIndexList[i];
-                    itidoc.m_listObjects.RemoveAt(nIndex);
+                    itidoc.m_listObjects.RemoveAt(entry._newIndexList[i]);
                 }
             }
-            else if (items.Action == UndoRedoState.Group)
+            else if (entry.Action == UndoRedoState.Group)
             {
                 // Members are removed in recorded order, as in a Delete redo. The added objects
                 // are then inserted from the last entry back.
-                for (int i = 0; i < items._newIndexList.Count; i++)
+                for (int i = 0; i < entry._newIndexList.Count; i++)
                 {
-                    int nIndex = items._newIndexList[i];
+                    int nIndex = entry._newIndexList[i];
 
                     if (nIndex > -1)
                     {
                         itidoc.m_listObjects.RemoveAt(nIndex);
                     }
                 }               
-                for (int i = items._assistIndexList.Count - 1; i >= 0; i--)
+                for (int i = entry._assistIndexList.Count - 1; i >= 0; i--)
                 {
-                    int nIndex = items._assistIndexList[i];                   
-                    itidoc.m_listObjects.Insert(nIndex, items._assistObjList[i]);
+                    itidoc.m_listObjects.Insert(entry._assistIndexList[i], entry._assistObjList[i]);
                 }
             }
-            else if (items.Action == UndoRedoState.AllState)
+            else if (entry.Action == UndoRedoState.AllState)
             {              
                 itidoc.m_listObjects.Clear();
-                itidoc.m_listObjects.AddRange(items._redo_objects);
+                itidoc.m_listObjects.AddRange(entry._redo_objects);
             }
             else
             {
@@ -586,16 +567,16 @@ namespace Evsavo.MainClasses
                 }
 
                 m_currentIndex--;
-                strFileName = ItiApp.WorkPath + "Undo" + ItiApp.AppKey.ToString() + "_" + Convert.ToString(m_currentIndex);
+                strFileName = ItiApp.WorkPath + "Undo" + ItiApp.AppKey + "_" + Convert.ToString(m_currentIndex);
 
                 fs = System.IO.File.Open(strFileName, System.IO.FileMode.Open, System.IO.FileAccess.Read);
 
-                BinaryFormatter bf1 = new BinaryFormatter();
+                BinaryFormatter formatter = new BinaryFormatter();
                 ItiDocument olddoc = new ItiDocument();
                 // The file holds the document ID followed by the object list, in the order Add
                 // wrote them.
-                olddoc.ID = (int)bf1.Deserialize(fs);
-                olddoc.m_listObjects = bf1.Deserialize(fs) as List<ItiDrawObject>;
+                olddoc.ID = (int)formatter.Deserialize(fs);
+                olddoc.m_listObjects = formatter.Deserialize(fs) as List<ItiDrawObject>;
                 fs.Close();
                 fs = null;
 
@@ -629,12 +610,12 @@ namespace Evsavo.MainClasses
                 // Redo opens after moving the index back to 3.
                 if (m_currentIndex == m_Count - 1)
                 {
-                    string strFileName1 = ItiApp.WorkPath + "Undo" + ItiApp.AppKey.ToString() + "_" + Convert.ToString(m_Count);
-                    System.IO.FileStream fs1 = System.IO.File.Open(strFileName1, System.IO.FileMode.Create, System.IO.FileAccess.Write);
-                    bf1.Serialize(fs1, itidoc.ID);
-                    bf1.Serialize(fs1, itidoc.m_listObjects);
-                    fs1.Close();
-                    fs1 = null;
+                    string strRedoFile = ItiApp.WorkPath + "Undo" + ItiApp.AppKey + "_" + Convert.ToString(m_Count);
+                    System.IO.FileStream fsRedo = System.IO.File.Open(strRedoFile, System.IO.FileMode.Create, System.IO.FileAccess.Write);
+                    formatter.Serialize(fsRedo, itidoc.ID);
+                    formatter.Serialize(fsRedo, itidoc.m_listObjects);
+                    fsRedo.Close();
+                    fsRedo = null;
                 }
 
                 // Deserialized objects are tied to the current document, including table link
@@ -847,16 +828,14 @@ namespace Evsavo.MainClasses
             }
             nUndoCount--;
 
-            string strFileName =  ItiApp.WorkPath + "Undo" + ItiApp.AppKey.ToString() + "_" + Convert.ToString(nUndoCount);
-
-            string _sTempFile = strFileName;
+            string strFileName =  ItiApp.WorkPath + "Undo" + ItiApp.AppKey + "_" + Convert.ToString(nUndoCount);
 
             // Each file is read as one serialized ItiDocument. There is no try block, so a missing
             // or unreadable file throws to the caller.
             System.IO.FileStream fs = System.IO.File.Open(strFileName, System.IO.FileMode.Open, System.IO.FileAccess.Read);
 
-            BinaryFormatter bf1 = new BinaryFormatter();
-            ItiDocument olddoc = bf1.Deserialize(fs) as ItiDocument;
+            BinaryFormatter formatter = new BinaryFormatter();
+            ItiDocument olddoc = formatter.Deserialize(fs) as ItiDocument;
             fs.Close();
 
             int nDocID = ItiApp.MainFrame._iti6document.GetIndexOfDocument(olddoc);
@@ -883,7 +862,7 @@ namespace Evsavo.MainClasses
             {
                 // UndoForce uses up its slot. The file is deleted once it has been read, and
                 // nUndoCount has already moved below it.
-                System.IO.File.Delete(_sTempFile);
+                System.IO.File.Delete(strFileName);
             }
             catch (Exception e)
             {
@@ -1084,16 +1063,16 @@ namespace Evsavo.MainClasses
             // The index is raised before the file name is built, so Redo opens the slot above the
             // one Undo last loaded. With index 1 and m_Count 3, the index becomes 2 and slot 2 is
             // read.
-            string strFileName = ItiApp.WorkPath + "Undo" + ItiApp.AppKey.ToString() + "_" + Convert.ToString(m_currentIndex);
+            string strFileName = ItiApp.WorkPath + "Undo" + ItiApp.AppKey + "_" + Convert.ToString(m_currentIndex);
 
             // Redo has no try block, so a missing slot file throws to the caller after the index
             // has already moved.
             System.IO.FileStream fs = System.IO.File.Open(strFileName, System.IO.FileMode.Open, System.IO.FileAccess.Read);
 
-            BinaryFormatter bf1 = new BinaryFormatter();
+            BinaryFormatter formatter = new BinaryFormatter();
             ItiDocument olddoc = new ItiDocument();
-            olddoc.ID = (int)bf1.Deserialize(fs);
-            olddoc.m_listObjects = bf1.Deserialize(fs) as List<ItiDrawObject>;
+            olddoc.ID = (int)formatter.Deserialize(fs);
+            olddoc.m_listObjects = formatter.Deserialize(fs) as List<ItiDrawObject>;
             fs.Close();
 
             int nDocID = ItiApp.MainFrame._iti6document.GetIndexOfDocument(olddoc);
