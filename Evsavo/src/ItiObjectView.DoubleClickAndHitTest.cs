@@ -20,17 +20,17 @@ namespace Evsavo
         /// </summary>
         bool ProcessRectObjInCellEditing()
         {
-            var l_labellable = ItiApp.MainFrame.ForcedEdit_LabelTable;
-            float hMargin = l_labellable.m_hMargin;
-            float vMargin = l_labellable.m_vMargin;
-            float x, y;
+            var labelTable = ItiApp.MainFrame.ForcedEdit_LabelTable;
+            float hMargin = labelTable.m_hMargin;
+            float vMargin = labelTable.m_vMargin;
+            float cellWidth, cellHeight;
             // Cell width is the table width less the gaps between columns, shared evenly, e.g.
             // width 100, hMargin 5 and 3 columns gives (100 - 10) / 3 = 30.
-            x = (l_labellable.Size.Width - hMargin * (l_labellable.m_nNumColumns - 1)) / l_labellable.m_nNumColumns;
-            y = (l_labellable.Size.Height - vMargin * (l_labellable.m_nNumRows - 1)) / l_labellable.m_nNumRows;
+            cellWidth = (labelTable.Size.Width - hMargin * (labelTable.m_nNumColumns - 1)) / labelTable.m_nNumColumns;
+            cellHeight = (labelTable.Size.Height - vMargin * (labelTable.m_nNumRows - 1)) / labelTable.m_nNumRows;
             // Each index steps one cell plus one margin; with the numbers above, column index 2
             // starts 2 * 35 = 70 right of Region.Left.
-            RectangleF rtCurCell = new RectangleF(l_labellable.Region.Left + (x + hMargin) * l_labellable.ForcedColIdx, l_labellable.Region.Top + (y + vMargin) * l_labellable.ForcedRowIdx, x, y);
+            RectangleF rtCurCell = new RectangleF(labelTable.Region.Left + (cellWidth + hMargin) * labelTable.ForcedColIdx, labelTable.Region.Top + (cellHeight + vMargin) * labelTable.ForcedRowIdx, cellWidth, cellHeight);
             if (!rtCurCell.IntersectsWith(_selected_objects[0].Region))
             {
                 Document.m_listObjects.Remove(_selected_objects[0]);
@@ -274,10 +274,8 @@ namespace Evsavo
 
                     if ((_selected_objects[0] is ItiRect) && (ItiApp.MainFrame.ForcedEdit_LabelTable != null) && (ItiApp.MainFrame.ForcedEdit_LabelTable.State == ItiLabelTable.ItiLabelTableState.EDITING))
                     {
-                        ItiRect rtEditingObj = (ItiRect)_selected_objects[0];
-                        rtEditingObj.IsFixCharNum = false;
-                        bool bProcessOK = ProcessRectObjInCellEditing();
-                        if (!bProcessOK)
+                        ((ItiRect)_selected_objects[0]).IsFixCharNum = false;
+                        if (!ProcessRectObjInCellEditing())
                         {
                             m_ptLBtnDown = new Point(-1, -1);
                             return;
@@ -518,7 +516,6 @@ namespace Evsavo
         ItiDrawObject ObjectContainPoint(ItiDrawObject itiObj, PointF pt, object sender, bool bFindChildOnGroup, bool bFindChildOnTable, bool bUpDown)
         {
             if (!(sender is PictureBox)) return null;
-            PointF pointF = pt;
             Graphics grpSender = ((PictureBox)sender).CreateGraphics();
             if (!ItiDocument.DisplaySystemPixelUnit)
             {
@@ -539,8 +536,8 @@ namespace Evsavo
             grpSender.ScaleTransform(ItiApp.MainFrame.Document.m_fZoom, ItiApp.MainFrame.Document.m_fZoom);
             GraphicsPath grpObj = null;
             ItiShape shape = null;
-            PointF[] pts = new PointF[] { pointF };
-            RectangleF rtTest = new RectangleF(pointF.X, pointF.Y, 1, 1);
+            PointF[] pts = new PointF[] { pt };
+            RectangleF rtTest = new RectangleF(pt.X, pt.Y, 1, 1);
             ItiDrawObject itiObjSel = null;
 
 
@@ -594,7 +591,7 @@ namespace Evsavo
                             grpSender.ResetTransform();
                             grpSender.RotateTransform(shape.Curl, MatrixOrder.Append);
                             grpSender.TranslateTransform(shape.Center.X, shape.Center.Y, MatrixOrder.Append);
-                            pts[0] = pointF;
+                            pts[0] = pt;
                             PageToWorld(grpSender, pts);
                             if (grpObj.IsVisible(pts[0], grpSender))
                             {
@@ -607,8 +604,7 @@ namespace Evsavo
                         if (shape.SetSelection)
                         {
                             Cursor shcCursor = null;
-                            ItiEnumResize resize = shape.IsMouseOnHandle(pointF, ref shcCursor);
-                            if (resize != ItiEnumResize.not_found)
+                            if (shape.IsMouseOnHandle(pt, ref shcCursor) != ItiEnumResize.not_found)
                             {
                                 itiObjSel = shape;
                             }
@@ -623,8 +619,7 @@ namespace Evsavo
                 {
                     foreach (var o in ((ItiTableLink)(itiObj)).m_listLinkRect)
                     {
-                        RectangleF regionTest = o.Region;
-                        if (regionTest.IntersectsWith(rtTest))
+                        if (o.Region.IntersectsWith(rtTest))
                         {
                             itiObjSel = o;
                             grpSender.Dispose();
@@ -673,8 +668,7 @@ namespace Evsavo
                         else if (itiobj.SetSelection)
                         {
                             Cursor shcCursor = null;
-                            ItiEnumResize resize = itiobj.IsMouseOnHandle(pointF, ref shcCursor);
-                            if (resize != ItiEnumResize.not_found)
+                            if (itiobj.IsMouseOnHandle(pt, ref shcCursor) != ItiEnumResize.not_found)
                             {
                                 itiObjSel = itiobj;
                                 break;
@@ -704,8 +698,7 @@ namespace Evsavo
                     else if (itiObj.SetSelection)
                     {
                         Cursor shcCursor = null;
-                        ItiEnumResize resize = itiObj.IsMouseOnHandle(pointF, ref shcCursor);
-                        if (resize != ItiEnumResize.not_found)
+                        if (itiObj.IsMouseOnHandle(pt, ref shcCursor) != ItiEnumResize.not_found)
                         {
                             itiObjSel = itiObj;
                         }

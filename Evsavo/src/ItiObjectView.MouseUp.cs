@@ -104,7 +104,7 @@ namespace Evsavo
                 rtLastSelect = default(Rectangle);
             }
 
-            RectangleF rectangleF = default(Rectangle);
+            RectangleF rtDrag = default(Rectangle);
 
             // A press to the left of or above the image returns before any handling.
             if (m_ptLBtnDown.X < -Document.BackgroundImage.Width / 2 || m_ptLBtnDown.Y < -Document.BackgroundImage.Height / 2)
@@ -114,10 +114,10 @@ namespace Evsavo
 
             // In command-line processing, the sheet held by ItiApp is used instead of the main
             // frame's sheet.
-            FarPoint.Win.Spread.SheetView iProFRM = ItiApp.MainFrame.SheetForFormula;
+            FarPoint.Win.Spread.SheetView formulaSheet = ItiApp.MainFrame.SheetForFormula;
             if (ItiApp.IsProcessCommandLine)
             {
-                iProFRM = ItiApp.fpSheetForFormula;
+                formulaSheet = ItiApp.fpSheetForFormula;
             }
 
             // The mode is read once here, so branches that change m_itiCreateOption affect only
@@ -220,8 +220,7 @@ namespace Evsavo
                                     // limit. A group counts as its number of members.
                                     foreach (ItiDrawObject cur_obj in m_listCopiedObj)
                                     {
-                                        ItiDrawObject iti_obj = cur_obj;
-                                        if (Document.m_listObjects.IndexOf(iti_obj) < 0)
+                                        if (Document.m_listObjects.IndexOf(cur_obj) < 0)
                                         {
                                             if (cur_obj is ItiGroup)
                                             {
@@ -288,18 +287,18 @@ namespace Evsavo
                                                         // "n3+n4" becomes "SG3+SG4".
                                                         string fml = iti_rect.Formula.Replace("n", iti_rect.IsInLabelTable ? "SF" : "SG");
                                                         fml = fml.Replace("t", "");
-                                                        iProFRM.SetFormula(iti_rect.Index - 1, iti_rect.IsInLabelTable ? 499 : 500, fml);
+                                                        formulaSheet.SetFormula(iti_rect.Index - 1, iti_rect.IsInLabelTable ? 499 : 500, fml);
                                                     }
                                                     else
                                                     {
-                                                        iProFRM.SetFormula(iti_rect.Index - 1, iti_rect.IsInLabelTable ? 499 : 500, "0");
+                                                        formulaSheet.SetFormula(iti_rect.Index - 1, iti_rect.IsInLabelTable ? 499 : 500, "0");
                                                         // A non-formula field stores its text when it is a
                                                         // date or has no numerical string, and stores the
                                                         // numerical string otherwise.
                                                         if (iti_rect.TextMode == ItiRectTextMode.Date || iti_rect.m_strNumerical == "")
-                                                            iProFRM.SetValue(iti_rect.Index - 1, iti_rect.IsInLabelTable ? 499 : 500, iti_rect.Text);
+                                                            formulaSheet.SetValue(iti_rect.Index - 1, iti_rect.IsInLabelTable ? 499 : 500, iti_rect.Text);
                                                         else
-                                                            iProFRM.SetValue(iti_rect.Index - 1, iti_rect.IsInLabelTable ? 499 : 500, iti_rect.m_strNumerical);
+                                                            formulaSheet.SetValue(iti_rect.Index - 1, iti_rect.IsInLabelTable ? 499 : 500, iti_rect.m_strNumerical);
                                                     }
                                                 }
                                                 catch (Exception ex)
@@ -343,15 +342,15 @@ namespace Evsavo
                                                             {
                                                                 string fml = iti_rect.Formula.Replace("n", iti_rect.IsInLabelTable ? "SF" : "SG");
                                                                 fml = fml.Replace("t", "");
-                                                                iProFRM.SetFormula(iti_rect.Index - 1, iti_rect.IsInLabelTable ? 499 : 500, fml);
+                                                                formulaSheet.SetFormula(iti_rect.Index - 1, iti_rect.IsInLabelTable ? 499 : 500, fml);
                                                             }
                                                             else
                                                             {
-                                                                iProFRM.SetFormula(iti_rect.Index - 1, iti_rect.IsInLabelTable ? 499 : 500, "");
+                                                                formulaSheet.SetFormula(iti_rect.Index - 1, iti_rect.IsInLabelTable ? 499 : 500, "");
                                                                 if (iti_rect.TextMode == ItiRectTextMode.Date || iti_rect.m_strNumerical == "")
-                                                                    iProFRM.SetValue(iti_rect.Index - 1, iti_rect.IsInLabelTable ? 499 : 500, iti_rect.Text);
+                                                                    formulaSheet.SetValue(iti_rect.Index - 1, iti_rect.IsInLabelTable ? 499 : 500, iti_rect.Text);
                                                                 else
-                                                                    iProFRM.SetValue(iti_rect.Index - 1, iti_rect.IsInLabelTable ? 499 : 500, iti_rect.m_strNumerical);
+                                                                    formulaSheet.SetValue(iti_rect.Index - 1, iti_rect.IsInLabelTable ? 499 : 500, iti_rect.m_strNumerical);
                                                             }
                                                         }
                                                         catch (Exception ex)
@@ -453,7 +452,7 @@ namespace Evsavo
                                                     bool bIsPrev = false;
                                                     for (int k = 0; k < j; k++)
                                                     {
-                                                        if (_selected_objects[k].m_bIsGroupMember && _selected_objects[k].m_itiGroupParent != null && (object)_selected_objects[k].m_itiGroupParent == (object)cur_obj.m_itiGroupParent)
+                                                        if (_selected_objects[k].m_bIsGroupMember && _selected_objects[k].m_itiGroupParent != null && _selected_objects[k].m_itiGroupParent == cur_obj.m_itiGroupParent)
                                                         {
                                                             bIsPrev = true;
                                                             break;
@@ -506,21 +505,18 @@ namespace Evsavo
                                             // recorded, and then the moved clones are swapped back
                                             // in. Negative entries in _old_selected_indexs are
                                             // skipped.
-                                            ItiDrawObject cur_obj = ItiApp.MainFrame.Document.m_listObjects[m_oldselectedindex].Clone() as ItiDrawObject;
-                                            m_listLastMovedObj.Add(cur_obj);
+                                            m_listLastMovedObj.Add(ItiApp.MainFrame.Document.m_listObjects[m_oldselectedindex].Clone() as ItiDrawObject);
                                             ItiApp.MainFrame.Document.m_listObjects.RemoveAt(m_oldselectedindex);
 
                                             //return object size to before size.
                                             var old_obj = _old_selected_objects[k];
                                             if (old_obj is ItiRect)
                                             {
-                                                ItiRect rect = old_obj as ItiRect;
-                                                rect.Refresh();
+                                                (old_obj as ItiRect).Refresh();
                                             }
                                             else if (old_obj is ItiTableLink)
                                             {
-                                                ItiTableLink link = old_obj as ItiTableLink;
-                                                link.Refresh();
+                                                (old_obj as ItiTableLink).Refresh();
                                             }
 
                                             ItiApp.MainFrame.Document.m_listObjects.Insert(m_oldselectedindex, _old_selected_objects[k]);
@@ -653,8 +649,7 @@ namespace Evsavo
                                                     int m_oldselectedindex = _old_selected_indexs[k];
                                                     if (m_oldselectedindex < 0)
                                                         continue;
-                                                    ItiDrawObject cur_obj = ItiApp.MainFrame.Document.m_listObjects[m_oldselectedindex].Clone() as ItiDrawObject;
-                                                    m_listLastMovedObj.Add(cur_obj);
+                                                    m_listLastMovedObj.Add(ItiApp.MainFrame.Document.m_listObjects[m_oldselectedindex].Clone() as ItiDrawObject);
                                                     ItiApp.MainFrame.Document.m_listObjects.RemoveAt(m_oldselectedindex);
                                                     ItiApp.MainFrame.Document.m_listObjects.Insert(m_oldselectedindex, _old_selected_objects[k]);
                                                 }
@@ -732,7 +727,7 @@ namespace Evsavo
                                                 ItiRect iti_rect2 = curr_object as ItiRect;
                                                 for (int m_nindex = 0; m_nindex < ObjectCount; m_nindex++)
                                                 {
-                                                    if ((object)iti_rect2 != (object)(_selected_objects[m_nindex] as ItiRect))
+                                                    if (iti_rect2 != (_selected_objects[m_nindex] as ItiRect))
                                                         _selected_objects[m_nindex].SetSelection = false;
                                                 }
                                                 _selected_objects.Clear();
@@ -750,9 +745,9 @@ namespace Evsavo
                                                     }
                                                     else if (ItiApp.MainFrame.TextEditor.State == EDITOR_STATE.NULL)
                                                     {
-                                                        Rectangle rectangle = new Rectangle(ItiApp.MainFrame.TextEditor.Left, ItiApp.MainFrame.TextEditor.Top, ItiApp.MainFrame.TextEditor.Width, ItiApp.MainFrame.TextEditor.Height);
-                                                        Rectangle rectangle2 = new Rectangle(e.X, e.Y, 1, 1);
-                                                        if (rectangle.IntersectsWith(rectangle2))
+                                                        Rectangle rtEditor = new Rectangle(ItiApp.MainFrame.TextEditor.Left, ItiApp.MainFrame.TextEditor.Top, ItiApp.MainFrame.TextEditor.Width, ItiApp.MainFrame.TextEditor.Height);
+                                                        Rectangle rtClick = new Rectangle(e.X, e.Y, 1, 1);
+                                                        if (rtEditor.IntersectsWith(rtClick))
                                                         {
                                                             ItiApp.MainFrame.ShowItiFormatBox(iti_rect2);
                                                         }
@@ -764,9 +759,9 @@ namespace Evsavo
                                                     // text editor only turns on the field's
                                                     // m_bInputTextStatus, and a later click opens the
                                                     // format box.
-                                                    Rectangle rectangle3 = new Rectangle(ItiApp.MainFrame.TextEditor.Left, ItiApp.MainFrame.TextEditor.Top, ItiApp.MainFrame.TextEditor.Width, ItiApp.MainFrame.TextEditor.Height);
-                                                    Rectangle rectangle4 = new Rectangle(e.X, e.Y, 1, 1);
-                                                    if (rectangle3.IntersectsWith(rectangle4))
+                                                    Rectangle rtEditor = new Rectangle(ItiApp.MainFrame.TextEditor.Left, ItiApp.MainFrame.TextEditor.Top, ItiApp.MainFrame.TextEditor.Width, ItiApp.MainFrame.TextEditor.Height);
+                                                    Rectangle rtClick = new Rectangle(e.X, e.Y, 1, 1);
+                                                    if (rtEditor.IntersectsWith(rtClick))
                                                     {
                                                         if (iti_rect2.m_bInputTextStatus)
                                                         {
@@ -933,11 +928,11 @@ namespace Evsavo
                         }
                         else
                         {
-                            rectangleF = new RectangleF((new PointF(Math.Min(PointToDoc.X, m_ptLBtnDown.X), Math.Min(PointToDoc.Y, m_ptLBtnDown.Y))), new SizeF(Math.Abs(PointToDoc.X - m_ptLBtnDown.X), Math.Abs(m_ptLBtnDown.Y - PointToDoc.Y)));
+                            rtDrag = new RectangleF((new PointF(Math.Min(PointToDoc.X, m_ptLBtnDown.X), Math.Min(PointToDoc.Y, m_ptLBtnDown.Y))), new SizeF(Math.Abs(PointToDoc.X - m_ptLBtnDown.X), Math.Abs(m_ptLBtnDown.Y - PointToDoc.Y)));
                             // A drag narrower or shorter than 9 units counts as a click. The new
                             // field is deleted only when its own region is also under 9 units, and
                             // the mode is kept in enumprecreate.
-                            if (rectangleF.Size.Width < 9 || rectangleF.Size.Height < 9)
+                            if (rtDrag.Size.Width < 9 || rtDrag.Size.Height < 9)
                             {
                                 if (_selected_objects[0].Region.Width < 9 || _selected_objects[0].Region.Height < 9)
                                 {
@@ -957,8 +952,7 @@ namespace Evsavo
                                 {
                                     // If the edited label table refuses the field, handling stops
                                     // here and the final state reset is skipped.
-                                    bool bIsCellUpdatable = ProcessRectObjInCellEditing();
-                                    if (!bIsCellUpdatable)
+                                    if (!ProcessRectObjInCellEditing())
                                     {
                                         m_ptLBtnDown = new Point(-1, -1);
                                         return;
@@ -976,8 +970,8 @@ namespace Evsavo
                                 _selected_objects[0].CalcHW(3);
                                 // A new field starts with an empty formula and the value "0" in
                                 // its sheet cell.
-                                iProFRM.SetFormula(((ItiRect)_selected_objects[0]).Index - 1, ((ItiRect)_selected_objects[0]).IsInLabelTable ? 499 : 500, "");
-                                iProFRM.SetValue(((ItiRect)_selected_objects[0]).Index - 1, ((ItiRect)_selected_objects[0]).IsInLabelTable ? 499 : 500, "0");
+                                formulaSheet.SetFormula(((ItiRect)_selected_objects[0]).Index - 1, ((ItiRect)_selected_objects[0]).IsInLabelTable ? 499 : 500, "");
+                                formulaSheet.SetValue(((ItiRect)_selected_objects[0]).Index - 1, ((ItiRect)_selected_objects[0]).IsInLabelTable ? 499 : 500, "0");
                                 _selected_objects[0].Invalidate();
                             }
                         }
@@ -1000,11 +994,11 @@ namespace Evsavo
                         }
                         else
                         {
-                            rectangleF = new RectangleF((new PointF(Math.Min(PointToDoc.X, m_ptLBtnDown.X), Math.Min(PointToDoc.Y, m_ptLBtnDown.Y))), new SizeF(Math.Abs(PointToDoc.X - m_ptLBtnDown.X), Math.Abs(m_ptLBtnDown.Y - PointToDoc.Y)));
+                            rtDrag = new RectangleF((new PointF(Math.Min(PointToDoc.X, m_ptLBtnDown.X), Math.Min(PointToDoc.Y, m_ptLBtnDown.Y))), new SizeF(Math.Abs(PointToDoc.X - m_ptLBtnDown.X), Math.Abs(m_ptLBtnDown.Y - PointToDoc.Y)));
                             // For shape type 1 the drag counts as a click only when both sides are
                             // under 9 units, so a thin shape of that type is kept. Every other
                             // type needs both sides to be at least 9.
-                            if ((ItiRegistry.AutoValue.ItiShapeNType != 1 && (rectangleF.Size.Width < 9 || rectangleF.Size.Height < 9)) || (ItiRegistry.AutoValue.ItiShapeNType == 1 && rectangleF.Size.Width < 9 && rectangleF.Size.Height < 9))
+                            if ((ItiRegistry.AutoValue.ItiShapeNType != (int)ItiKindShape.line && (rtDrag.Size.Width < 9 || rtDrag.Size.Height < 9)) || (ItiRegistry.AutoValue.ItiShapeNType == (int)ItiKindShape.line && rtDrag.Size.Width < 9 && rtDrag.Size.Height < 9))
                             {
                                 if (_selected_objects[0].Region.Width < 9 || _selected_objects[0].Region.Height < 9)
                                 {
@@ -1026,8 +1020,7 @@ namespace Evsavo
 
                                 if (ItiApp.MainFrame.ForcedEdit_LabelTable != null && ItiApp.MainFrame.ForcedEdit_LabelTable.State == ItiLabelTable.ItiLabelTableState.EDITING)
                                 {
-                                    bool bIsCellUpdatable = ProcessRectObjInCellEditing();
-                                    if (!bIsCellUpdatable)
+                                    if (!ProcessRectObjInCellEditing())
                                     {
                                         m_ptLBtnDown = new Point(-1, -1);
                                         return;
@@ -1125,15 +1118,15 @@ namespace Evsavo
                 //**********************************************//
                 case ItiEnumCreateOption.createRectSet:
                     {
-                        rectangleF = new RectangleF((new PointF(Math.Min(PointToDoc.X, m_ptLBtnDown.X), Math.Min(PointToDoc.Y, m_ptLBtnDown.Y))), new SizeF(Math.Abs(PointToDoc.X - m_ptLBtnDown.X), Math.Abs(m_ptLBtnDown.Y - PointToDoc.Y)));
+                        rtDrag = new RectangleF((new PointF(Math.Min(PointToDoc.X, m_ptLBtnDown.X), Math.Min(PointToDoc.Y, m_ptLBtnDown.Y))), new SizeF(Math.Abs(PointToDoc.X - m_ptLBtnDown.X), Math.Abs(m_ptLBtnDown.Y - PointToDoc.Y)));
                         bool bIsNormalRectSet = false;
                         m_bIsObjectCreating = false;
 
                         // A click-sized drag creates a 250 by 250 set at the top-left of the drag.
-                        if (rectangleF.Size.Width < 9 || rectangleF.Size.Height < 9)
+                        if (rtDrag.Size.Width < 9 || rtDrag.Size.Height < 9)
                         {
-                            rectangleF.Size = new SizeF(250, 250);
-                            rectangleF.Location = new PointF(rectangleF.Left, rectangleF.Top);
+                            rtDrag.Size = new SizeF(250, 250);
+                            rtDrag.Location = new PointF(rtDrag.Left, rtDrag.Top);
                             bIsNormalRectSet = true;
                         }
 
@@ -1141,7 +1134,7 @@ namespace Evsavo
                         {
                             if (bIsNormalRectSet)
                             {
-                                _selected_objects[0].Region = rectangleF;
+                                _selected_objects[0].Region = rtDrag;
                                 _selected_objects[0].Invalidate();
                             }
 
@@ -1209,15 +1202,15 @@ namespace Evsavo
                 //**********************************************//
                 case ItiEnumCreateOption.createTableLinker:
                     {
-                        rectangleF = new RectangleF((new PointF(Math.Min(PointToDoc.X, m_ptLBtnDown.X), Math.Min(PointToDoc.Y, m_ptLBtnDown.Y))), new SizeF(Math.Abs(PointToDoc.X - m_ptLBtnDown.X), Math.Abs(m_ptLBtnDown.Y - PointToDoc.Y)));
+                        rtDrag = new RectangleF((new PointF(Math.Min(PointToDoc.X, m_ptLBtnDown.X), Math.Min(PointToDoc.Y, m_ptLBtnDown.Y))), new SizeF(Math.Abs(PointToDoc.X - m_ptLBtnDown.X), Math.Abs(m_ptLBtnDown.Y - PointToDoc.Y)));
                         bool bIsNormalLinker = false;
                         m_bIsObjectCreating = false;
                         // A table link or label table needs at least 18 units on each side. A
                         // smaller drag gets a default size at the top-left of the drag.
-                        if (rectangleF.Size.Width < 18 || rectangleF.Size.Height < 18)
+                        if (rtDrag.Size.Width < 18 || rtDrag.Size.Height < 18)
                         {
-                            rectangleF.Size = new SizeF(250, 250);
-                            rectangleF.Location = new PointF(rectangleF.Left, rectangleF.Top);
+                            rtDrag.Size = new SizeF(250, 250);
+                            rtDrag.Location = new PointF(rtDrag.Left, rtDrag.Top);
                             bIsNormalLinker = true;
                         }
 
@@ -1232,7 +1225,7 @@ namespace Evsavo
                             // so Initialize works on the final region.
                             if (bIsNormalLinker)
                             {
-                                iti_linker.Region = rectangleF;
+                                iti_linker.Region = rtDrag;
                             }
                             iti_linker.Initialize();
                             iti_linker.m_bIsCreating = false;
@@ -1240,8 +1233,7 @@ namespace Evsavo
                             // Linked fields of a new link show zero values.
                             for (int i = 0; i < iti_linker.m_listLinkRect.Count; i++)
                             {
-                                ItiRect iti_rect = iti_linker.m_listLinkRect[i];
-                                iti_rect.m_bHideZero = false;
+                                iti_linker.m_listLinkRect[i].m_bHideZero = false;
                             }
 
                             iti_linker.Invalidate();
@@ -1261,13 +1253,13 @@ namespace Evsavo
                 //**********************************************//
                 case ItiEnumCreateOption.createLabelTable:
                     {
-                        rectangleF = new RectangleF((new PointF(Math.Min(PointToDoc.X, m_ptLBtnDown.X), Math.Min(PointToDoc.Y, m_ptLBtnDown.Y))), new SizeF(Math.Abs(PointToDoc.X - m_ptLBtnDown.X), Math.Abs(m_ptLBtnDown.Y - PointToDoc.Y)));
+                        rtDrag = new RectangleF((new PointF(Math.Min(PointToDoc.X, m_ptLBtnDown.X), Math.Min(PointToDoc.Y, m_ptLBtnDown.Y))), new SizeF(Math.Abs(PointToDoc.X - m_ptLBtnDown.X), Math.Abs(m_ptLBtnDown.Y - PointToDoc.Y)));
                         bool bIsNormalLabelTable = false;
                         m_bIsObjectCreating = false;
-                        if (rectangleF.Size.Width < 18 || rectangleF.Size.Height < 18)
+                        if (rtDrag.Size.Width < 18 || rtDrag.Size.Height < 18)
                         {
-                            rectangleF.Size = new SizeF(50, 50);
-                            rectangleF.Location = new PointF(rectangleF.Left, rectangleF.Top);
+                            rtDrag.Size = new SizeF(50, 50);
+                            rtDrag.Location = new PointF(rtDrag.Left, rtDrag.Top);
                             bIsNormalLabelTable = true;
                         }
 
@@ -1276,7 +1268,7 @@ namespace Evsavo
                             ItiLabelTable iti_labelTable = _selected_objects[0] as ItiLabelTable;
                             if (bIsNormalLabelTable)
                             {
-                                iti_labelTable.Region = rectangleF;
+                                iti_labelTable.Region = rtDrag;
                                 iti_labelTable.Invalidate();
                             }
 
@@ -1308,9 +1300,9 @@ namespace Evsavo
                 //**********************************************//
                 case ItiEnumCreateOption.createRecogRegion:
                     {
-                        rectangleF = new RectangleF((new PointF(Math.Min(PointToDoc.X, m_ptLBtnDown.X), Math.Min(PointToDoc.Y, m_ptLBtnDown.Y))), new SizeF(Math.Abs(PointToDoc.X - m_ptLBtnDown.X), Math.Abs(m_ptLBtnDown.Y - PointToDoc.Y)));
+                        rtDrag = new RectangleF((new PointF(Math.Min(PointToDoc.X, m_ptLBtnDown.X), Math.Min(PointToDoc.Y, m_ptLBtnDown.Y))), new SizeF(Math.Abs(PointToDoc.X - m_ptLBtnDown.X), Math.Abs(m_ptLBtnDown.Y - PointToDoc.Y)));
                         m_bIsObjectCreating = false;
-                        if (rectangleF.Size.Width < 9 || rectangleF.Size.Height < 9)
+                        if (rtDrag.Size.Width < 9 || rtDrag.Size.Height < 9)
                         {
                             bool bIsOK = false;
                             // A click-sized recognition zone is tested against every object below
@@ -1321,7 +1313,7 @@ namespace Evsavo
                             {
                                 for (int k = Document.m_listObjects.Count - 2; k >= 0; k--)
                                 {
-                                    if (Document.m_listObjects[k].Region.Contains(rectangleF.Location))
+                                    if (Document.m_listObjects[k].Region.Contains(rtDrag.Location))
                                     {
                                         bIsOK = true;
                                         break;
@@ -1367,11 +1359,11 @@ namespace Evsavo
                         }
                         else
                         {
-                            rectangleF = new RectangleF((new PointF(Math.Min(PointToDoc.X, m_ptLBtnDown.X), Math.Min(PointToDoc.Y, m_ptLBtnDown.Y))), new SizeF(Math.Abs(PointToDoc.X - m_ptLBtnDown.X), Math.Abs(m_ptLBtnDown.Y - PointToDoc.Y)));
+                            rtDrag = new RectangleF((new PointF(Math.Min(PointToDoc.X, m_ptLBtnDown.X), Math.Min(PointToDoc.Y, m_ptLBtnDown.Y))), new SizeF(Math.Abs(PointToDoc.X - m_ptLBtnDown.X), Math.Abs(m_ptLBtnDown.Y - PointToDoc.Y)));
                             // This follows the text-field rules: the 9-unit click test, the undo
                             // step before finishing, and a stop when cell editing refuses the
                             // object.
-                            if (rectangleF.Size.Width < 9 || rectangleF.Size.Height < 9)
+                            if (rtDrag.Size.Width < 9 || rtDrag.Size.Height < 9)
                             {
                                 if (_selected_objects[0].Region.Width < 9 || _selected_objects[0].Region.Height < 9)
                                 {
@@ -1388,8 +1380,7 @@ namespace Evsavo
                                 ItiUndoRedoAction.Add(_document, 0, _document.m_listObjects.Count - 1);
                                 if (ItiApp.MainFrame.ForcedEdit_LabelTable != null && ItiApp.MainFrame.ForcedEdit_LabelTable.State == ItiLabelTable.ItiLabelTableState.EDITING)
                                 {
-                                    bool bIsCellUpdatable = ProcessRectObjInCellEditing();
-                                    if (!bIsCellUpdatable)
+                                    if (!ProcessRectObjInCellEditing())
                                     {
                                         m_ptLBtnDown = new Point(-1, -1);
                                         return;

@@ -21,7 +21,7 @@ namespace Evsavo
 			{
 				return;
 			}
-			float num = 1f;
+			float fUniformScale = 1f;
 			GraphicsContainer gs = graphics.BeginContainer();
 			graphics.ResetTransform();
 			if (!ItiDocument.DisplaySystemPixelUnit)
@@ -49,7 +49,7 @@ namespace Evsavo
 				{
 					// Converts the margin from hundredths of an inch to points. A margin of 50
 					// becomes -36.
-					graphics.TranslateTransform((float)(-72) * ptMargin.X / 100f, (float)(-72) * ptMargin.Y / 100f, MatrixOrder.Append);
+					graphics.TranslateTransform(-72f * ptMargin.X / 100f, -72f * ptMargin.Y / 100f, MatrixOrder.Append);
 					graphics.TranslateTransform(ptCoordinate.X, ptCoordinate.Y, MatrixOrder.Append);
 				}
 				else
@@ -66,59 +66,59 @@ namespace Evsavo
 				}
 				else
 				{
-					SizeF sizeF;
+					SizeF szPaper;
 					// PaperSize is in hundredths of an inch. 850 x 1100 becomes 612 x 792 points.
 					// In landscape the width and height are swapped.
 					if (Document.m_bPrintPortrait)
 					{
 						if (!ItiDocument.DisplaySystemPixelUnit)
 						{
-							sizeF = new SizeF((float)Document.m_PaperSize.Width * 72f / 100f, (float)Document.m_PaperSize.Height * 72f / 100f);
+							szPaper = new SizeF((float)Document.m_PaperSize.Width * 72f / 100f, (float)Document.m_PaperSize.Height * 72f / 100f);
 						}
 						else
 						{
-							sizeF = new SizeF((float)Document.m_PaperSize.Width * Document.BackgroundImage.HorizontalResolution / 100f, (float)Document.m_PaperSize.Height * Document.BackgroundImage.VerticalResolution / 100f);
+							szPaper = new SizeF((float)Document.m_PaperSize.Width * Document.BackgroundImage.HorizontalResolution / 100f, (float)Document.m_PaperSize.Height * Document.BackgroundImage.VerticalResolution / 100f);
 						}
 					}
 					else if (!ItiDocument.DisplaySystemPixelUnit)
 					{
-						sizeF = new SizeF((float)Document.m_PaperSize.Height * 72f / 100f, (float)Document.m_PaperSize.Width * 72f / 100f);
+						szPaper = new SizeF((float)Document.m_PaperSize.Height * 72f / 100f, (float)Document.m_PaperSize.Width * 72f / 100f);
 					}
 					else
 					{
-						sizeF = new SizeF((float)Document.m_PaperSize.Height * Document.BackgroundImage.HorizontalResolution / 100f, (float)Document.m_PaperSize.Width * Document.BackgroundImage.VerticalResolution / 100f);
+						szPaper = new SizeF((float)Document.m_PaperSize.Height * Document.BackgroundImage.HorizontalResolution / 100f, (float)Document.m_PaperSize.Width * Document.BackgroundImage.VerticalResolution / 100f);
 					}
 					Bitmap backgroundImage = Document.BackgroundImage;
-					SizeF sizeF2;
+					SizeF szImage;
 					if (!ItiDocument.DisplaySystemPixelUnit)
 					{
-						sizeF2 = new SizeF(72f * backgroundImage.Width / backgroundImage.HorizontalResolution, 72f * backgroundImage.Height / backgroundImage.VerticalResolution);
+						szImage = new SizeF(72f * backgroundImage.Width / backgroundImage.HorizontalResolution, 72f * backgroundImage.Height / backgroundImage.VerticalResolution);
 					}
 					else
 					{
-						sizeF2 = backgroundImage.Size;
+						szImage = backgroundImage.Size;
 					}
 					if (Document.SetLockRate)
 					{
 						// When the aspect ratio is locked, the axis that fits first sets one
 						// uniform scale. For example, paper 612 x 792 (ratio 1.29) and an image of
 						// 600 x 600 points (ratio 1) give 612 / 600 = 1.02 on both axes.
-						if (sizeF.Height / sizeF.Width > sizeF2.Height / sizeF2.Width)
+						if (szPaper.Height / szPaper.Width > szImage.Height / szImage.Width)
 						{
-							num = sizeF.Width / sizeF2.Width;
-							graphics.ScaleTransform(num, num, MatrixOrder.Append);
+							fUniformScale = szPaper.Width / szImage.Width;
+							graphics.ScaleTransform(fUniformScale, fUniformScale, MatrixOrder.Append);
 						}
 						else
 						{
-							num = sizeF.Height / sizeF2.Height;
-							graphics.ScaleTransform(num, num, MatrixOrder.Append);
+							fUniformScale = szPaper.Height / szImage.Height;
+							graphics.ScaleTransform(fUniformScale, fUniformScale, MatrixOrder.Append);
 						}
 					}
 					else
 					{
 						// When the aspect ratio is unlocked, each axis is stretched on its own,
 						// which can distort the drawing.
-						graphics.ScaleTransform(sizeF.Width / sizeF2.Width, sizeF.Height / sizeF2.Height, MatrixOrder.Append);
+						graphics.ScaleTransform(szPaper.Width / szImage.Width, szPaper.Height / szImage.Height, MatrixOrder.Append);
 					}
 				}
 			}
@@ -132,8 +132,8 @@ namespace Evsavo
 			{
 				DrawPageArea(graphics);
 			}
-			Size size = default(Size);
-			SizeF sizeF3 = default(SizeF);
+			Size szGridExtent = default(Size);
+			SizeF szGridStep = default(SizeF);
 			if (!ItiDocument.DisplaySystemPixelUnit)
 			{
 				if (!ItiApp.IsProcessCommandLine)
@@ -145,8 +145,8 @@ namespace Evsavo
 							// The grid extent is converted to screen pixels, with one extra image
 							// pixel. For example, zoom 1, 96 dpi screen, width 599 at 300 dpi
 							// gives 96 * 600 / 300 = 192.
-							size = new Size(Convert.ToInt32(ItiApp.MainFrame.Document.m_fZoom * ItiApp.ScreenResolution.X * ((float)System.Convert.ToInt32(Document.BackgroundImage.Width) + 1f) / Document.BackgroundImage.HorizontalResolution), Convert.ToInt32(ItiApp.MainFrame.Document.m_fZoom * ItiApp.ScreenResolution.Y * ((float)System.Convert.ToInt32(Document.BackgroundImage.Height) + 1f) / Document.BackgroundImage.VerticalResolution));
-							sizeF3 = new Size(Convert.ToInt32(ItiApp.MainFrame.Document.m_fZoom * ItiApp.ScreenResolution.X * (ItiApp.MainFrame._iti6document.m_ptGridSize.Width + 1f) / Document.BackgroundImage.HorizontalResolution), Convert.ToInt32(ItiApp.MainFrame.Document.m_fZoom * ItiApp.ScreenResolution.Y * (ItiApp.MainFrame._iti6document.m_ptGridSize.Height + 1f) / Document.BackgroundImage.VerticalResolution));
+							szGridExtent = new Size(Convert.ToInt32(ItiApp.MainFrame.Document.m_fZoom * ItiApp.ScreenResolution.X * ((float)Document.BackgroundImage.Width + 1f) / Document.BackgroundImage.HorizontalResolution), Convert.ToInt32(ItiApp.MainFrame.Document.m_fZoom * ItiApp.ScreenResolution.Y * ((float)Document.BackgroundImage.Height + 1f) / Document.BackgroundImage.VerticalResolution));
+							szGridStep = new Size(Convert.ToInt32(ItiApp.MainFrame.Document.m_fZoom * ItiApp.ScreenResolution.X * (ItiApp.MainFrame._iti6document.m_ptGridSize.Width + 1f) / Document.BackgroundImage.HorizontalResolution), Convert.ToInt32(ItiApp.MainFrame.Document.m_fZoom * ItiApp.ScreenResolution.Y * (ItiApp.MainFrame._iti6document.m_ptGridSize.Height + 1f) / Document.BackgroundImage.VerticalResolution));
 						}
 					}
 				}
@@ -154,8 +154,8 @@ namespace Evsavo
 				{
 					// In command-line processing the zoom and grid come from ItiApp.itiDoc rather
 					// than the main frame.
-					size = new Size(System.Convert.ToInt32(ItiApp.itiDoc.TabDocument.m_fZoom * ItiApp.ScreenResolution.X * ((float)System.Convert.ToInt32(Document.BackgroundImage.Width) + 1f) / Document.BackgroundImage.HorizontalResolution), Convert.ToInt32(ItiApp.itiDoc.TabDocument.m_fZoom * ItiApp.ScreenResolution.Y * ((float)System.Convert.ToInt32(Document.BackgroundImage.Height) + 1f) / Document.BackgroundImage.VerticalResolution));
-					sizeF3 = new Size(System.Convert.ToInt32(ItiApp.itiDoc.TabDocument.m_fZoom * ItiApp.ScreenResolution.X * (ItiApp.itiDoc.m_ptGridSize.Width + 1f) / Document.BackgroundImage.HorizontalResolution), System.Convert.ToInt32(ItiApp.itiDoc.TabDocument.m_fZoom * ItiApp.ScreenResolution.Y * (ItiApp.itiDoc.m_ptGridSize.Height + 1f) / Document.BackgroundImage.VerticalResolution));
+					szGridExtent = new Size(System.Convert.ToInt32(ItiApp.itiDoc.TabDocument.m_fZoom * ItiApp.ScreenResolution.X * ((float)Document.BackgroundImage.Width + 1f) / Document.BackgroundImage.HorizontalResolution), Convert.ToInt32(ItiApp.itiDoc.TabDocument.m_fZoom * ItiApp.ScreenResolution.Y * ((float)Document.BackgroundImage.Height + 1f) / Document.BackgroundImage.VerticalResolution));
+					szGridStep = new Size(System.Convert.ToInt32(ItiApp.itiDoc.TabDocument.m_fZoom * ItiApp.ScreenResolution.X * (ItiApp.itiDoc.m_ptGridSize.Width + 1f) / Document.BackgroundImage.HorizontalResolution), System.Convert.ToInt32(ItiApp.itiDoc.TabDocument.m_fZoom * ItiApp.ScreenResolution.Y * (ItiApp.itiDoc.m_ptGridSize.Height + 1f) / Document.BackgroundImage.VerticalResolution));
 				}
 			}
 			else if (!ItiApp.IsProcessCommandLine)
@@ -164,19 +164,19 @@ namespace Evsavo
 				{
 					if (Document.BackgroundImage != null)
 					{
-						size = new Size(Convert.ToInt32((float)Document.BackgroundImage.Width * ItiApp.MainFrame.Document.m_fZoom), Convert.ToInt32((float)Document.BackgroundImage.Height * ItiApp.MainFrame.Document.m_fZoom));
-						sizeF3 = new SizeF(ItiApp.MainFrame.Document.m_fZoom * ItiApp.MainFrame._iti6document.m_ptGridSize.Width, ItiApp.MainFrame.Document.m_fZoom * ItiApp.MainFrame._iti6document.m_ptGridSize.Height);
+						szGridExtent = new Size(Convert.ToInt32((float)Document.BackgroundImage.Width * ItiApp.MainFrame.Document.m_fZoom), Convert.ToInt32((float)Document.BackgroundImage.Height * ItiApp.MainFrame.Document.m_fZoom));
+						szGridStep = new SizeF(ItiApp.MainFrame.Document.m_fZoom * ItiApp.MainFrame._iti6document.m_ptGridSize.Width, ItiApp.MainFrame.Document.m_fZoom * ItiApp.MainFrame._iti6document.m_ptGridSize.Height);
 					}
 				}
 			}
 			else
 			{
-				size = new Size(System.Convert.ToInt32((float)Document.BackgroundImage.Width * ItiApp.itiDoc.TabDocument.m_fZoom), System.Convert.ToInt32((float)Document.BackgroundImage.Height * ItiApp.itiDoc.TabDocument.m_fZoom));
-				sizeF3 = new SizeF(ItiApp.itiDoc.TabDocument.m_fZoom * ItiApp.itiDoc.m_ptGridSize.Width, ItiApp.itiDoc.TabDocument.m_fZoom * ItiApp.itiDoc.m_ptGridSize.Height);
+				szGridExtent = new Size(System.Convert.ToInt32((float)Document.BackgroundImage.Width * ItiApp.itiDoc.TabDocument.m_fZoom), System.Convert.ToInt32((float)Document.BackgroundImage.Height * ItiApp.itiDoc.TabDocument.m_fZoom));
+				szGridStep = new SizeF(ItiApp.itiDoc.TabDocument.m_fZoom * ItiApp.itiDoc.m_ptGridSize.Width, ItiApp.itiDoc.TabDocument.m_fZoom * ItiApp.itiDoc.m_ptGridSize.Height);
 			}
 			// A zero grid step is replaced by 1. Without this, the dot loops below would never
 			// advance.
-			sizeF3 = new SizeF((sizeF3.Width == 0f) ? 1f : sizeF3.Width, (sizeF3.Height == 0f) ? 1f : sizeF3.Height);
+			szGridStep = new SizeF((szGridStep.Width == 0f) ? 1f : szGridStep.Width, (szGridStep.Height == 0f) ? 1f : szGridStep.Height);
 			// This grid drawn under the objects is only for the screen. The on-top variant is
 			// drawn at the end instead.
 			if (!bprint && Document.m_bIsGridOn && !ItiApp.MainFrame._iti6document.m_bIsGridOnTopOfObject)
@@ -187,15 +187,15 @@ namespace Evsavo
 				graphics.TranslateTransform(Document.BackgroundImage.Width / 2f + ItiApp.MainFrame.WorkspaceLocation.X, Document.BackgroundImage.Height / 2f);
 				IntPtr hdc = graphics.GetHdc();
 				// Builds a Win32 COLORREF in 0x00BBGGRR order. Pure red (255, 0, 0) gives 255.
-				int num2 = 65536 * (int)ItiApp.MainFrame._iti6document.m_colorGrid.B + 256 * (int)ItiApp.MainFrame._iti6document.m_colorGrid.G + (int)ItiApp.MainFrame._iti6document.m_colorGrid.R;
-				for (float num3 = 0f; num3 < size.Width; num3 += sizeF3.Width)
+				int nGridColorRef = 65536 * (int)ItiApp.MainFrame._iti6document.m_colorGrid.B + 256 * (int)ItiApp.MainFrame._iti6document.m_colorGrid.G + (int)ItiApp.MainFrame._iti6document.m_colorGrid.R;
+				for (float fDotX = 0f; fDotX < szGridExtent.Width; fDotX += szGridStep.Width)
 				{
-					for (float num4 = 0f; num4 < size.Height; num4 += sizeF3.Height)
+					for (float fDotY = 0f; fDotY < szGridExtent.Height; fDotY += szGridStep.Height)
 					{
 						// Dot positions are computed directly in zoomed screen pixels, measured
 						// from the image centre plus the workspace offset. Each dot costs one
 						// SetPixel call, so fine grids on large images are slow.
-						GDI.SetPixel(hdc, System.Convert.ToInt32((float)Document.BackgroundImage.Width * Document.m_fZoom / 2f + num3 + ItiApp.MainFrame.WorkspaceLocation.X), System.Convert.ToInt32((float)Document.BackgroundImage.Height * Document.m_fZoom / 2f + num4 + ItiApp.MainFrame.WorkspaceLocation.Y), num2);
+						GDI.SetPixel(hdc, System.Convert.ToInt32((float)Document.BackgroundImage.Width * Document.m_fZoom / 2f + fDotX + ItiApp.MainFrame.WorkspaceLocation.X), System.Convert.ToInt32((float)Document.BackgroundImage.Height * Document.m_fZoom / 2f + fDotY + ItiApp.MainFrame.WorkspaceLocation.Y), nGridColorRef);
 					}
 				}
 				graphics.ReleaseHdc(hdc);
@@ -208,52 +208,52 @@ namespace Evsavo
 			if (Document.m_bStretchToPage)
 			{
 				Bitmap backgroundImage2 = Document.BackgroundImage;
-				SizeF sizeF4;
+				SizeF szStretchPaper;
 				if (Document.m_bPrintPortrait)
 				{
 					if (!ItiDocument.DisplaySystemPixelUnit)
 					{
-						sizeF4 = new SizeF((float)Document.m_PaperSize.Width * 72f / 100f, (float)Document.m_PaperSize.Height * 72f / 100f);
+						szStretchPaper = new SizeF((float)Document.m_PaperSize.Width * 72f / 100f, (float)Document.m_PaperSize.Height * 72f / 100f);
 					}
 					else
 					{
-						sizeF4 = new SizeF((float)Document.m_PaperSize.Width * Document.BackgroundImage.HorizontalResolution / 100f, (float)Document.m_PaperSize.Height * Document.BackgroundImage.VerticalResolution / 100f);
+						szStretchPaper = new SizeF((float)Document.m_PaperSize.Width * Document.BackgroundImage.HorizontalResolution / 100f, (float)Document.m_PaperSize.Height * Document.BackgroundImage.VerticalResolution / 100f);
 					}
 				}
 				else if (!ItiDocument.DisplaySystemPixelUnit)
 				{
-					sizeF4 = new SizeF((float)Document.m_PaperSize.Height * 72f / 100f, (float)Document.m_PaperSize.Width * 72f / 100f);
+					szStretchPaper = new SizeF((float)Document.m_PaperSize.Height * 72f / 100f, (float)Document.m_PaperSize.Width * 72f / 100f);
 				}
 				else
 				{
-					sizeF4 = new SizeF((float)Document.m_PaperSize.Height * Document.BackgroundImage.HorizontalResolution / 100f, (float)Document.m_PaperSize.Width * Document.BackgroundImage.VerticalResolution / 100f);
+					szStretchPaper = new SizeF((float)Document.m_PaperSize.Height * Document.BackgroundImage.HorizontalResolution / 100f, (float)Document.m_PaperSize.Width * Document.BackgroundImage.VerticalResolution / 100f);
 				}
-				SizeF sizeF5;
+				SizeF szStretchImage;
 				if (!ItiDocument.DisplaySystemPixelUnit)
 				{
-					sizeF5 = new SizeF(72f * backgroundImage2.Width / backgroundImage2.HorizontalResolution, 72f * backgroundImage2.Height / backgroundImage2.VerticalResolution);
+					szStretchImage = new SizeF(72f * backgroundImage2.Width / backgroundImage2.HorizontalResolution, 72f * backgroundImage2.Height / backgroundImage2.VerticalResolution);
 				}
 				else
 				{
-					sizeF5 = backgroundImage2.Size;
+					szStretchImage = backgroundImage2.Size;
 				}
 				if (Document.SetLockRate)
 				{
-					if (sizeF4.Height / sizeF4.Width > sizeF5.Height / sizeF5.Width)
+					if (szStretchPaper.Height / szStretchPaper.Width > szStretchImage.Height / szStretchImage.Width)
 					{
-						ItiApp.fStrechX = sizeF4.Width / sizeF5.Width;
+						ItiApp.fStrechX = szStretchPaper.Width / szStretchImage.Width;
 						ItiApp.fStrechY = ItiApp.fStrechX;
 					}
 					else
 					{
-						ItiApp.fStrechY = sizeF4.Height / sizeF5.Height;
+						ItiApp.fStrechY = szStretchPaper.Height / szStretchImage.Height;
 						ItiApp.fStrechX = ItiApp.fStrechY;
 					}
 				}
 				else
 				{
-					ItiApp.fStrechX = sizeF4.Width / sizeF5.Width;
-					ItiApp.fStrechY = sizeF4.Height / sizeF5.Height;
+					ItiApp.fStrechX = szStretchPaper.Width / szStretchImage.Width;
+					ItiApp.fStrechY = szStretchPaper.Height / szStretchImage.Height;
 				}
 			}
 			else if (!Document.m_bPrintBackImage && !bPDF)
@@ -396,12 +396,12 @@ namespace Evsavo
 				graphics.ScaleTransform(1f / ItiApp.MainFrame.Document.m_fZoom, 1f / ItiApp.MainFrame.Document.m_fZoom);
 				graphics.TranslateTransform(Document.BackgroundImage.Width / 2f + ItiApp.MainFrame.WorkspaceLocation.X, Document.BackgroundImage.Height / 2f);
 				IntPtr hdc2 = graphics.GetHdc();
-				int num5 = 65536 * (int)ItiApp.MainFrame._iti6document.m_colorGrid.B + 256 * (int)ItiApp.MainFrame._iti6document.m_colorGrid.G + (int)ItiApp.MainFrame._iti6document.m_colorGrid.R;
-				for (float num6 = 0f; num6 < size.Width; num6 += sizeF3.Width)
+				int nGridColorRef = 65536 * (int)ItiApp.MainFrame._iti6document.m_colorGrid.B + 256 * (int)ItiApp.MainFrame._iti6document.m_colorGrid.G + (int)ItiApp.MainFrame._iti6document.m_colorGrid.R;
+				for (float fDotX = 0f; fDotX < szGridExtent.Width; fDotX += szGridStep.Width)
 				{
-					for (float num7 = 0f; num7 < size.Height; num7 += sizeF3.Height)
+					for (float fDotY = 0f; fDotY < szGridExtent.Height; fDotY += szGridStep.Height)
 					{
-						GDI.SetPixel(hdc2, System.Convert.ToInt32((float)Document.BackgroundImage.Width * Document.m_fZoom / 2f + num6 + ItiApp.MainFrame.WorkspaceLocation.X), System.Convert.ToInt32((float)Document.BackgroundImage.Height * Document.m_fZoom / 2f + num7 + ItiApp.MainFrame.WorkspaceLocation.Y), num5);
+						GDI.SetPixel(hdc2, System.Convert.ToInt32((float)Document.BackgroundImage.Width * Document.m_fZoom / 2f + fDotX + ItiApp.MainFrame.WorkspaceLocation.X), System.Convert.ToInt32((float)Document.BackgroundImage.Height * Document.m_fZoom / 2f + fDotY + ItiApp.MainFrame.WorkspaceLocation.Y), nGridColorRef);
 					}
 				}
 				graphics.ReleaseHdc(hdc2);
@@ -419,25 +419,25 @@ namespace Evsavo
 			{
 				return;
 			}
-			SizeF sizeF;
+			SizeF szPaper;
 			if (Document.m_bPrintPortrait)
 			{
 				if (!ItiDocument.DisplaySystemPixelUnit)
 				{
-					sizeF = new SizeF((float)Document.m_PaperSize.Width * 72f / 100f, (float)Document.m_PaperSize.Height * 72f / 100f);
+					szPaper = new SizeF((float)Document.m_PaperSize.Width * 72f / 100f, (float)Document.m_PaperSize.Height * 72f / 100f);
 				}
 				else
 				{
-					sizeF = new SizeF((float)Document.m_PaperSize.Width * Document.BackgroundImage.HorizontalResolution / 100f, (float)Document.m_PaperSize.Height * Document.BackgroundImage.VerticalResolution / 100f);
+					szPaper = new SizeF((float)Document.m_PaperSize.Width * Document.BackgroundImage.HorizontalResolution / 100f, (float)Document.m_PaperSize.Height * Document.BackgroundImage.VerticalResolution / 100f);
 				}
 			}
 			else if (!ItiDocument.DisplaySystemPixelUnit)
 			{
-				sizeF = new SizeF((float)Document.m_PaperSize.Height * 72f / 100f, (float)Document.m_PaperSize.Width * 72f / 100f);
+				szPaper = new SizeF((float)Document.m_PaperSize.Height * 72f / 100f, (float)Document.m_PaperSize.Width * 72f / 100f);
 			}
 			else
 			{
-				sizeF = new SizeF((float)Document.m_PaperSize.Height * Document.BackgroundImage.HorizontalResolution / 100f, (float)Document.m_PaperSize.Width * Document.BackgroundImage.VerticalResolution / 100f);
+				szPaper = new SizeF((float)Document.m_PaperSize.Height * Document.BackgroundImage.HorizontalResolution / 100f, (float)Document.m_PaperSize.Width * Document.BackgroundImage.VerticalResolution / 100f);
 			}
 			// The printable area is looked up once and cached. With no printers installed, the
 			// area is emptied, nothing is drawn, and the lookup is retried on the next paint.
@@ -448,19 +448,19 @@ namespace Evsavo
 					rtfRealPrintArea = default(RectangleF);
 					return;
 				}
-				bool flag = false;
-				foreach (string text in PrinterSettings.InstalledPrinters)
+				bool bPrinterInstalled = false;
+				foreach (string strPrinter in PrinterSettings.InstalledPrinters)
 				{
-					if (ItiApp.MainFrame.Document.m_strPrinterName == text)
+					if (ItiApp.MainFrame.Document.m_strPrinterName == strPrinter)
 					{
-						flag = true;
+						bPrinterInstalled = true;
 						break;
 					}
 				}
 				PrintDocument printDocument = ItiApp.MainFrame.printDocument;
 				// If the chosen printer is not installed, the default printer is used instead. Its
 				// paper size overwrites the document's, so the paper size is recomputed.
-				if (!flag)
+				if (!bPrinterInstalled)
 				{
 					printDocument = new PrintDocument();
 					try
@@ -476,39 +476,39 @@ namespace Evsavo
 					{
 						if (!ItiDocument.DisplaySystemPixelUnit)
 						{
-							sizeF = new SizeF((float)Document.m_PaperSize.Width * 72f / 100f, (float)Document.m_PaperSize.Height * 72f / 100f);
+							szPaper = new SizeF((float)Document.m_PaperSize.Width * 72f / 100f, (float)Document.m_PaperSize.Height * 72f / 100f);
 						}
 						else
 						{
-							sizeF = new SizeF((float)Document.m_PaperSize.Width * Document.BackgroundImage.HorizontalResolution / 100f, (float)Document.m_PaperSize.Height * Document.BackgroundImage.VerticalResolution / 100f);
+							szPaper = new SizeF((float)Document.m_PaperSize.Width * Document.BackgroundImage.HorizontalResolution / 100f, (float)Document.m_PaperSize.Height * Document.BackgroundImage.VerticalResolution / 100f);
 						}
 					}
 					else if (!ItiDocument.DisplaySystemPixelUnit)
 					{
-						sizeF = new SizeF((float)Document.m_PaperSize.Height * 72f / 100f, (float)Document.m_PaperSize.Width * 72f / 100f);
+						szPaper = new SizeF((float)Document.m_PaperSize.Height * 72f / 100f, (float)Document.m_PaperSize.Width * 72f / 100f);
 					}
 					else
 					{
-						sizeF = new SizeF((float)Document.m_PaperSize.Height * Document.BackgroundImage.HorizontalResolution / 100f, (float)Document.m_PaperSize.Width * Document.BackgroundImage.VerticalResolution / 100f);
+						szPaper = new SizeF((float)Document.m_PaperSize.Height * Document.BackgroundImage.HorizontalResolution / 100f, (float)Document.m_PaperSize.Width * Document.BackgroundImage.VerticalResolution / 100f);
 					}
 				}
 				else
 				{
 					printDocument.PrinterSettings.PrinterName = ItiApp.MainFrame.Document.m_strPrinterName;
 				}
-				RectangleF rectangleF = default(RectangleF);
+				RectangleF rtPrintable = default(RectangleF);
 				try
 				{
 					if (!Document.m_bPrintPortrait)
 					{
-						rectangleF = printDocument.DefaultPageSettings.PrintableArea;
+						rtPrintable = printDocument.DefaultPageSettings.PrintableArea;
 						// PrintableArea is reported for portrait, so in landscape its width and
 						// height are swapped.
-						rectangleF = new RectangleF(rectangleF.Left, rectangleF.Top, rectangleF.Height, rectangleF.Width);
+						rtPrintable = new RectangleF(rtPrintable.Left, rtPrintable.Top, rtPrintable.Height, rtPrintable.Width);
 					}
 					else
 					{
-						rectangleF = printDocument.DefaultPageSettings.PrintableArea;
+						rtPrintable = printDocument.DefaultPageSettings.PrintableArea;
 					}
 				}
 				catch (Exception ex2)
@@ -517,49 +517,49 @@ namespace Evsavo
 				}
 				// PrintableArea is in hundredths of an inch. 0.72 converts it to points, and
 				// dpi/100 converts it to pixels. For example, 25 at 300 dpi becomes 75.
-				float num;
+				float fAreaScale;
 				if (!ItiDocument.DisplaySystemPixelUnit)
 				{
-					num = 0.72f;
+					fAreaScale = 0.72f;
 				}
 				else
 				{
-					num = Document.BackgroundImage.HorizontalResolution / 100f;
+					fAreaScale = Document.BackgroundImage.HorizontalResolution / 100f;
 				}
-				rtfRealPrintArea = new RectangleF(rectangleF.Left * num, rectangleF.Top * num, rectangleF.Width * num, rectangleF.Height * num);
+				rtfRealPrintArea = new RectangleF(rtPrintable.Left * fAreaScale, rtPrintable.Top * fAreaScale, rtPrintable.Width * fAreaScale, rtPrintable.Height * fAreaScale);
 				bIsGot_print_area_info = true;
 			}
-			SizeF sizeF2 = new SizeF(sizeF);
+			SizeF szFrame = new SizeF(szPaper);
 			GraphicsContainer gs = graphics.BeginContainer();
 			graphics.ResetTransform();
 			// Prepended, as Mono keeps Paint's zoom and scroll in the container's transform;
 			// appended there, the frame is shifted by the scroll at any zoom but 100%.
 			graphics.ScaleTransform(1f / Document.m_fZoom, 1f / Document.m_fZoom);
 			Bitmap backgroundImage = Document.BackgroundImage;
-			SizeF sizeF3;
+			SizeF szHalfImage;
 			if (!ItiDocument.DisplaySystemPixelUnit)
 			{
-				sizeF3 = new SizeF((float)backgroundImage.Width / backgroundImage.HorizontalResolution, (float)backgroundImage.Height / backgroundImage.VerticalResolution);
-				sizeF3 = new SizeF(sizeF3.Width * 72f / 2f, sizeF3.Height * 72f / 2f);
+				szHalfImage = new SizeF((float)backgroundImage.Width / backgroundImage.HorizontalResolution, (float)backgroundImage.Height / backgroundImage.VerticalResolution);
+				szHalfImage = new SizeF(szHalfImage.Width * 72f / 2f, szHalfImage.Height * 72f / 2f);
 			}
 			else
 			{
 				// The half-image size is where the page frame starts, because the drawing origin
 				// is the image centre.
-				sizeF3 = new SizeF((float)backgroundImage.Width / 2f, (float)backgroundImage.Height / 2f);
+				szHalfImage = new SizeF((float)backgroundImage.Width / 2f, (float)backgroundImage.Height / 2f);
 			}
 			// The frame shows the paper as scaled by the print scale.
-			sizeF2 = new SizeF(sizeF2.Width * Document.m_szfPrintScale.Width, sizeF2.Height * Document.m_szfPrintScale.Height);
+			szFrame = new SizeF(szFrame.Width * Document.m_szfPrintScale.Width, szFrame.Height * Document.m_szfPrintScale.Height);
 			if (ItiRegistry.Default.ShowPaperScale)
 			{
 				// This ratio maps the unscaled printable area onto the scaled, zoomed frame.
-				float num2 = Document.m_fZoom * sizeF2.Width / sizeF.Width;
-				float num3 = Document.m_fZoom * sizeF2.Height / sizeF.Height;
+				float fAreaScaleX = Document.m_fZoom * szFrame.Width / szPaper.Width;
+				float fAreaScaleY = Document.m_fZoom * szFrame.Height / szPaper.Height;
 				Pen pen = new Pen(Color.Red);
 				pen.DashStyle = DashStyle.Dash;
-				sizeF2 = new SizeF(Document.m_fZoom * sizeF2.Width, Document.m_fZoom * sizeF2.Height);
-				graphics.DrawRectangle(Pens.Red, sizeF3.Width * Document.m_fZoom, sizeF3.Height * Document.m_fZoom, sizeF2.Width, sizeF2.Height);
-				graphics.DrawRectangle(pen, sizeF3.Width * Document.m_fZoom + rtfRealPrintArea.Left * num2, sizeF3.Height * Document.m_fZoom + rtfRealPrintArea.Top * num3, rtfRealPrintArea.Width * num2, rtfRealPrintArea.Height * num3);
+				szFrame = new SizeF(Document.m_fZoom * szFrame.Width, Document.m_fZoom * szFrame.Height);
+				graphics.DrawRectangle(Pens.Red, szHalfImage.Width * Document.m_fZoom, szHalfImage.Height * Document.m_fZoom, szFrame.Width, szFrame.Height);
+				graphics.DrawRectangle(pen, szHalfImage.Width * Document.m_fZoom + rtfRealPrintArea.Left * fAreaScaleX, szHalfImage.Height * Document.m_fZoom + rtfRealPrintArea.Top * fAreaScaleY, rtfRealPrintArea.Width * fAreaScaleX, rtfRealPrintArea.Height * fAreaScaleY);
 			}
 			graphics.EndContainer(gs);
 		}
@@ -570,77 +570,76 @@ namespace Evsavo
 		/// </summary>
 		private void DrawGuideLine(object sender, Graphics graphics)
 		{
-			Size size;
+			Size szImage;
 			if (!ItiDocument.DisplaySystemPixelUnit)
 			{
-				size = new Size(Convert.ToInt32(72f * (float)Document.BackgroundImage.Width / Document.BackgroundImage.HorizontalResolution), Convert.ToInt32(72f * (float)Document.BackgroundImage.Height / Document.BackgroundImage.VerticalResolution));
+				szImage = new Size(Convert.ToInt32(72f * (float)Document.BackgroundImage.Width / Document.BackgroundImage.HorizontalResolution), Convert.ToInt32(72f * (float)Document.BackgroundImage.Height / Document.BackgroundImage.VerticalResolution));
 			}
 			else
 			{
-				size = Document.BackgroundImage.Size;
+				szImage = Document.BackgroundImage.Size;
 			}
 			Pen red = Pens.Red;
 			Pen blue = Pens.Blue;
-			SizeF sizeF;
+			SizeF szScale;
 			if (!ItiDocument.DisplaySystemPixelUnit)
 			{
 				// In point mode, points are converted to screen pixels. At 96 dpi and zoom 1 the
 				// factor is 96 / 72 = 1.333.
-				PointF screenResolution = ItiApp.ScreenResolution;
-				sizeF = new SizeF(screenResolution.X / 72f * ItiApp.MainFrame.Document.m_fZoom, ItiApp.ScreenResolution.Y / 72f * ItiApp.MainFrame.Document.m_fZoom);
+				szScale = new SizeF(ItiApp.ScreenResolution.X / 72f * ItiApp.MainFrame.Document.m_fZoom, ItiApp.ScreenResolution.Y / 72f * ItiApp.MainFrame.Document.m_fZoom);
 			}
 			else
 			{
-				sizeF = new SizeF(ItiApp.MainFrame.Document.m_fZoom, ItiApp.MainFrame.Document.m_fZoom);
+				szScale = new SizeF(ItiApp.MainFrame.Document.m_fZoom, ItiApp.MainFrame.Document.m_fZoom);
 			}
-			foreach (float num in Document.m_listVGuide)
+			foreach (float fVGuide in Document.m_listVGuide)
 			{
-				bool flag = false;
+				bool bSelected = false;
 				using (List<float>.Enumerator enumerator2 = m_listSelectedVGuide.GetEnumerator())
 				{
 					while (enumerator2.MoveNext())
 					{
 						// A guide counts as selected only if its stored position is exactly equal
 						// to a selected one.
-						if ((float)enumerator2.Current == num)
+						if (enumerator2.Current == fVGuide)
 						{
-							flag = true;
+							bSelected = true;
 							break;
 						}
 					}
 				}
-				if (flag)
+				if (bSelected)
 				{
 					// Guide positions are relative to the image centre. The half size uses integer
 					// division, so an 801-wide image shifts by 400.
-					graphics.DrawLine(red, (num + (float)(size.Width / 2)) * sizeF.Width + ItiApp.MainFrame.WorkspaceLocation.X, (float)(size.Height / 2) * sizeF.Height + ItiApp.MainFrame.WorkspaceLocation.Y, (num + (float)(size.Width / 2)) * sizeF.Width + ItiApp.MainFrame.WorkspaceLocation.X, (float)(size.Height + size.Height / 2) * sizeF.Height + ItiApp.MainFrame.WorkspaceLocation.Y);
+					graphics.DrawLine(red, (fVGuide + (float)(szImage.Width / 2)) * szScale.Width + ItiApp.MainFrame.WorkspaceLocation.X, (float)(szImage.Height / 2) * szScale.Height + ItiApp.MainFrame.WorkspaceLocation.Y, (fVGuide + (float)(szImage.Width / 2)) * szScale.Width + ItiApp.MainFrame.WorkspaceLocation.X, (float)(szImage.Height + szImage.Height / 2) * szScale.Height + ItiApp.MainFrame.WorkspaceLocation.Y);
 				}
 				else
 				{
-					graphics.DrawLine(blue, (num + (float)(size.Width / 2)) * sizeF.Width + ItiApp.MainFrame.WorkspaceLocation.X, (float)(size.Height / 2) * sizeF.Height + ItiApp.MainFrame.WorkspaceLocation.Y, (num + (float)(size.Width / 2)) * sizeF.Width + ItiApp.MainFrame.WorkspaceLocation.X, (float)(size.Height + size.Height / 2) * sizeF.Height + ItiApp.MainFrame.WorkspaceLocation.Y);
+					graphics.DrawLine(blue, (fVGuide + (float)(szImage.Width / 2)) * szScale.Width + ItiApp.MainFrame.WorkspaceLocation.X, (float)(szImage.Height / 2) * szScale.Height + ItiApp.MainFrame.WorkspaceLocation.Y, (fVGuide + (float)(szImage.Width / 2)) * szScale.Width + ItiApp.MainFrame.WorkspaceLocation.X, (float)(szImage.Height + szImage.Height / 2) * szScale.Height + ItiApp.MainFrame.WorkspaceLocation.Y);
 				}
 			}
-			foreach (float num2 in Document.m_listHGuide)
+			foreach (float fHGuide in Document.m_listHGuide)
 			{
-				bool flag2 = false;
+				bool bSelected = false;
 				using (List<float>.Enumerator enumerator2 = m_listSelectedHGuide.GetEnumerator())
 				{
 					while (enumerator2.MoveNext())
 					{
-						if ((float)enumerator2.Current == num2)
+						if (enumerator2.Current == fHGuide)
 						{
-							flag2 = true;
+							bSelected = true;
 							break;
 						}
 					}
 				}
-				if (flag2)
+				if (bSelected)
 				{
-					graphics.DrawLine(red, (float)(size.Width / 2) * sizeF.Width + ItiApp.MainFrame.WorkspaceLocation.X, (num2 + (float)(size.Height / 2)) * sizeF.Height + ItiApp.MainFrame.WorkspaceLocation.Y, (float)(size.Width + size.Width / 2) * sizeF.Width + ItiApp.MainFrame.WorkspaceLocation.X, (num2 + (float)(size.Height / 2)) * sizeF.Height + ItiApp.MainFrame.WorkspaceLocation.Y);
+					graphics.DrawLine(red, (float)(szImage.Width / 2) * szScale.Width + ItiApp.MainFrame.WorkspaceLocation.X, (fHGuide + (float)(szImage.Height / 2)) * szScale.Height + ItiApp.MainFrame.WorkspaceLocation.Y, (float)(szImage.Width + szImage.Width / 2) * szScale.Width + ItiApp.MainFrame.WorkspaceLocation.X, (fHGuide + (float)(szImage.Height / 2)) * szScale.Height + ItiApp.MainFrame.WorkspaceLocation.Y);
 				}
 				else
 				{
-					graphics.DrawLine(blue, (float)(size.Width / 2) * sizeF.Width + ItiApp.MainFrame.WorkspaceLocation.X, (num2 + (float)(size.Height / 2)) * sizeF.Height + ItiApp.MainFrame.WorkspaceLocation.Y, (float)(size.Width + size.Width / 2) * sizeF.Width + ItiApp.MainFrame.WorkspaceLocation.X, (num2 + (float)(size.Height / 2)) * sizeF.Height + ItiApp.MainFrame.WorkspaceLocation.Y);
+					graphics.DrawLine(blue, (float)(szImage.Width / 2) * szScale.Width + ItiApp.MainFrame.WorkspaceLocation.X, (fHGuide + (float)(szImage.Height / 2)) * szScale.Height + ItiApp.MainFrame.WorkspaceLocation.Y, (float)(szImage.Width + szImage.Width / 2) * szScale.Width + ItiApp.MainFrame.WorkspaceLocation.X, (fHGuide + (float)(szImage.Height / 2)) * szScale.Height + ItiApp.MainFrame.WorkspaceLocation.Y);
 				}
 			}
 		}

@@ -196,23 +196,23 @@ namespace Evsavo
                             }
                             if (Document.m_bIsSnapeToGuide && Document.m_bIsGuideOn)
                             {
-                                PointF ptSnapToGuideTete = PointF.Empty,
+                                PointF ptSnappedToGuide = PointF.Empty,
                                        ptSnapToGuideBase = PointF.Empty;
                                 if (m_itiResizeState != ItiEnumResize.resizeNone)
                                 {
                                     ptSnapToGuideBase = obj.GetCornerPoint(snapDir);
-                                    ptSnapToGuideTete = Document.ThroughSnap(ptSnapToGuideBase, "GUIDE");
+                                    ptSnappedToGuide = Document.ThroughSnap(ptSnapToGuideBase, "GUIDE");
                                     // For each axis the smallest non-zero guide offset is kept. A
                                     // zero offset counts as not yet set, so any later value
                                     // replaces it.
                                     if (ptGuideSnapedLoc.X == 0 ||
-                                        (ptGuideSnapedLoc.X != 0 && (ptSnapToGuideTete.X - ptSnapToGuideBase.X != 0)
-                                           && (Math.Abs(ptGuideSnapedLoc.X) > Math.Abs(ptSnapToGuideTete.X - ptSnapToGuideBase.X))))
-                                        ptGuideSnapedLoc.X = ptSnapToGuideTete.X - ptSnapToGuideBase.X;
+                                        (ptGuideSnapedLoc.X != 0 && (ptSnappedToGuide.X - ptSnapToGuideBase.X != 0)
+                                           && (Math.Abs(ptGuideSnapedLoc.X) > Math.Abs(ptSnappedToGuide.X - ptSnapToGuideBase.X))))
+                                        ptGuideSnapedLoc.X = ptSnappedToGuide.X - ptSnapToGuideBase.X;
                                     if (ptGuideSnapedLoc.Y == 0 ||
-                                        (ptGuideSnapedLoc.Y != 0 && (ptSnapToGuideTete.Y - ptSnapToGuideBase.Y != 0)
-                                            && (Math.Abs(ptGuideSnapedLoc.Y) > Math.Abs(ptSnapToGuideTete.Y - ptSnapToGuideBase.Y))))
-                                        ptGuideSnapedLoc.Y = ptSnapToGuideTete.Y - ptSnapToGuideBase.Y;
+                                        (ptGuideSnapedLoc.Y != 0 && (ptSnappedToGuide.Y - ptSnapToGuideBase.Y != 0)
+                                            && (Math.Abs(ptGuideSnapedLoc.Y) > Math.Abs(ptSnappedToGuide.Y - ptSnapToGuideBase.Y))))
+                                        ptGuideSnapedLoc.Y = ptSnappedToGuide.Y - ptSnapToGuideBase.Y;
 
                                 }
                                 else
@@ -220,45 +220,45 @@ namespace Evsavo
                                     // When moving, all four corners are tested against the guides,
                                     // and the nearest guide hit on each axis wins independently.
                                     ptSnapToGuideBase = obj.GetCornerPoint(ItiGridSnapDirection.LeftTop);
-                                    ptSnapToGuideTete = Document.ThroughSnap(ptSnapToGuideBase, "GUIDE");
+                                    ptSnappedToGuide = Document.ThroughSnap(ptSnapToGuideBase, "GUIDE");
                                     if (ptGuideSnapedLoc.X == 0 ||
-                                        (ptGuideSnapedLoc.X != 0 && (ptSnapToGuideTete.X - ptSnapToGuideBase.X != 0)
-                                           && (Math.Abs(ptGuideSnapedLoc.X) > Math.Abs(ptSnapToGuideTete.X - ptSnapToGuideBase.X))))
-                                        ptGuideSnapedLoc.X = ptSnapToGuideTete.X - ptSnapToGuideBase.X;
+                                        (ptGuideSnapedLoc.X != 0 && (ptSnappedToGuide.X - ptSnapToGuideBase.X != 0)
+                                           && (Math.Abs(ptGuideSnapedLoc.X) > Math.Abs(ptSnappedToGuide.X - ptSnapToGuideBase.X))))
+                                        ptGuideSnapedLoc.X = ptSnappedToGuide.X - ptSnapToGuideBase.X;
                                     if (ptGuideSnapedLoc.Y == 0 ||
-                                        (ptGuideSnapedLoc.Y != 0 && (ptSnapToGuideTete.Y - ptSnapToGuideBase.Y != 0)
-                                            && (Math.Abs(ptGuideSnapedLoc.Y) > Math.Abs(ptSnapToGuideTete.Y - ptSnapToGuideBase.Y))))
-                                        ptGuideSnapedLoc.Y = ptSnapToGuideTete.Y - ptSnapToGuideBase.Y;
+                                        (ptGuideSnapedLoc.Y != 0 && (ptSnappedToGuide.Y - ptSnapToGuideBase.Y != 0)
+                                            && (Math.Abs(ptGuideSnapedLoc.Y) > Math.Abs(ptSnappedToGuide.Y - ptSnapToGuideBase.Y))))
+                                        ptGuideSnapedLoc.Y = ptSnappedToGuide.Y - ptSnapToGuideBase.Y;
                                     ptSnapToGuideBase = obj.GetCornerPoint(ItiGridSnapDirection.RightTop);
-                                    ptSnapToGuideTete = Document.ThroughSnap(ptSnapToGuideBase, "GUIDE");
+                                    ptSnappedToGuide = Document.ThroughSnap(ptSnapToGuideBase, "GUIDE");
                                     if (ptGuideSnapedLoc.X == 0 ||
-                                        (ptGuideSnapedLoc.X != 0 && (ptSnapToGuideTete.X - ptSnapToGuideBase.X != 0)
-                                           && (Math.Abs(ptGuideSnapedLoc.X) > Math.Abs(ptSnapToGuideTete.X - ptSnapToGuideBase.X))))
-                                        ptGuideSnapedLoc.X = ptSnapToGuideTete.X - ptSnapToGuideBase.X;
+                                        (ptGuideSnapedLoc.X != 0 && (ptSnappedToGuide.X - ptSnapToGuideBase.X != 0)
+                                           && (Math.Abs(ptGuideSnapedLoc.X) > Math.Abs(ptSnappedToGuide.X - ptSnapToGuideBase.X))))
+                                        ptGuideSnapedLoc.X = ptSnappedToGuide.X - ptSnapToGuideBase.X;
                                     if (ptGuideSnapedLoc.Y == 0 ||
-                                        (ptGuideSnapedLoc.Y != 0 && (ptSnapToGuideTete.Y - ptSnapToGuideBase.Y != 0)
-                                            && (Math.Abs(ptGuideSnapedLoc.Y) > Math.Abs(ptSnapToGuideTete.Y - ptSnapToGuideBase.Y))))
-                                        ptGuideSnapedLoc.Y = ptSnapToGuideTete.Y - ptSnapToGuideBase.Y;
+                                        (ptGuideSnapedLoc.Y != 0 && (ptSnappedToGuide.Y - ptSnapToGuideBase.Y != 0)
+                                            && (Math.Abs(ptGuideSnapedLoc.Y) > Math.Abs(ptSnappedToGuide.Y - ptSnapToGuideBase.Y))))
+                                        ptGuideSnapedLoc.Y = ptSnappedToGuide.Y - ptSnapToGuideBase.Y;
                                     ptSnapToGuideBase = obj.GetCornerPoint(ItiGridSnapDirection.LeftBottom);
-                                    ptSnapToGuideTete = Document.ThroughSnap(ptSnapToGuideBase, "GUIDE");
+                                    ptSnappedToGuide = Document.ThroughSnap(ptSnapToGuideBase, "GUIDE");
                                     if (ptGuideSnapedLoc.X == 0 ||
-                                        (ptGuideSnapedLoc.X != 0 && (ptSnapToGuideTete.X - ptSnapToGuideBase.X != 0)
-                                           && (Math.Abs(ptGuideSnapedLoc.X) > Math.Abs(ptSnapToGuideTete.X - ptSnapToGuideBase.X))))
-                                        ptGuideSnapedLoc.X = ptSnapToGuideTete.X - ptSnapToGuideBase.X;
+                                        (ptGuideSnapedLoc.X != 0 && (ptSnappedToGuide.X - ptSnapToGuideBase.X != 0)
+                                           && (Math.Abs(ptGuideSnapedLoc.X) > Math.Abs(ptSnappedToGuide.X - ptSnapToGuideBase.X))))
+                                        ptGuideSnapedLoc.X = ptSnappedToGuide.X - ptSnapToGuideBase.X;
                                     if (ptGuideSnapedLoc.Y == 0 ||
-                                        (ptGuideSnapedLoc.Y != 0 && (ptSnapToGuideTete.Y - ptSnapToGuideBase.Y != 0)
-                                            && (Math.Abs(ptGuideSnapedLoc.Y) > Math.Abs(ptSnapToGuideTete.Y - ptSnapToGuideBase.Y))))
-                                        ptGuideSnapedLoc.Y = ptSnapToGuideTete.Y - ptSnapToGuideBase.Y;
+                                        (ptGuideSnapedLoc.Y != 0 && (ptSnappedToGuide.Y - ptSnapToGuideBase.Y != 0)
+                                            && (Math.Abs(ptGuideSnapedLoc.Y) > Math.Abs(ptSnappedToGuide.Y - ptSnapToGuideBase.Y))))
+                                        ptGuideSnapedLoc.Y = ptSnappedToGuide.Y - ptSnapToGuideBase.Y;
                                     ptSnapToGuideBase = obj.GetCornerPoint(ItiGridSnapDirection.RightBottom);
-                                    ptSnapToGuideTete = Document.ThroughSnap(ptSnapToGuideBase, "GUIDE");
+                                    ptSnappedToGuide = Document.ThroughSnap(ptSnapToGuideBase, "GUIDE");
                                     if (ptGuideSnapedLoc.X == 0 ||
-                                        (ptGuideSnapedLoc.X != 0 && (ptSnapToGuideTete.X - ptSnapToGuideBase.X != 0)
-                                           && (Math.Abs(ptGuideSnapedLoc.X) > Math.Abs(ptSnapToGuideTete.X - ptSnapToGuideBase.X))))
-                                        ptGuideSnapedLoc.X = ptSnapToGuideTete.X - ptSnapToGuideBase.X;
+                                        (ptGuideSnapedLoc.X != 0 && (ptSnappedToGuide.X - ptSnapToGuideBase.X != 0)
+                                           && (Math.Abs(ptGuideSnapedLoc.X) > Math.Abs(ptSnappedToGuide.X - ptSnapToGuideBase.X))))
+                                        ptGuideSnapedLoc.X = ptSnappedToGuide.X - ptSnapToGuideBase.X;
                                     if (ptGuideSnapedLoc.Y == 0 ||
-                                        (ptGuideSnapedLoc.Y != 0 && (ptSnapToGuideTete.Y - ptSnapToGuideBase.Y != 0)
-                                            && (Math.Abs(ptGuideSnapedLoc.Y) > Math.Abs(ptSnapToGuideTete.Y - ptSnapToGuideBase.Y))))
-                                        ptGuideSnapedLoc.Y = ptSnapToGuideTete.Y - ptSnapToGuideBase.Y;
+                                        (ptGuideSnapedLoc.Y != 0 && (ptSnappedToGuide.Y - ptSnapToGuideBase.Y != 0)
+                                            && (Math.Abs(ptGuideSnapedLoc.Y) > Math.Abs(ptSnappedToGuide.Y - ptSnapToGuideBase.Y))))
+                                        ptGuideSnapedLoc.Y = ptSnappedToGuide.Y - ptSnapToGuideBase.Y;
                                 }
                                 ptGuideSnap = new PointF(oldObjRegion.Location.X + ptGuideSnapedLoc.X, oldObjRegion.Location.Y + ptGuideSnapedLoc.Y);
                             }
@@ -368,12 +368,12 @@ namespace Evsavo
                                         }
                                         else if (obj.Region.Right > m_ptLBtnDown.X)
                                         {
-                                            float linger;
+                                            float oldRight;
                                             // Right is read before Location changes, because
                                             // moving Location would shift Right.
-                                            linger = oldObjRegion.Right;
+                                            oldRight = oldObjRegion.Right;
                                             oldObjRegion.Location = new PointF(m_ptLBtnDown.X, oldObjRegion.Top);
-                                            oldObjRegion.Width = linger - m_ptLBtnDown.X;
+                                            oldObjRegion.Width = oldRight - m_ptLBtnDown.X;
                                         }
                                         if (obj.Region.Top < m_ptLBtnDown.Y)
                                         {
@@ -382,10 +382,10 @@ namespace Evsavo
                                         }
                                         else if (obj.Region.Bottom > m_ptLBtnDown.Y)
                                         {
-                                            float pager;
-                                            pager = oldObjRegion.Bottom;
+                                            float oldBottom;
+                                            oldBottom = oldObjRegion.Bottom;
                                             oldObjRegion.Location = new PointF(oldObjRegion.Left, m_ptLBtnDown.Y);
-                                            oldObjRegion.Height = pager - m_ptLBtnDown.Y;
+                                            oldObjRegion.Height = oldBottom - m_ptLBtnDown.Y;
                                         }
                                     }
                                 }
@@ -483,7 +483,7 @@ namespace Evsavo
                             obj.EndResize();
 
                         // When creating something on label cell, the object under creating is kept inside that cell.
-                        var labelTable = ItiApp.MainFrame.ForcedEdit_LabelTable as ItiLabelTable;
+                        var labelTable = ItiApp.MainFrame.ForcedEdit_LabelTable;
                         if (labelTable != null && labelTable.State == ItiLabelTable.ItiLabelTableState.EDITING)
                         {
                             if ( obj.m_bIsCreating
@@ -668,21 +668,18 @@ namespace Evsavo
         {
             // This is the inverse of ConvertToLogicPixel. Convert.ToInt32 rounds half values to
             // the nearest even number.
-            Point ptPixelPoint = new Point(
+            return new Point(
             System.Convert.ToInt32(ptPhysical.X * ItiApp.MainFrame.Document.m_fZoom + ItiApp.MainFrame.WorkspaceLocation.X),
             System.Convert.ToInt32(ptPhysical.Y * ItiApp.MainFrame.Document.m_fZoom + ItiApp.MainFrame.WorkspaceLocation.Y));
-            return ptPixelPoint;
         }
         #endregion
 
         #region ##Unit conversion for rect##
         public static Rectangle ConvertToLogicPixel(Rectangle ptPhysical)
         {
-            Point pt;
-            pt = ptPhysical.Location;
             // Unlike the point overload, this does not subtract WorkspaceLocation. Only the zoom
             // is removed.
-            return new Rectangle(System.Convert.ToInt32(System.Convert.ToSingle(pt.X) / ItiApp.MainFrame.Document.m_fZoom),
+            return new Rectangle(System.Convert.ToInt32(System.Convert.ToSingle(ptPhysical.Location.X) / ItiApp.MainFrame.Document.m_fZoom),
                              System.Convert.ToInt32(System.Convert.ToSingle(ptPhysical.Location.Y) / ItiApp.MainFrame.Document.m_fZoom),
                              System.Convert.ToInt32(System.Convert.ToSingle(ptPhysical.Width) / ItiApp.MainFrame.Document.m_fZoom),
                              System.Convert.ToInt32(System.Convert.ToSingle(ptPhysical.Height) / ItiApp.MainFrame.Document.m_fZoom));

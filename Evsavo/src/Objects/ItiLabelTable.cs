@@ -69,24 +69,24 @@ namespace Evsavo.Objects
                     // 아래의 이중 for 문의 전제 조건은 다음의 셀 동일 성질입니다.
                     // - rect, check, shape 의 글자 크기가 동일
                     // - rect, check, shape 의 위치가 상대 위치로 동일 (각각 다른 물건이라 위치만 같다는 의미)
-                    int widthCnt = this.m_listRects.Count / (this.m_nNumRows * this.m_nNumColumns);
-                    if (widthCnt > 0)
+                    int rectsPerCell = this.m_listRects.Count / (this.m_nNumRows * this.m_nNumColumns);
+                    if (rectsPerCell > 0)
                     {
-                        // Example: 2 rows, 3 columns and 12 rects give widthCnt 2; focus cell row
+                        // Example: 2 rows, 3 columns and 12 rects give rectsPerCell 2; focus cell row
                         // 1, column 2 is cell 5, so rects 10 and 11 are taken. They stay in
                         // m_listRects and are also added to the document's object list so they can
                         // be edited there as ordinary objects; Draw skips them inside the table so
                         // they are not drawn twice.
-                        for (int idx = (this.ForcedRowIdx * this.m_nNumColumns + this.ForcedColIdx) * widthCnt; idx < (this.ForcedRowIdx * this.m_nNumColumns + this.ForcedColIdx + 1) * widthCnt; idx++)
+                        for (int idx = (this.ForcedRowIdx * this.m_nNumColumns + this.ForcedColIdx) * rectsPerCell; idx < (this.ForcedRowIdx * this.m_nNumColumns + this.ForcedColIdx + 1) * rectsPerCell; idx++)
                         {
                             NewCellRects.Add(this.m_listRects[idx]);
                             this.m_pDocument.m_listObjects.Add(this.m_listRects[idx]);
                         }
                     }
-                    int heightCnt = this.m_listChecks.Count / (this.m_nNumRows * this.m_nNumColumns);
-                    if (heightCnt > 0)
+                    int checksPerCell = this.m_listChecks.Count / (this.m_nNumRows * this.m_nNumColumns);
+                    if (checksPerCell > 0)
                     {
-                        for (int idx = (this.ForcedRowIdx * this.m_nNumColumns + this.ForcedColIdx) * heightCnt; idx < (this.ForcedRowIdx * this.m_nNumColumns + this.ForcedColIdx + 1) * heightCnt; idx++)
+                        for (int idx = (this.ForcedRowIdx * this.m_nNumColumns + this.ForcedColIdx) * checksPerCell; idx < (this.ForcedRowIdx * this.m_nNumColumns + this.ForcedColIdx + 1) * checksPerCell; idx++)
                         {
                             NewCellChecks.Add(this.m_listChecks[idx]);
                             this.m_pDocument.m_listObjects.Add(this.m_listChecks[idx]);
@@ -307,8 +307,8 @@ namespace Evsavo.Objects
                 }
                 ItiApp.m_nBeginRow = _nBeginRow;
                 string val;
-                int widthCnt = this.m_listRects.Count / (this.m_nNumColumns * this.m_nNumRows);
-                int heightCnt = this.m_listChecks.Count / (this.m_nNumColumns * this.m_nNumRows);
+                int rectsPerCell = this.m_listRects.Count / (this.m_nNumColumns * this.m_nNumRows);
+                int checksPerCell = this.m_listChecks.Count / (this.m_nNumColumns * this.m_nNumRows);
                 // Without a document or table the value is kept but nothing is refilled, and
                 // AssignCellLabel does not run either, since this return comes before the try.
                 if (this.m_pDocument == null || this.m_pDocument.m_itiTable == null)
@@ -317,7 +317,7 @@ namespace Evsavo.Objects
                 }
                 // FarPoint의 cell 개수를 받는 것으로 변경 화일 저장시 길이 초과로 오류 발생 방지
                 FarPoint.Win.Spread.SheetView sheet = (!ItiApp.IsProcessCommandLine) ? ItiApp.MainFrame.GetSpread().Sheets[0] : ItiApp.fpSpread.Sheets[0];
-                FarPoint.Win.Spread.SheetView sheet1 = (!ItiApp.IsProcessCommandLine) ? ItiApp.MainFrame.SheetForFormula : ItiApp.fpSheetForFormula;
+                FarPoint.Win.Spread.SheetView formulaSheet = (!ItiApp.IsProcessCommandLine) ? ItiApp.MainFrame.SheetForFormula : ItiApp.fpSheetForFormula;
                 int fieldCnt = sheet.ColumnCount;
                 int rowCnt = sheet.RowCount;
                 try
@@ -336,9 +336,9 @@ namespace Evsavo.Objects
                         {
                             // The first cell's items, m_listRects[col], act as the template: their
                             // field index, prefix and suffix decide what each cell shows.
-                            for (int col = 0; col < widthCnt; col++)
+                            for (int col = 0; col < rectsPerCell; col++)
                             {
-                                i = row * widthCnt + col;
+                                i = row * rectsPerCell + col;
                                 r = this.m_listRects[i];
                                 if (this.m_listRects[col].TableFieldIndex > 0)
                                 {
@@ -361,7 +361,7 @@ namespace Evsavo.Objects
                                     {
                                         val = this.m_listRects[col].PrefixText + val + this.m_listRects[col].SuffixText;
                                     }
-                                    if (r.NumericConvertState != 0)
+                                    if (r.NumericConvertState != CONVERT_HALF2FULL.NONE)
                                     {
                                         val = ItiRect.ConvertNumberToHalfOrFull(val, r.NumericConvertState == CONVERT_HALF2FULL.FULL ? true : false);
                                     }
@@ -372,7 +372,7 @@ namespace Evsavo.Objects
                                         r.TextFormat = r.UnifiedTextFormat(val);
                                     }
                                     else
-                                    {// 2008-10-16 : NewLabelTable에서 r이 null이 아니면서 NewCellRects 리스트의 row * widthCnt 인덱스가 r 컴포넌트가 아니면 절대 안된다!!!
+                                    {// 2008-10-16 : NewLabelTable에서 r이 null이 아니면서 NewCellRects 리스트의 row * rectsPerCell 인덱스가 r 컴포넌트가 아니면 절대 안된다!!!
                                         ItiRect r_base_use = this.m_listRects[col];
                                         if (r_base_use == null)
                                         {
@@ -382,11 +382,11 @@ namespace Evsavo.Objects
                                         else
                                         {
                                             // While editing, the focus cell's data row is written
-                                            // to the edit copy in NewCellRects; i - row * widthCnt
+                                            // to the edit copy in NewCellRects; i - row * rectsPerCell
                                             // equals col.
                                             if (_state == ItiLabelTableState.EDITING && dbRowIndex == dbRow)
                                             {
-                                                r = NewCellRects[i - row * widthCnt];
+                                                r = NewCellRects[i - row * rectsPerCell];
                                                 r.TableRowIndex = dbRow;
                                                 r.TextFormat = r.UnifiedTextFormat(val);
                                                 r.m_TableCellLabel = this.m_listRects[i].m_TableCellLabel;
@@ -418,14 +418,14 @@ namespace Evsavo.Objects
                                 bool bNumber = ItiRect.RemoveFormatNumber(ref val, this.m_listRects[i].m_bIsNumber);
                                 if (bNumber)
                                 {
-                                    sheet1.SetFormula(this.m_listRects[i].Index - 1, (this.m_listRects[i].IsInLabelTable ? 499 : 500), "");
+                                    formulaSheet.SetFormula(this.m_listRects[i].Index - 1, (this.m_listRects[i].IsInLabelTable ? 499 : 500), "");
                                     // 수식 제거하고 값을 설정할 수도 있으므로 반드시 해주어야 한다.
-                                    sheet1.SetValue(this.m_listRects[i].Index - 1, (this.m_listRects[i].IsInLabelTable ? 499 : 500), val);
+                                    formulaSheet.SetValue(this.m_listRects[i].Index - 1, (this.m_listRects[i].IsInLabelTable ? 499 : 500), val);
                                 }
                                 else
                                 {
-                                    sheet1.SetFormula(this.m_listRects[i].Index - 1, (this.m_listRects[i].IsInLabelTable ? 499 : 500), "0");
-                                    sheet1.SetValue(this.m_listRects[i].Index - 1, (this.m_listRects[i].IsInLabelTable ? 499 : 500), this.m_listRects[i].Text);
+                                    formulaSheet.SetFormula(this.m_listRects[i].Index - 1, (this.m_listRects[i].IsInLabelTable ? 499 : 500), "0");
+                                    formulaSheet.SetValue(this.m_listRects[i].Index - 1, (this.m_listRects[i].IsInLabelTable ? 499 : 500), this.m_listRects[i].Text);
                                 }
                             }
                             row++;
@@ -435,9 +435,9 @@ namespace Evsavo.Objects
                         {
                             // Past the sheet end, linked items are blanked and flagged NoLinkData;
                             // unlinked items keep their text.
-                            for (int col = 0; col < widthCnt; col++)
+                            for (int col = 0; col < rectsPerCell; col++)
                             {
-                                i = row * widthCnt + col;
+                                i = row * rectsPerCell + col;
                                 r = this.m_listRects[i];
                                 if (r.TableFieldIndex >= 1)
                                 {
@@ -445,9 +445,9 @@ namespace Evsavo.Objects
                                     r.NoLinkData = true;
                                     r.TextFormat = r.UnifiedTextFormat("");
 
-                                    sheet1.SetFormula(r.Index - 1, (r.IsInLabelTable ? 499 : 500), "");
+                                    formulaSheet.SetFormula(r.Index - 1, (r.IsInLabelTable ? 499 : 500), "");
                                     // 수식 제거하고 값을 설정할 수도 있으므로 반드시 해주어야 한다.
-                                    sheet1.SetValue(r.Index - 1, (r.IsInLabelTable ? 499 : 500), "");
+                                    formulaSheet.SetValue(r.Index - 1, (r.IsInLabelTable ? 499 : 500), "");
                                 }
                             }
                             row++;
@@ -466,15 +466,15 @@ namespace Evsavo.Objects
                     {
                         if (dbRow < rowCnt && sheet.GetValue(dbRow, 0) != null && (bool)sheet.GetValue(dbRow, 0))
                         {
-                            for (int col = 0; col < heightCnt; col++)
+                            for (int col = 0; col < checksPerCell; col++)
                             {
-                                i = row * heightCnt + col;
+                                i = row * checksPerCell + col;
                                 r1 = this.m_listChecks[i];
                                 if (r1.TableFieldIndex >= 1)
                                 {
                                     if (_state == ItiLabelTableState.EDITING && dbRowIndex == dbRow)
                                     {
-                                        r1 = NewCellChecks[i - row * heightCnt];
+                                        r1 = NewCellChecks[i - row * checksPerCell];
                                         r1.NoLinkData = false;
                                         r1.TableRowIndex = dbRow;
                                     }
@@ -490,9 +490,9 @@ namespace Evsavo.Objects
                         }
                         else if (dbRow >= rowCnt)
                         {
-                            for (int col = 0; col < heightCnt; col++)
+                            for (int col = 0; col < checksPerCell; col++)
                             {
-                                i = row * heightCnt + col;
+                                i = row * checksPerCell + col;
                                 r1 = this.m_listChecks[i];
                                 if (r1.TableFieldIndex >= 1)
                                 {
@@ -625,8 +625,8 @@ namespace Evsavo.Objects
                 // top-left and moved to the new one, so they must be placed before _Position is
                 // replaced. Example: width 200 to 300 gives rateW 1.5, and an item 40 right of the
                 // old left ends 60 right of the new left.
-                float rateW = (((float)Math.Abs(value.Width)) / (float)this._Position.Width);
-                float rateH = (((float)Math.Abs(value.Height)) / (float)this._Position.Height);
+                float rateW = (Math.Abs(value.Width) / this._Position.Width);
+                float rateH = (Math.Abs(value.Height) / this._Position.Height);
                 int cnt = this.m_listRects.Count / (m_nNumRows * m_nNumColumns);
                 foreach (ItiRect r in this.m_listRects)
                 {
@@ -702,7 +702,7 @@ namespace Evsavo.Objects
             lt.SetSelection = this.SetSelection;
             foreach (ItiRect rect in this.m_listRects)
             {
-                ItiRect r = (ItiRect)rect;
+                ItiRect r = rect;
                 // The clone document and the ID rule are handed to each item before it is cloned,
                 // so the items follow the same target document and ID rule as the table.
                 r.m_bPreserveID = this.m_bPreserveID;
@@ -740,7 +740,7 @@ namespace Evsavo.Objects
             // NewCell~의 동일한 개체 생성하여처리
             foreach (ItiRect r in NewCellRects)
             {
-                ItiRect r2 = (ItiRect)r;
+                ItiRect r2 = r;
                 r2.m_pCloneDocument = m_pCloneDocument;
                 r2.m_bPreserveID = this.m_bPreserveID;
                 ItiRect r3 = (ItiRect)r2.Clone();
@@ -883,32 +883,28 @@ namespace Evsavo.Objects
                     // they are skipped here.
                     foreach (ItiRect r1 in this.m_listRects)
                     {
-                        int index = NewCellRects.IndexOf(r1);
-                        if (index <= -1)
+                        if (NewCellRects.IndexOf(r1) <= -1)
                         {
                             r1.Draw(sender, graphics, bprint,bPDF);
                         }
                     }
                     foreach (ItiCheck c1 in this.m_listChecks)
                     {
-                        int index = NewCellChecks.IndexOf(c1);
-                        if (index <= -1)
+                        if (NewCellChecks.IndexOf(c1) <= -1)
                         {
                             c1.Draw(sender, graphics, bprint,bPDF);
                         }
                     }
                     foreach (ItiShape shape in this.m_listShapes)
                     {
-                        int index = NewCellShapes.IndexOf(shape);
-                        if (index <= -1)
+                        if (NewCellShapes.IndexOf(shape) <= -1)
                         {
                             shape.Draw(sender, graphics, bprint,bPDF);
                         }
                     }
                     foreach (ItiImage image in this.m_listImages)
                     {
-                        int index = NewCellImages.IndexOf(image);
-                        if (index <= -1)
+                        if (NewCellImages.IndexOf(image) <= -1)
                         {
                             image.Draw(sender, graphics, bprint,bPDF);
                         }
