@@ -1222,10 +1222,10 @@ namespace Evsavo
                 this.menuTableInit.Enabled = hasSheet;
                 this.menuTableMovingDirection.Enabled = hasSheet;
                 // These read m_itiTable only when the document has a table.
-                this.menuTableMovingDirectionLeft.Checked = this.Document.m_itiTable != null && this.Document.m_itiTable.m_enterAction == ItiTableEnterAction.left;
-                this.menuTableMovingDirectionDown.Checked = this.Document.m_itiTable != null && this.Document.m_itiTable.m_enterAction == ItiTableEnterAction.down;
-                this.menuTableMovingDirectionRight.Checked = this.Document.m_itiTable != null && this.Document.m_itiTable.m_enterAction == ItiTableEnterAction.right;
-                this.menuTableMovingDirectionUp.Checked = this.Document.m_itiTable != null && this.Document.m_itiTable.m_enterAction == ItiTableEnterAction.up;
+                this.menuTableMovingDirectionLeft.Checked = this.Document.m_itiTable?.m_enterAction == ItiTableEnterAction.left;
+                this.menuTableMovingDirectionDown.Checked = this.Document.m_itiTable?.m_enterAction == ItiTableEnterAction.down;
+                this.menuTableMovingDirectionRight.Checked = this.Document.m_itiTable?.m_enterAction == ItiTableEnterAction.right;
+                this.menuTableMovingDirectionUp.Checked = this.Document.m_itiTable?.m_enterAction == ItiTableEnterAction.up;
                 this.menuTablePrint.Enabled = hasSheet;
                 this.menuTablePrintPreview.Enabled = hasSheet;
                 this.menuTableSetUpPrint.Enabled = hasSheet;
