@@ -10,6 +10,7 @@ using FarPoint.Win.Spread;
 using FarPoint.Win.Spread.Model;
 using Evsavo.MainClasses;
 using System.Collections.Generic;
+using System.Linq;
 using System.ComponentModel.Design;
 using System.Xml.XPath;
 using Evsavo.PropSheet.Commons;
@@ -516,7 +517,9 @@ namespace Evsavo
 		public void ColumnInsert_TableLink(int nBegin, int nCount)
 		{
 			Evsavo.Objects.ItiTableLink itiLink = null;
-			foreach (Evsavo.Objects.ItiDrawObject dobj in Document.m_listObjects)
+			// Rects and checks inside a group are bound to fields as well.
+			foreach (Evsavo.Objects.ItiDrawObject dobj in Document.m_listObjects.Concat(Document.m_listObjects.OfType<Evsavo.Objects.ItiGroup>()
+				.SelectMany(g => g.m_listGroupObject).Where(o => o is Evsavo.Objects.ItiRect || o is Evsavo.Objects.ItiCheck)))
 			{
 				if (dobj is Evsavo.Objects.ItiRect)
 				{
@@ -527,6 +530,10 @@ namespace Evsavo
 					{
 						itiRect.TableFieldIndex += nCount;
 					}
+				}
+				else if (dobj is Evsavo.Objects.ItiCheck && ((Evsavo.Objects.ItiCheck)dobj).TableFieldIndex >= nBegin)
+				{
+					((Evsavo.Objects.ItiCheck)dobj).TableFieldIndex += nCount;
 				}
 				if (dobj is Evsavo.Objects.ItiTableLink)
 				{
@@ -576,7 +583,9 @@ namespace Evsavo
 		public void ColumnDelete_TableLink(int nBegin, int nCount)
 		{
 			Evsavo.Objects.ItiTableLink itiLink = null;
-			foreach (Evsavo.Objects.ItiDrawObject dobj in Document.m_listObjects)
+			// Rects and checks inside a group are bound to fields as well.
+			foreach (Evsavo.Objects.ItiDrawObject dobj in Document.m_listObjects.Concat(Document.m_listObjects.OfType<Evsavo.Objects.ItiGroup>()
+				.SelectMany(g => g.m_listGroupObject).Where(o => o is Evsavo.Objects.ItiRect || o is Evsavo.Objects.ItiCheck)))
 			{
 				if (dobj is Evsavo.Objects.ItiRect)
 				{
@@ -597,6 +606,11 @@ namespace Evsavo
 							itiRect.TableFieldIndex -= nCount;
 						}
 					}
+				}
+				else if (dobj is Evsavo.Objects.ItiCheck && ((Evsavo.Objects.ItiCheck)dobj).TableFieldIndex >= nBegin)
+				{
+					Evsavo.Objects.ItiCheck itiCheck = dobj as Evsavo.Objects.ItiCheck;
+					itiCheck.TableFieldIndex = itiCheck.TableFieldIndex < nBegin + nCount ? -1 : itiCheck.TableFieldIndex - nCount;
 				}
 				if (dobj is Evsavo.Objects.ItiTableLink)
 				{

@@ -229,14 +229,26 @@ namespace Evsavo.Tests
             NewTable(3, 2);
             ItiRect rect = AddText(1, "");
             rect.TableFieldIndex = 2;
+            // A text inside a group and a check are bound the same way.
+            ItiRect grouped = new ItiRect(m_frame.Document);
+            grouped.TableFieldIndex = 3;
+            ItiGroup group = new ItiGroup(m_frame.Document);
+            group.m_listGroupObject.Add(grouped);
+            ItiCheck check = new ItiCheck(m_frame.Document);
+            check.TableFieldIndex = 1;
+            m_frame.Document.m_listObjects.AddRange(new ItiDrawObject[] { group, check });
             Sheet.AddSelection(-1, 1, -1, 1);
             Call("contextColumnInsert_Click");
             Assert.Equal(5, Sheet.ColumnCount);
             Assert.Equal(3, rect.TableFieldIndex);
+            Assert.Equal(4, grouped.TableFieldIndex);
+            Assert.Equal(2, check.TableFieldIndex);
             Assert.Equal("列の挿入", Table.GetUndoActionName());
             Call("contextCellUndo_Click");
             Assert.Equal(4, Sheet.ColumnCount);
             Assert.Equal(2, rect.TableFieldIndex);
+            Assert.Equal(3, grouped.TableFieldIndex);
+            Assert.Equal(1, check.TableFieldIndex);
             Assert.Equal(2.0, Sheet.GetValue(0, 2));
             Call("contextCellRedo_Click");
             Assert.Equal(3, rect.TableFieldIndex);
