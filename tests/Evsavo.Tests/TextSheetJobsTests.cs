@@ -359,6 +359,17 @@ namespace Evsavo.Tests
             Assert.Equal("n" + a.Index + "+n" + b.Index + "&''", c.Formula);
             Assert.Equal(ItiRectTextMode.Formula, c.TextMode);
             Assert.True(ItiPrpRect.m_bInputSettle);
+
+            // Settled with Enter, the formula is one undo step back to none.
+            ItiRect d = Text("", 20, 200);
+            Select(d);
+            Sheet<CheckBox>("chk_edit_formula").Checked = true;
+            TextBox box = Sheet<TextBox>("txtFormula");
+            box.Text = "\"" + a.Name + "\"";
+            Drive.Call(f.m_prpRect, "txtFormula_KeyDown", box, new KeyEventArgs(Keys.Return));
+            Assert.NotEqual("", d.Formula);
+            Drive.Click(f, "menuEditUndo_Click");
+            Assert.Equal("", ((ItiRect)f.Document.m_listObjects[3]).Formula);
         }
 
         [Fact]

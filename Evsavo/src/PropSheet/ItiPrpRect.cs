@@ -410,6 +410,9 @@ namespace Evsavo.PropSheet
                 // character.
                 this.bIsChanged = false;
                 txtFormula.Text = NomalizeFormula(txtFormula.Text, false);
+                // Recorded before SetFormula and the format clearing change the rects, so undo
+                // returns to the state before this commit. The settle below records none.
+                Evsavo.MainClasses.ItiUndoRedoAction.Add(ItiApp.MainFrame.Document, 0, int.MaxValue);
                 bool bRet = SetFormula(true);
                 if (bRet)
                 {
@@ -431,7 +434,7 @@ namespace Evsavo.PropSheet
 
                 e.Handled = true;
                 e.SuppressKeyPress = true;
-                // Settling runs only after SetFormula succeeded, and it records its own undo step.
+                // Settling runs only after SetFormula succeeded.
                 if (bRet) { btnSettle_Click(sender, e); }
             }
         }
@@ -587,8 +590,9 @@ namespace Evsavo.PropSheet
                 return;
             }
             // Recorded before SetFormula changes the rects, so undo returns to the state before
-            // this commit.
-            Evsavo.MainClasses.ItiUndoRedoAction.Add(ItiApp.MainFrame.Document, 0, int.MaxValue);
+            // this commit. The Enter path in the formula box has recorded it already.
+            if (sender != txtFormula)
+                Evsavo.MainClasses.ItiUndoRedoAction.Add(ItiApp.MainFrame.Document, 0, int.MaxValue);
             if (SetFormula(true))
             {
                 // An empty formula clears Formula and FormulaText on every rect and redraws the
