@@ -623,19 +623,6 @@ namespace Evsavo.PropSheet
         /************************************************************************************************/
         private ItiTextAlignment GetAlignHorizonal()
         {
-            if (rd_v_bottom.Checked)
-                return ItiTextAlignment.right;
-            else if (rd_v_top.Checked)
-                return ItiTextAlignment.left;
-            else if (rd_v_center.Checked)
-                return ItiTextAlignment.centre;
-            else if (rd_v_justify.Checked)
-                return ItiTextAlignment.justify;
-
-            return ItiTextAlignment.none;
-        }
-        private ItiTextAlignment GetAlignVertical()
-        {
             if (rd_h_right.Checked)
                 return ItiTextAlignment.right;
             else if (rd_h_left.Checked)
@@ -643,6 +630,19 @@ namespace Evsavo.PropSheet
             else if (rd_h_center.Checked)
                 return ItiTextAlignment.centre;
             else if (rd_h_justify.Checked)
+                return ItiTextAlignment.justify;
+
+            return ItiTextAlignment.none;
+        }
+        private ItiTextAlignment GetAlignVertical()
+        {
+            if (rd_v_bottom.Checked)
+                return ItiTextAlignment.right;
+            else if (rd_v_top.Checked)
+                return ItiTextAlignment.left;
+            else if (rd_v_center.Checked)
+                return ItiTextAlignment.centre;
+            else if (rd_v_justify.Checked)
                 return ItiTextAlignment.justify;
 
             return ItiTextAlignment.none;
