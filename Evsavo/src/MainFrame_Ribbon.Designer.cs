@@ -187,7 +187,7 @@ namespace Evsavo
          this.toolRibbonFilePrintBackground.ImageChecked = global::Evsavo.Properties.Resources._checked;
          this.toolRibbonFilePrintBackground.ImageLocation = RibbonStyle.RibbonMenuCheckBox.e_imagelocation.Top;
          this.toolRibbonFilePrintBackground.ImageOffset = 3;
-         this.toolRibbonFilePrintBackground.ImageUnchecked = global::Evsavo.Properties.Resources._checked;
+         this.toolRibbonFilePrintBackground.ImageUnchecked = global::Evsavo.Properties.Resources._unchecked;
          this.toolRibbonFilePrintBackground.IsPressed = false;
          this.toolRibbonFilePrintBackground.KeepPress = false;
          this.toolRibbonFilePrintBackground.Location = new System.Drawing.Point(66, 58);

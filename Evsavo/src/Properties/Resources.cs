@@ -138,6 +138,7 @@ namespace Evsavo.Properties
         internal static Bitmap _8_4 { get { return Blank(); } }
         internal static Bitmap _8_4_disabled { get { return Blank(); } }
         internal static Bitmap _checked { get { return Blank(); } }
+        internal static Bitmap _unchecked { get { return Blank(); } }
         internal static Bitmap background { get { return Blank(); } }
         internal static Bitmap collapse_bk { get { return Blank(); } }
         internal static Bitmap expand_bk { get { return Blank(); } }
